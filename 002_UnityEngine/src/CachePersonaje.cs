@@ -1,0 +1,12 @@
+using UnityEngine;
+
+
+
+public class CachePersonaje : MonoBehaviour
+{
+
+    public byte[] CachePersonajeb;
+
+    public bool Cargo = false;
+
+}

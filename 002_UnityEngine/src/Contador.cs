@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Contador : MonoBehaviour
+{
+    public int nJugadores;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Emotes : MonoBehaviour
+{
+    [SerializeField]
+    SpawnerJugador Padre;
+    public void EmoteEnviar(int numerador)
+    {
+        Padre.EsteJugador.GetComponent<EmotesPrefabs>().RecibirId( numerador);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ImportandoVentana : MonoBehaviour
+{
+    public GameObject Ventana;
+}

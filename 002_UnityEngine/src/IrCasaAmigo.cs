@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class IrCasaAmigo : MonoBehaviour
+{
+    [SerializeField] private InputField NombreInput;
+    [SerializeField] private Text Error;
+    public void Seleccionar()
+    {
+        if (NombreInput.text == string.Empty){
+            Error.text = "Insert Name Room";
+            return;
+        }
+
+        PlayerPrefs.SetString("SalaPrivadaNombre", NombreInput.text);
+        PlayerPrefs.SetString("AmigoCasa", NombreInput.text);
+        Application.LoadLevel("IrCasaAmigo");
+    }
+}

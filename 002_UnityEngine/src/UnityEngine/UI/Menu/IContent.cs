@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace UnityEngine.UI.Menu
+{
+    /// <summary>
+    /// 控件数据基类
+    /// </summary>
+    public abstract class IContent
+    {
+
+    }
+}
