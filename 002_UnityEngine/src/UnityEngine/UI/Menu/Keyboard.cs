@@ -125,10 +125,10 @@ namespace UnityEngine.UI.Menu{
 		{
 			if (allChangeGroup != null) {
 				for (int i = 0; i < allChangeGroup.Length; i++) {
-					if (Input.GetKey(allChangeGroup[i].right)) {
+					if (EasyInput.GetKey(allChangeGroup[i].right)) {
 						h = 1;
 					}
-					if (Input.GetKey(allChangeGroup[i].left)) {
+					if (EasyInput.GetKey(allChangeGroup[i].left)) {
 						h = -1;
 					}
 					// The first group that has a pressed key decides the direction; when right and
@@ -139,10 +139,10 @@ namespace UnityEngine.UI.Menu{
 				}
 
 				for (int i = 0; i < allChangeGroup.Length; i++) {
-					if (Input.GetKey(allChangeGroup[i].up)) {
+					if (EasyInput.GetKey(allChangeGroup[i].up)) {
 						v = 1;
 					}
-					if (Input.GetKey(allChangeGroup[i].down)) {
+					if (EasyInput.GetKey(allChangeGroup[i].down)) {
 						v = -1;
 					}
 					if (!Mathematic.Approximate(v, 0)) {
@@ -163,13 +163,13 @@ namespace UnityEngine.UI.Menu{
 				// instead of up.
 				switch (GetPressMode(reverseKeys.Contains(m_ListenKeys[i]))) {
 					case EPressMode.PressDown:
-						if (Input.GetKeyDown(m_ListenKeys[i])) {
+						if (EasyInput.GetKeyDown(m_ListenKeys[i])) {
 							Click(m_ListenKeys[i]);
 						}
 						break;
 					
 					case EPressMode.PressUp:
-						if (Input.GetKeyUp(m_ListenKeys[i])) {
+						if (EasyInput.GetKeyUp(m_ListenKeys[i])) {
 							Click(m_ListenKeys[i]);
 						}
 						break;

@@ -108,7 +108,7 @@ namespace UnityEngine.UI.Menu
 
             if (getCellInstanceParentMethod != null)
             {
-                if (getCellInstanceParentMethod(out parent))
+                if (getCellInstanceParentMethod(ref parent))
                 {
                     return parent;
                 }
