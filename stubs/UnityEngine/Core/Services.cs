@@ -131,7 +131,7 @@ namespace UnityEngine
     public static partial class SystemInfo
     {
         public static int processorCount => Environment.ProcessorCount;
-        public static string operatingSystem => Environment.OSVersion.ToString();
+        public static string operatingSystem { get; set; } = Environment.OSVersion.ToString();
         public static string deviceModel { get; set; } = "Host";
         public static string deviceUniqueIdentifier { get; set; } = "host-device";
     }

@@ -23,10 +23,7 @@ namespace UnityEngine.UI
     {
         private float m_FillAmount = 1f;
 
-        public Sprite sprite { get; set; }
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
-        public virtual float preferredWidth { get { return sprite == null ? 0f : sprite.rect.width; } }
-        public virtual float preferredHeight { get { return sprite == null ? 0f : sprite.rect.height; } }
 
         // Whether a pointer at screenPoint hits this image; a plain image takes every hit.
         public virtual bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera) { return true; }

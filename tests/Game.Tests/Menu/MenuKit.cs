@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.UI.Menu;
+
+// What the editor would have laid in a scene for the menu tests: a canvas, menus, text cells, and the
+// serialized values the inspector sets.
+public abstract class MenuTest : IDisposable
+{
+    protected readonly List<string> Events = new List<string>();
+    protected readonly GameObject Canvas;
+
+    protected MenuTest()
+    {
+        Host.Reset();
+        Canvas = Ui("Canvas", null, 800, 600);
+        Canvas.AddComponent<Canvas>();
+        Canvas.AddComponent<CanvasScaler>();
+    }
+
+    public void Dispose() => Host.Reset();
+
+    protected static GameObject Ui(string name, Transform parent, float w = 100, float h = 30)
+    {
+        var g = new GameObject(name);
+        g.AddComponent<RectTransform>().sizeDelta = new Vector2(w, h);
+        if (parent != null) g.transform.SetParent(parent, false);
+        return g;
+    }
+
+    protected static Cell MakeCell(Transform parent, string name)
+    {
+        var g = Ui(name, parent);
+        var text = g.AddComponent<Text>();
+        var cell = Host.AddComponent<Cell>(g);
+        cell.text = text;
+        return cell;
+    }
+
+    protected static string TextOf(ICell cell) => cell.GetComponent<Text>().text;
+
+    protected static List<Content> Contents(int n)
+    {
+        var list = new List<Content>();
+        for (int i = 0; i < n; i++) list.Add(new Content { text = "Cell " + i });
+        return list;
+    }
+
+    // A menu on an inactive object, so that its settings are in place before its Awake.
+    protected T Menu<T>(string name, float w = 400, float h = 300) where T : IMenu
+    {
+        var g = Ui(name, Canvas.transform, w, h);
+        g.SetActive(false);
+        var menu = Host.AddComponent<T>(g);
+        menu.AddOnClickListener((i, k, s) => Events.Add($"{name} click {i} {k} {s}"));
+        menu.AddOnChangeOptionListener((i, d, r) => Events.Add($"{name} {d} {i} {r}"));
+        return menu;
+    }
+
+    // Cells built in code and handed out through the menu's pool method.
+    protected static void UsePool(IMenu menu) =>
+        menu.SetObjectPoolMethod((sender, n) => MakeCell(null, "pooled"), (sender, cell) => UnityEngine.Object.Destroy(cell.gameObject));
+
+    // A serialized field the inspector sets.
+    protected static void Set(object target, string field, object value)
+    {
+        for (var t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            if (f != null) { f.SetValue(target, value); return; }
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+
+    // One fresh press of a key: held for a frame, then a frame with nothing held.
+    protected static void Tap(KeyCode key)
+    {
+        Host.Input.Tap(key);
+        Host.Frames(2);
+    }
+
+    protected static void ChangeOption(IOperator op, EDirection dir, bool restart = true) => op.ChangeOption(dir, restart);
+}
