@@ -20,7 +20,7 @@ public abstract class MenuTest : IDisposable
         Canvas.AddComponent<CanvasScaler>();
     }
 
-    public void Dispose() => Host.Reset();
+    public virtual void Dispose() => Host.Reset();
 
     protected static GameObject Ui(string name, Transform parent, float w = 100, float h = 30)
     {

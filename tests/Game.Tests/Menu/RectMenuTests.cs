@@ -5,21 +5,27 @@ using Xunit;
 
 public class RectMenuTests : MenuTest
 {
+    // A spawned vertical list with a keyboard controller.
+    RectMenu KeyboardList(int count, ECycleMode cycle)
+    {
+        var menu = Menu<RectMenu>("List");
+        menu.menuMode = IMenuNeat.EMenuMode.Spawn;
+        menu.operaDirection = IMenuNeat.ELayoutMode.Vertical;
+        menu.verticalCycle = cycle;
+        UsePool(menu);
+        Host.AddComponent<Keyboard>(menu.gameObject).target = menu;
+        menu.gameObject.SetActive(true);
+        menu.CreateCells(Contents(count));
+        Host.Frame();
+        return menu;
+    }
+
     // J10: a spawned vertical list driven by the keyboard: arrows move the focus, the edge behaves as the cycle
     // mode says, Return clicks the focused cell.
     [Fact]
     public void KeyboardMovesSpawnedListAndClicks()
     {
-        var menu = Menu<RectMenu>("List");
-        menu.menuMode = IMenuNeat.EMenuMode.Spawn;
-        menu.operaDirection = IMenuNeat.ELayoutMode.Vertical;
-        menu.verticalCycle = ECycleMode.None;
-        UsePool(menu);
-        var keyboard = Host.AddComponent<Keyboard>(menu.gameObject);
-        keyboard.target = menu;
-        menu.gameObject.SetActive(true);
-        menu.CreateCells(Contents(5));
-        Host.Frame();
+        var menu = KeyboardList(5, ECycleMode.None);
 
         Assert.Equal("Cell 3", TextOf(menu.allCells[3]));
         for (int i = 0; i < 5; i++) Tap(KeyCode.DownArrow);
@@ -38,16 +44,7 @@ public class RectMenuTests : MenuTest
     [Fact]
     public void PostponeWrapsOnlyOnFreshPress()
     {
-        var menu = Menu<RectMenu>("List");
-        menu.menuMode = IMenuNeat.EMenuMode.Spawn;
-        menu.operaDirection = IMenuNeat.ELayoutMode.Vertical;
-        menu.verticalCycle = ECycleMode.Postpone;
-        UsePool(menu);
-        var keyboard = Host.AddComponent<Keyboard>(menu.gameObject);
-        keyboard.target = menu;
-        menu.gameObject.SetActive(true);
-        menu.CreateCells(Contents(3));
-        Host.Frame();
+        KeyboardList(3, ECycleMode.Postpone);
 
         Host.Input.Press(KeyCode.DownArrow);
         Host.Frames(30);
