@@ -76,4 +76,17 @@ public class RectMenuTests : MenuTest
         ChangeOption(op, EDirection.Right);
         Assert.Equal(new[] { "Grid Right 3 Edge", "Grid Down 4 Normal", "Grid Right 1 Cycle" }, Events);
     }
+
+    // A shorter list rebuilt on the same menu (all skins, then the favourites) leaves no old cells on show.
+    [Fact]
+    public void ShorterListRecyclesOldCells()
+    {
+        var menu = KeyboardList(5, ECycleMode.None);
+        var old = menu.allCells;
+        menu.CreateCells(Contents(2));
+        Host.Frame();
+        Assert.Equal(2, menu.allCells.Length);
+        Assert.Equal(2, menu.transform.childCount);
+        Assert.True(old[4] == null);
+    }
 }

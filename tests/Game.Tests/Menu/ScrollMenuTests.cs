@@ -73,4 +73,20 @@ public class ScrollMenuTests : MenuTest
         Assert.Equal(0f, m_Content.anchoredPosition.y, 3);
         Assert.True(cells[0].gameObject.activeSelf);
     }
+
+    // An empty list (no favourites yet) leaves the spawned list empty; its old cells go back to the pool.
+    [Fact]
+    public void EmptySpawnedListHasNoCells()
+    {
+        var menu = ScrollList(IMenuNeat.EMenuMode.Spawn);
+        UsePool(menu);
+        menu.gameObject.SetActive(true);
+        menu.CreateCells(Contents(4));
+        menu.CreateCells(Contents(0));
+        Host.Frame();
+        Assert.Empty(menu.allCells);
+        Assert.Equal(0, m_Content.childCount);
+        menu.CreateCells(Contents(2));
+        Assert.Equal("Cell 1", TextOf(menu.allCells[1]));
+    }
 }

@@ -631,6 +631,12 @@ namespace UnityEngine.UI.Menu
         /// </summary>
         void AllocationCell(Queue<ICell> elements, int center_H, int center_V, UnityAction onAssigned)
         {
+            // With no cells to hand out (an empty list) there is nothing to place or focus.
+            if (elements.Count <= 0)
+            {
+                return;
+            }
+
             int centerPageH = m_Layout.Index2Horizontal(m_Choosed);
             centerPageH += (m_Layout.GetTotalHorizontalCount() * m_PageH);
 

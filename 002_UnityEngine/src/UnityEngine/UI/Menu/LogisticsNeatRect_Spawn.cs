@@ -36,7 +36,12 @@ namespace UnityEngine.UI.Menu {
             ICell[] _cells = m_Menu.allCells;
             m_AllSeats = null;
             // 建立cell实体。
-            ICell[] _cs = CreateCells(contents.Count, new System.Collections.Generic.Queue<ICell>(_cells));
+            System.Collections.Generic.Queue<ICell> _reserve = new System.Collections.Generic.Queue<ICell>(_cells);
+            ICell[] _cs = CreateCells(contents.Count, _reserve);
+            // Old cells left over for a shorter list go back to the pool, or are destroyed.
+            while (_reserve.Count > 0) {
+                RecycleCellInstance(_reserve.Dequeue());
+            }
             // 放置内容物。
             CreateSeat(contents, _cs, OnClickCell);
             RecalculateFocusDistance(m_Choosed);
