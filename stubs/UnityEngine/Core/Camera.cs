@@ -1,7 +1,10 @@
-// Stand-in for the Unity engine: Camera. Nothing is drawn; the projection maths is real (perspective or
+// Stand-in for the Unity engine: Camera and the legacy GUIText. Nothing is drawn; the projection maths is real (perspective or
 // orthographic, over the host's Screen size).
 namespace UnityEngine
 {
+    /// <summary>Legacy on-screen text component.</summary>
+    public partial class GUIText : Behaviour { public string text = ""; }
+
     public partial class Camera : Behaviour
     {
         public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;

@@ -74,3 +74,27 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    public static partial class Host
+    {
+        /// <summary>Sets a field (serialized or not, public or private) as the editor would in a scene; returns the target.</summary>
+        public static T Set<T>(T target, string field, object value)
+        {
+            Field(target.GetType(), field).SetValue(target, value);
+            return target;
+        }
+        /// <summary>Reads a field, public or private.</summary>
+        public static TValue Get<TValue>(object target, string field) => (TValue)Field(target.GetType(), field).GetValue(target);
+        static System.Reflection.FieldInfo Field(Type type, string name)
+        {
+            for (var t = type; t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null) return f;
+            }
+            throw new MissingFieldException(type.Name, name);
+        }
+    }
+}
