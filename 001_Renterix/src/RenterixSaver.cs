@@ -367,12 +367,13 @@ namespace Renterix
 			string[] guids = cacheList.Split (',');
 			string[] dates = imageDatesList.Split (',');
 
-			// On a length mismatch the cache is cleared on disk and in prefs, but the loop below
-			// still scans the arrays already read.
+			// On a length mismatch the cache is cleared on disk and in prefs, and the image counts
+			// as not cached.
 			if (guids.Length != dates.Length)
 			{
 				RenterixManager.Warn ("Image Cache Corrupted");
 				ClearTextureCache ();
+				return -1;
 			}
 
 			for (int i = 0; i < guids.Length; i++) 
