@@ -413,8 +413,9 @@ namespace UnityEngine
             }
             if (!type.IsSerializable || (type.Namespace ?? "").StartsWith("System")) return v;
             var copy = s_memberwise.Invoke(v, null);
-            foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.FieldType.IsPrimitive) f.SetValue(copy, CloneValue(f.GetValue(copy), map, depth + 1));
+            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.FieldType.IsPrimitive) f.SetValue(copy, CloneValue(f.GetValue(copy), map, depth + 1));
             return copy;
         }
     }
