@@ -15,6 +15,21 @@ namespace Game.Tests.Start
             Assert.Equal(new[] { "https://example.org/a", "https://example.org/d", "https://example.org/y" }, Host.OpenedUrls);
         }
 
+        [Fact] // J04
+        public void ResolucionAndAutomataUiSetTheDisplay()
+        {
+            var manager = Host.MakePrefab(() => new GameObject("Looader Manager", typeof(LO_SelectStyle), typeof(DontDestroy)));
+            Lay<Resolucion>();
+            Lay<AutomataUi>(a => Host.Set(a, "Crearsa", manager));
+            Assert.Equal((1024, 600, 60), (Screen.width, Screen.height, Application.targetFrameRate));
+            Assert.Equal(0.5f, QualitySettings.lodBias);
+            var copy = GameObject.Find("Looader Manager(Clone)");
+            Assert.NotNull(copy.GetComponent<LO_SelectStyle>());
+            SceneManager.LoadScene("other");
+            Host.Frame();
+            Assert.True(copy != null); // DontDestroy kept it
+        }
+
         [Theory] // J05
         [InlineData(1, "ES"), InlineData(2, "PT"), InlineData(3, "EN"), InlineData(4, "RU"), InlineData(7, "EN"), InlineData(0, null)]
         public void ReglamentoOpensTheWindowOfTheLanguage(int idioma, string expected)
@@ -45,5 +60,12 @@ namespace Game.Tests.Start
             Assert.False(loaded.gameObject.activeSelf);
         }
 
+
+        [Fact] // J113
+        public void BotonServidorStoresVersionAndLanguage()
+        {
+            Lay<BotonServidor>(b => { b.Version = "v2"; b.Idioma = 4; }).Seleccionar();
+            Assert.Equal(("v2", 4, 1), (PlayerPrefs.GetString("Version"), PlayerPrefs.GetInt("Idioma"), PlayerPrefs.GetInt("PrimerInicio")));
+        }
     }
 }
