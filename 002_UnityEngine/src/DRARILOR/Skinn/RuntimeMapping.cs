@@ -158,6 +158,7 @@ namespace DRARILOR.Skinn {
         newMesh.name = oldMesh.name;
         smr.sharedMesh = newMesh;
       }
+      else smr.sharedMesh = oldMesh;
       MatchRenderers(ref smr, character, true);
       return smr;
     }
