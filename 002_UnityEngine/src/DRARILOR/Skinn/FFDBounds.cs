@@ -101,7 +101,7 @@ namespace DRARILOR.Skinn
 		{
 			FFDBounds b = new FFDBounds( bounds );
 			List<Vector3> points = new List<Vector3>(0);
-			points = XYLattice( b, points, x, y, z, 0);
+			points = XYLattice( b, points, x, y, z);
 			for ( int i = 1; i < y ; i++ )
 			{
 				points = XYLattice( b, points, x, y, z, PercentagePoint( b.b2, b.a1, i, y ).y);
@@ -111,7 +111,7 @@ namespace DRARILOR.Skinn
 			return points.ToArray();
 		}
 
-		public static List<Vector3> XYLattice( FFDBounds fb, List<Vector3> points, int x, int y, int z, float yPos = 0)
+		public static List<Vector3> XYLattice( FFDBounds fb, List<Vector3> points, int x, int y, int z, float yPos = float.NaN)
 		{
 			x = Mathf.Clamp(x,1,100);
 			y = Mathf.Clamp(y,1,100);
@@ -120,7 +120,7 @@ namespace DRARILOR.Skinn
 			Vector3 a2 = fb.a2;
 			Vector3 a3 = fb.a3;
 			Vector3 a4 = fb.a4;
-            if (yPos != 0)
+            if (!float.IsNaN(yPos))
             {
                 a1.y = yPos;
                 a2.y = yPos;

@@ -195,7 +195,6 @@ namespace DRARILOR.Skinn
                  
                     for (int j = 0; j < cluster.boneClusters[i].weights.Count; j++)
                     {
-                        if (i != 10) continue;
                         int index = cluster.boneClusters[i].weights[j].index;
                         if(index >= temporyWeights.Length || index < 0) continue;
                         float weight = cluster.boneClusters[i].weights[j].weight;
