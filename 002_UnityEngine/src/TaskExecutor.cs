@@ -12,6 +12,8 @@ using System.Security.Cryptography;
 /// </summary>
 public class TaskExecutor
 {
+    /// <summary>A unit of work queued by ScheduleTask and run by dequeTask (nested, so it does not hide System.Threading.Tasks.Task).</summary>
+    public delegate void Task();
     private Queue<Task> TaskQueue = new Queue<Task>();
     
     private object _queueLock = new object();
