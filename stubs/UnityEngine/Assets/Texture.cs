@@ -69,7 +69,8 @@ namespace UnityEngine
 	public partial class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
+		public Rect rect { get; private set; }
 
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
 	}
 }
