@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: the legacy Animation component with its clips and clip events, and
-// AnimationCurve. Nothing is animated; a playing clip's time runs with the frames and the clip's events are
-// sent to the object's scripts when that time passes them.
+// Stand-in for the Unity engine: the legacy Animation component with its clips and clip events. Nothing is
+// animated; a playing clip's time runs with the frames and the clip's events are sent to the object's
+// scripts when that time passes them.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -58,41 +58,6 @@ namespace UnityEngine
             foreach (AnimationEvent e in playing.events)
                 if ((e.time > from || e.time == 0f && from == 0f) && e.time <= m_Time)
                     SendMessage(e.functionName);
-        }
-    }
-
-    public partial struct Keyframe
-    {
-        public float time;
-        public float value;
-        public float inTangent;
-        public float outTangent;
-
-        public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0f; outTangent = 0f; }
-    }
-
-    [System.Serializable]
-    public partial class AnimationCurve
-    {
-        private readonly Keyframe[] m_Keys;
-
-        public AnimationCurve() : this(new Keyframe[0]) { }
-        public AnimationCurve(params Keyframe[] keys) { m_Keys = (Keyframe[])keys.Clone(); }
-
-        // Hermite interpolation between the keys around time, with their tangents; held flat outside them.
-        public float Evaluate(float time)
-        {
-            if (m_Keys.Length == 0) return 0f;
-            if (time <= m_Keys[0].time) return m_Keys[0].value;
-            for (int i = 1; i < m_Keys.Length; i++)
-            {
-                Keyframe a = m_Keys[i - 1], b = m_Keys[i];
-                if (time > b.time) continue;
-                float dt = b.time - a.time, s = (time - a.time) / dt, s2 = s * s, s3 = s2 * s;
-                return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * a.outTangent * dt
-                    + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * b.inTangent * dt;
-            }
-            return m_Keys[m_Keys.Length - 1].value;
         }
     }
 }
