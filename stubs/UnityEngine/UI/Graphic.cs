@@ -24,6 +24,9 @@ namespace UnityEngine.UI
         private float m_FillAmount = 1f;
 
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+        // The size the image asks for: its sprite's, in pixels.
+        public virtual float preferredWidth { get { return sprite == null ? 0f : sprite.rect.width; } }
+        public virtual float preferredHeight { get { return sprite == null ? 0f : sprite.rect.height; } }
 
         // Whether a pointer at screenPoint hits this image; a plain image takes every hit.
         public virtual bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera) { return true; }
