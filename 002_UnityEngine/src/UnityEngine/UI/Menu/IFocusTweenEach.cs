@@ -37,7 +37,7 @@ namespace UnityEngine.UI.Menu
             // about 7 frames.
             m_Lerp += (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) * m_Factor;
 
-            if (m_Lerp > 1f)
+            if (m_Lerp >= 1f)
             {
                 m_Lerp = 1f;
                 // With this flag a focus pose plays once and then plays back to its unfocused

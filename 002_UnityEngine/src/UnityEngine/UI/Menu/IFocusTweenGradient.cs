@@ -40,7 +40,7 @@ namespace UnityEngine.UI.Menu
                 return;
             m_Lerp += (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) * m_Factor;
 
-            if (m_Lerp > 1f)
+            if (m_Lerp >= 1f)
             {
                 if (m_IsExecute)
                 {

@@ -38,7 +38,7 @@ namespace UnityEngine.UI.Menu
             {
                 // Moving down toward 0 uses the defocus speed, and moving up uses the focus speed.
                 m_Lerp -= (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) * m_FactorDefocus;
-                if (m_Lerp < m_TargetValue)
+                if (m_Lerp <= m_TargetValue)
                 {
                     // Clamped so it never overshoots; the next frame then sees target reached and
                     // stops.
@@ -79,7 +79,7 @@ namespace UnityEngine.UI.Menu
             else
             {
                 m_Lerp += (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) * m_FactorFocus;
-                if (m_Lerp > m_TargetValue)
+                if (m_Lerp >= m_TargetValue)
                 {
                     m_Lerp = m_TargetValue;
 #region event
