@@ -93,7 +93,8 @@ public class SistemaGuardado : MonoBehaviour {
         _SaveDatos.saveResultCallback = OnSaveSuccessDatos;
         _SaveDatos.saveErrorCallback = OnSaveFailureDatos;
         StartCoroutine(_SaveDatos.Save<Datos>("JugadorDatos", DatosDefault));
-        MisDatos = DatosDefault;
+        MisDatos = new Datos { Coins = new List<int>(DatosDefault.Coins), Personajes = new List<bool>(DatosDefault.Personajes), Complementos = new List<bool>(DatosDefault.Complementos), Accesorios = new List<bool>(DatosDefault.Accesorios) };
+        for (int i = 0; i < 3; i++) DatosNuevosa[i] = MisDatos.Coins[i];
     }
 
     #region Guardar - Datos
