@@ -70,7 +70,7 @@ public class SistemaUnnyNet : MonoBehaviour
             Debug.LogFormat("Player's rank changed from {0} ({1}) to {2} ({3})", prevRank, prevIndex, currRank, currIndex);
         };
 
-        UnnyNetBase.m_OnAchievementCompleted = prms =>
+        UnnyNetBase.m_OnAchievementCompleted += prms =>
         {
             Debug.Log("On Achievement Completed by id " + prms["ach_id"]);
         };

@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using PlayFab;
+using PlayFab.ClientModels;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Accounts
+{
+    public class LoginTests : AccountTest
+    {
+        [Fact] // J30
+        public void RegisteringMakesTheAccountWithTheDefaultSaveAndShowsTheLoggedInWindow()
+        {
+            var s = LoginScreen();
+            s.Registro.SetActive(true);
+            s.Registrar("ana");
+            Assert.True(s.Cargando.activeSelf);
+            Host.Frames(3);
+            Assert.True(s.Logeado.activeSelf);
+            Assert.False(s.Registro.activeSelf || s.Cargando.activeSelf);
+            Assert.Equal("ana", s.Nick.text);
+            Assert.Equal(new[] { 500, 20, 5 }, Reload().Coins);
+        }
+
+        [Fact]
+        public void ATakenNameIsRefusedWithTheServiceText()
+        {
+            var s = LoginScreen();
+            SignUp("ana");
+            s.Registrar("ANA");
+            Host.Frames(2);
+            Assert.Equal("Username not available", s.ErrorRegistro.text);
+            Assert.False(s.Cargando.activeSelf || s.Logeado.activeSelf);
+        }
+
+        [Fact] // J31
+        public void LoggingInShowsTheNicknameAndLoadsTheProgress()
+        {
+            var s = LoginScreen();
+            SignUp("ana");
+            var earlier = Chat("CHAT2");
+            earlier.SaveDefault();
+            earlier.ActualizarDatosCoins(0, 100, true, false);
+            Host.Frames(2);
+
+            s.Entrar("ana");
+            Assert.True(s.Cargando.activeSelf);
+            Host.Frames(4);
+            Assert.True(s.Logeado.activeSelf);
+            Assert.False(s.Menu.activeSelf || s.Cargando.activeSelf || s.Ban.activeSelf);
+            Assert.Equal("ana", s.Nick.text);
+            Assert.Equal(600, (int)s.Guardado.DatosNuevosa[0]);
+            Assert.Equal("Login", PlayerPrefs.GetString("UltModeExp"));
+        }
+
+        [Theory]
+        [InlineData("ana", "wrong", "Invalid username or password")]
+        [InlineData("nobody", "secret1", "User not found")]
+        public void AWrongPasswordOrUserShowsTheErrorAndClosesTheLoadingWindow(string user, string password, string error)
+        {
+            var s = LoginScreen();
+            SignUp("ana");
+            s.Entrar(user, password);
+            Host.Frames(2);
+            Assert.Equal(error, s.ErrorLogin.text);
+            Assert.False(s.Cargando.activeSelf || s.Logeado.activeSelf);
+        }
+
+        [Fact]
+        public void TheRememberedPlayerLogsInWithDataAndAnEmptyForm()
+        {
+            var s = LoginScreen();
+            SignUp("ana");
+            PlayerPrefs.SetString("UsuarioRc", "ana");    // as an earlier login left it
+            s.Login.LogearConDatos("ana", "secret1");
+            Host.Frames(4);
+            Assert.True(s.Logeado.activeSelf);
+            Assert.Equal("ana", s.Nick.text);
+        }
+
+        [Fact] // J32
+        public void ABannedPlayerSeesTheReasonAndCanAskForContact()
+        {
+            var s = LoginScreen();
+            SignUp("ana");
+            PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest { Data = new Dictionary<string, string> { ["Ban"] = "cheating" } }, null, null);
+            s.Entrar("ana");
+            Host.Frames(4);
+            Assert.True(s.Ban.activeSelf);
+            Assert.Equal("cheating", s.Razon.text);
+            s.Login.ContactarBanErroneo();
+            Assert.Equal(new[] { "https://example.org/contact" }, Host.OpenedUrls);
+        }
+
+        [Fact] // J38
+        public void SalirQuits()
+        {
+            LoginScreen().Login.Salir();
+            Assert.True(Host.QuitRequested);
+        }
+
+        [Fact] // J42
+        public void KTPlayRewardsCreditCoinsGemsAndAnAccessory()
+        {
+            var s = LoginScreen();
+            s.Registrar("ana");
+            Host.Frames(3);
+            KTPlayHost.DispatchRewards(new KTPlayRewardsItem { name = "Coins", value = 100 },
+                new KTPlayRewardsItem { name = "Gem", value = 5 }, new KTPlayRewardsItem { name = "Obj", value = 3 });
+            Host.Frames(3);
+            var d = Reload();
+            Assert.Equal(new[] { 600, 25, 5 }, d.Coins);
+            Assert.True(d.Accesorios[3]);
+        }
+    }
+}
