@@ -9,16 +9,31 @@ static class Program
 {
     const string Style = "Standard";
 
-    static int Main()
+    /// <summary>Arguments: the username and password the player types in "menu2" (default: player, secret1).</summary>
+    static int Main(string[] args)
     {
+        string user = args.Length > 0 ? args[0] : "player", password = args.Length > 1 ? args[1] : "secret1";
         Host.Reset();
         Host.Scenes.AddRange(new[] { "inicio", "menu2", "lobby" });
+        Host.SceneLayouts["menu2"] = () => Menu2.Lay();
         Boot.RegisterPrefabs(Style);
         Boot.LayFirstScene(Style);
         bool loaded = Host.RunUntil(() => SceneManager.GetActiveScene().name == "menu2" && UnityEngine.Object.FindObjectOfType<LO_LoadingScreen>() == null);
+        var login = UnityEngine.Object.FindObjectOfType<Login>();
+        if (loaded)
+        {
+            Menu2.Register(login, user, password);
+            Host.RunUntil(() => !login.VentanaCargando.activeSelf);
+            Menu2.LogIn(login, user, password);
+            Host.RunUntil(() => !login.VentanaCargando.activeSelf);
+            Host.Frames(10);
+        }
         foreach (var line in Host.Log) Console.WriteLine(line);
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
-        return loaded ? 0 : 1;
+        if (!loaded) return 1;
+        Console.WriteLine("window: " + Menu2.Showing(login));
+        Console.WriteLine("nickname: " + Host.Get<Text>(login, "ReflejarNickname").text);
+        return login.VentanaLogeado.activeSelf ? 0 : 1;
     }
 }
 

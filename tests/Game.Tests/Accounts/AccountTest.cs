@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using CodeStage.AntiCheat.ObscuredTypes;
 using PlayFab;
 using PlayFab.ClientModels;
 using UnityEngine;
@@ -7,87 +5,53 @@ using UnityEngine.UI;
 
 namespace Game.Tests.Accounts
 {
-    /// <summary>The login scene ("menu2") as the game holds it: the "CHAT" object with SistemaGuardado and
-    /// SistemaUnnyNet, the Login screen with its fields and windows; and players made through the service.</summary>
+    /// <summary>The login scene as the program lays it (Menu2), and players made straight through the service.</summary>
     public abstract class AccountTest : EngineTest
     {
         protected sealed class Pantalla
         {
             public Login Login;
-            public SistemaGuardado Guardado;
-            public GameObject Logeado, Menu, Registro, Cargando, Ban;
-            public Text ErrorLogin, ErrorRegistro, Nick, Razon;
-
-            public void Registrar(string user, string password = "secret1")
-            {
-                Login.UsernameRegister.text = user; Login.PasswordRegister.text = password; Login.EmailRegister.text = user + "@example.org";
-                Login.Registrarse();
-            }
-            public void Entrar(string user, string password = "secret1")
-            {
-                Login.UsernameLogin.text = user; Login.PasswordLogin.text = password;
-                Login.Logearse();
-            }
+            public SistemaGuardado Guardado => Host.Get<SistemaGuardado>(Login, "PadreGuardado");
+            public GameObject Logeado => Login.VentanaLogeado;
+            public GameObject Menu => Login.VentanaLogin;
+            public GameObject Registro => Login.VentanaRegister;
+            public GameObject Cargando => Login.VentanaCargando;
+            public Text ErrorLogin => Host.Get<Text>(Login, "ErrorLogin");
+            public Text ErrorRegistro => Host.Get<Text>(Login, "ErrorRegister");
+            public Text Nick => Host.Get<Text>(Login, "ReflejarNickname");
+            public void Registrar(string user, string password = "secret1") => Menu2.Register(Login, user, password);
+            public void Entrar(string user, string password = "secret1") => Menu2.LogIn(Login, user, password);
         }
 
-        protected static Datos Defaults() => new Datos
+        protected static Pantalla LoginScreen()
         {
-            Coins = { 500, 20, 5 },
-            Personajes = { true, false, false },
-            Complementos = { false, false },
-            Accesorios = { false, false, false, false },
-        };
+            var p = new Pantalla { Login = Menu2.Lay() };
+            Host.Frame();
+            return p;
+        }
 
-        static SistemaGuardado AddGuardado(GameObject chat)
+        /// <summary>A screen whose player has just registered.</summary>
+        protected static Pantalla Registered()
         {
-            var g = chat.AddComponent<SistemaGuardado>();
-            Host.Set(g, "DatosDefault", Defaults());
-            g.DatosNuevosa = new List<ObscuredInt> { 0, 0, 0 };
-            return g;
+            var s = LoginScreen();
+            s.Registrar("ana");
+            Host.Frames(3);
+            return s;
         }
 
         protected static SistemaGuardado Chat(string name = "CHAT")
         {
             SistemaGuardado g = null;
-            Host.Lay(() => g = AddGuardado(new GameObject(name)));
+            Host.Lay(() => g = Menu2.AddGuardado(new GameObject(name)));
             return g;
         }
 
         protected static T UI<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
-        protected static GameObject Window(string name, bool active = false)
+        protected static GameObject Window(string name)
         {
             var w = new GameObject(name);
-            w.SetActive(active);
+            w.SetActive(false);
             return w;
-        }
-
-        protected static Pantalla LoginScreen()
-        {
-            var p = new Pantalla();
-            Host.Lay(() =>
-            {
-                var chat = new GameObject("CHAT");
-                p.Guardado = AddGuardado(chat);
-                var unny = chat.AddComponent<SistemaUnnyNet>();
-                p.Login = new GameObject("Login").AddComponent<Login>();
-                var l = p.Login;
-                l.UsernameLogin = UI<InputField>("User"); l.PasswordLogin = UI<InputField>("Pass");
-                l.UsernameRegister = UI<InputField>("RUser"); l.PasswordRegister = UI<InputField>("RPass"); l.EmailRegister = UI<InputField>("REmail");
-                l.VentanaLogeado = p.Logeado = Window("Logeado");
-                l.VentanaLogin = p.Menu = Window("Login", true);
-                l.VentanaRegister = p.Registro = Window("Register");
-                l.VentanaCargando = p.Cargando = Window("Cargando");
-                l.VentanaDeBan = p.Ban = Window("Ban");
-                l.RazonDelBan = p.Razon = UI<Text>("Razon");
-                l.UrlContacto = "https://example.org/contact";
-                Host.Set(l, "ErrorLogin", p.ErrorLogin = UI<Text>("ErrorLogin"));
-                Host.Set(l, "ErrorRegister", p.ErrorRegistro = UI<Text>("ErrorRegister"));
-                Host.Set(l, "ReflejarNickname", p.Nick = UI<Text>("Nick"));
-                Host.Set(l, "PadreGuardado", p.Guardado);
-                Host.Set(l, "PadreUnny", unny);
-            });
-            Host.Frame();
-            return p;
         }
 
         /// <summary>Registers (and so signs in) an account straight through the service.</summary>

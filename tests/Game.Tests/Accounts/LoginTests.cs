@@ -19,7 +19,7 @@ namespace Game.Tests.Accounts
             Assert.True(s.Logeado.activeSelf);
             Assert.False(s.Registro.activeSelf || s.Cargando.activeSelf);
             Assert.Equal("ana", s.Nick.text);
-            Assert.Equal(new[] { 500, 20, 5 }, Reload().Coins);
+            Assert.Equal(new[] { 500, 20, 0 }, Reload().Coins);
         }
 
         [Fact]
@@ -47,7 +47,7 @@ namespace Game.Tests.Accounts
             Assert.True(s.Cargando.activeSelf);
             Host.Frames(4);
             Assert.True(s.Logeado.activeSelf);
-            Assert.False(s.Menu.activeSelf || s.Cargando.activeSelf || s.Ban.activeSelf);
+            Assert.False(s.Menu.activeSelf || s.Cargando.activeSelf || s.Login.VentanaDeBan.activeSelf);
             Assert.Equal("ana", s.Nick.text);
             Assert.Equal(600, (int)s.Guardado.DatosNuevosa[0]);
             Assert.Equal("Login", PlayerPrefs.GetString("UltModeExp"));
@@ -86,10 +86,10 @@ namespace Game.Tests.Accounts
             PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest { Data = new Dictionary<string, string> { ["Ban"] = "cheating" } }, null, null);
             s.Entrar("ana");
             Host.Frames(4);
-            Assert.True(s.Ban.activeSelf);
-            Assert.Equal("cheating", s.Razon.text);
+            Assert.True(s.Login.VentanaDeBan.activeSelf);
+            Assert.Equal("cheating", s.Login.RazonDelBan.text);
             s.Login.ContactarBanErroneo();
-            Assert.Equal(new[] { "https://example.org/contact" }, Host.OpenedUrls);
+            Assert.Equal(new[] { s.Login.UrlContacto }, Host.OpenedUrls);
         }
 
         [Fact] // J38
@@ -102,14 +102,12 @@ namespace Game.Tests.Accounts
         [Fact] // J42
         public void KTPlayRewardsCreditCoinsGemsAndAnAccessory()
         {
-            var s = LoginScreen();
-            s.Registrar("ana");
-            Host.Frames(3);
+            Registered();
             KTPlayHost.DispatchRewards(new KTPlayRewardsItem { name = "Coins", value = 100 },
                 new KTPlayRewardsItem { name = "Gem", value = 5 }, new KTPlayRewardsItem { name = "Obj", value = 3 });
             Host.Frames(3);
             var d = Reload();
-            Assert.Equal(new[] { 600, 25, 5 }, d.Coins);
+            Assert.Equal(new[] { 600, 25, 0 }, d.Coins);
             Assert.True(d.Accesorios[3]);
         }
     }

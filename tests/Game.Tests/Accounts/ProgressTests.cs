@@ -20,10 +20,10 @@ namespace Game.Tests.Accounts
             Assert.True(Host.RunUntil(() => !g.ProcesandoDatos));
 
             var d = Reload();
-            Assert.Equal(new[] { 600, 15, 5 }, d.Coins);
-            Assert.Equal(new[] { false, false, true, false }, d.Accesorios);
-            Assert.Equal(new[] { true, true, false }, d.Personajes);
-            Assert.Equal(new[] { true, false }, d.Complementos);
+            Assert.Equal(new[] { 600, 15, 0 }, d.Coins);
+            Assert.Equal((false, true), (d.Accesorios[1], d.Accesorios[2]));
+            Assert.Equal((true, true, false), (d.Personajes[0], d.Personajes[1], d.Personajes[2]));
+            Assert.Equal((true, false), (d.Complementos[0], d.Complementos[1]));
         }
 
         [Fact]
@@ -39,7 +39,7 @@ namespace Game.Tests.Accounts
             SignUp("bea");
             g.Load();
             Host.Frames(3);
-            Assert.Equal(new[] { 500, 20, 5 }, Reload().Coins);
+            Assert.Equal(new[] { 500, 20, 0 }, Reload().Coins);
             Assert.False(Reload().Accesorios[1]);
             Assert.Equal(500, (int)g.DatosNuevosa[0]);
         }
@@ -48,7 +48,7 @@ namespace Game.Tests.Accounts
         public void ALoadThatFailsForAnotherReasonKeepsTheDataAndSavesNothing()
         {
             var g = Chat();
-            g.MisDatos = Defaults();
+            g.MisDatos = Menu2.Defaults();
             g.MisDatos.Coins[0] = 7;
             g.Load();          // nobody signed in
             Host.Frames(3);

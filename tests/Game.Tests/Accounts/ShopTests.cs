@@ -53,9 +53,7 @@ namespace Game.Tests.Accounts
         [Fact] // J35
         public void EnoughCoinsBuyAndSaveTheItemTooFewAreRefused()
         {
-            var s = LoginScreen();
-            s.Registrar("ana");
-            Host.Frames(3);
+            var s = Registered();
             var shop = Shop(out var entrar);
             Host.Frame();
             var window = Host.Get<GameObject>(shop, "VentanaTienda");
@@ -80,9 +78,7 @@ namespace Game.Tests.Accounts
         [Fact]
         public void AnOwnedItemOpensGreyed()
         {
-            var s = LoginScreen();
-            s.Registrar("ana");
-            Host.Frames(3);
+            var s = Registered();
             s.Guardado.MisDatos.Accesorios[3] = true;
             var items = Host.Get<GameObject>(Shop(out _), "VentanaTienda").GetComponentsInChildren<TiendaItem>();
             Host.Frame();
@@ -94,7 +90,7 @@ namespace Game.Tests.Accounts
         public void ButtonLoadSaveOpensOnlyOwnedComplements()
         {
             var g = Chat();
-            g.MisDatos = Defaults();
+            g.MisDatos = Menu2.Defaults();
             g.MisDatos.Complementos[1] = true;
             var b = new Button[2];
             for (int i = 0; i < 2; i++)

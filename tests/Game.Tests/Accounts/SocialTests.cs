@@ -22,17 +22,10 @@ namespace Game.Tests.Accounts
             return p;
         }
 
-        static Pantalla Registered(Pantalla s)
-        {
-            s.Registrar("ana");
-            Host.Frames(3);
-            return s;
-        }
-
         [Fact] // J40
         public void AGuildMadeInTheOverlayIsSavedAndFetchedAtTheNextLogin()
         {
-            var s = Registered(LoginScreen());
+            var s = Registered();
             Assert.Equal(1, UnnyNetHost.OverlayOpens);
             Assert.Null(UnnyNetHost.CreateGuild("Lobos", "amigos", "open"));
             Host.Frames(3);
@@ -49,20 +42,20 @@ namespace Game.Tests.Accounts
         [Fact] // J41
         public void ACompletedAchievementShowsItsRewardAndCreditsIt()
         {
-            var s = Registered(LoginScreen());
+            var s = Registered();
             var p = Logros();
             Host.Frame();
             UnnyNet.UnnyNet.ReportAchievements(1, 1, null);
             Assert.True(Host.RunUntil(() => p.Ventana.activeSelf));
             Assert.Equal(("25", "150"), (p.Coronas.text, p.Oro.text));
-            Assert.Equal((650, 30), ((int)s.Guardado.DatosNuevosa[0], (int)s.Guardado.DatosNuevosa[2]));
+            Assert.Equal((650, 25), ((int)s.Guardado.DatosNuevosa[0], (int)s.Guardado.DatosNuevosa[2]));
         }
 
         [Fact]
         public void RewardsStillArriveWhenSistemaUnnyNetStartsAfterLogrosUnnyNet()
         {
             var p = Logros();
-            Registered(LoginScreen());
+            Registered();
             UnnyNet.UnnyNet.ReportAchievements(10, 1, null);
             Assert.True(Host.RunUntil(() => p.Ventana.activeSelf));
             Assert.Equal("150", p.Coronas.text);
@@ -71,8 +64,7 @@ namespace Game.Tests.Accounts
         [Fact]
         public void VisitingTheLastOfTheTenMapsReportsAchievement12()
         {
-            var s = Registered(LoginScreen());
-            Object.DontDestroyOnLoad(s.Guardado.gameObject);
+            Registered();
             foreach (var i in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 }) PlayerPrefs.SetString("Mapa" + i + "Logro", "true");
             Host.SceneLayouts["Terrace"] = () => Logros();
             Host.LoadScene("Terrace");

@@ -1,0 +1,79 @@
+// The host's part for the login scene "menu2": the "CHAT" object kept across scenes (SistemaGuardado,
+// SistemaUnnyNet) and the Login screen with its fields and windows, as the scene holds them.
+using System.Collections.Generic;
+using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Menu2
+{
+    /// <summary>A new player's progress: coins, gems, crowns; the first character; no add-ons or accessories.</summary>
+    public static Datos Defaults() => new Datos
+    {
+        Coins = { 500, 20, 0 },
+        Personajes = Enumerable.Range(0, 20).Select(i => i == 0).ToList(),
+        Complementos = Enumerable.Repeat(false, 5).ToList(),
+        Accesorios = Enumerable.Repeat(false, 30).ToList(),
+    };
+
+    public static SistemaGuardado AddGuardado(GameObject go)
+    {
+        var g = go.AddComponent<SistemaGuardado>();
+        Host.Set(g, "DatosDefault", Defaults());
+        g.DatosNuevosa = new List<ObscuredInt> { 0, 0, 0 };
+        return g;
+    }
+
+    static T UI<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+    static GameObject Window(string name, bool active)
+    {
+        var w = new GameObject(name);
+        w.SetActive(active);
+        return w;
+    }
+
+    public static Login Lay()
+    {
+        Login l = null;
+        Host.Lay(() =>
+        {
+            var chat = new GameObject("CHAT", typeof(DontDestroy));
+            var guardado = AddGuardado(chat);
+            var unny = chat.AddComponent<SistemaUnnyNet>();
+            l = new GameObject("Login").AddComponent<Login>();
+            l.UsernameLogin = UI<InputField>("Usuario"); l.PasswordLogin = UI<InputField>("Contraseña");
+            l.UsernameRegister = UI<InputField>("Usuario registro"); l.PasswordRegister = UI<InputField>("Contraseña registro");
+            l.EmailRegister = UI<InputField>("Correo registro");
+            l.VentanaLogeado = Window("Logeado", false);
+            l.VentanaLogin = Window("Login", true);
+            l.VentanaRegister = Window("Registro", false);
+            l.VentanaCargando = Window("Cargando", false);
+            l.VentanaDeBan = Window("Ban", false);
+            l.RazonDelBan = UI<Text>("Razon ban");
+            l.UrlContacto = "https://example.org/contacto";
+            Host.Set(l, "ErrorLogin", UI<Text>("Error login"));
+            Host.Set(l, "ErrorRegister", UI<Text>("Error registro"));
+            Host.Set(l, "ReflejarNickname", UI<Text>("Nickname"));
+            Host.Set(l, "PadreGuardado", guardado);
+            Host.Set(l, "PadreUnny", unny);
+        });
+        return l;
+    }
+
+    public static void Register(Login l, string user, string password)
+    {
+        l.UsernameRegister.text = user; l.PasswordRegister.text = password; l.EmailRegister.text = user + "@example.org";
+        l.Registrarse();
+    }
+
+    public static void LogIn(Login l, string user, string password)
+    {
+        l.UsernameLogin.text = user; l.PasswordLogin.text = password;
+        l.Logearse();
+    }
+
+    /// <summary>The name of the window that shows.</summary>
+    public static string Showing(Login l) =>
+        new[] { l.VentanaDeBan, l.VentanaCargando, l.VentanaLogeado, l.VentanaRegister, l.VentanaLogin }.FirstOrDefault(w => w.activeSelf)?.name ?? "none";
+}
