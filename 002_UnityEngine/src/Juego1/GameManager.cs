@@ -205,13 +205,13 @@ namespace Juego1
 
             if (ID == PlayerPrefs.GetString("Username"))
             {
-                GameObject.Find("CHAT").GetComponent<SistemaGuardado>().ActualizarDatosCoins(0, 75,true);
+                GameObject.Find("CHAT").GetComponent<SistemaGuardado>().ActualizarDatosCoins(0, 75,true, false);
                 PlayerPrefs.SetInt("SkinHalloween",PlayerPrefs.GetInt("SkinHalloween")+1);
                 TextoMonedas.text = "+75";
             }
             else
             {
-                GameObject.Find("CHAT").GetComponent<SistemaGuardado>().ActualizarDatosCoins(0, 15,true);
+                GameObject.Find("CHAT").GetComponent<SistemaGuardado>().ActualizarDatosCoins(0, 15,true, false);
                 TextoMonedas.text = "+15";
             }
             UITextGanador.enabled = true;
