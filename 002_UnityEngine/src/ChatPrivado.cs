@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ExitGames.Client.Photon.Chat;
 using System.Text;
-using Photon;
 using ExitGames.Client.Photon;
 
 public class ChatPrivado : MonoBehaviour

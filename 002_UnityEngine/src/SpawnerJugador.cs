@@ -366,7 +366,7 @@ public class SpawnerJugador : Photon.MonoBehaviour
 /// A public join failure shows the error window and retries through CrearSala with the friend
 /// target cleared; a private failure creates the named room directly.
 /// </summary>
-public virtual void OnPhotonJoinFailed()
+public virtual void OnPhotonJoinRoomFailed()
     {
         Debug.Log("ERROR NO SE UNIO A LA ROOM YA QUE NO EXISTE");
         if (!privateRoom)

@@ -1,0 +1,76 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.World
+{
+    // J51 bots, J57 networked spawn/destroy, J59 the connecting overlay.
+    public class NetworkObjectsTests : WorldTest
+    {
+        static SpawnBot LayBotSpawner()
+        {
+            var bot = Prefab("Bot", typeof(PhotonView));
+            var a = new GameObject("a").transform; a.position = new Vector3(1, 0, 0);
+            var b = new GameObject("b").transform; b.position = new Vector3(5, 0, 0);
+            return Lay<SpawnBot>(s => { s.botObj = bot; s.position = new[] { a, b }; });
+        }
+
+        [Fact]
+        public void TheMasterClientSpawnsOneBotPerSpawnPoint()
+        {
+            var spawner = LayBotSpawner();
+            EnterNewRoom();
+            spawner.CargarBots();
+            var bots = Object.FindObjectsOfType<PhotonView>();
+            Assert.Equal(2, bots.Length);
+            Assert.Contains(bots, v => v.transform.position == new Vector3(5, 0, 0));
+            Assert.All(bots, v => Assert.True(v.isMine));
+        }
+
+        [Fact]
+        public void AGuestInAnotherPlayersRoomSpawnsNoBots()
+        {
+            var spawner = LayBotSpawner();
+            PhotonNetwork.AddPlayer("Ana", "AnaRoom", new RoomOptions { MaxPlayers = 8 });
+            PhotonNetwork.ConnectUsingSettings("1");
+            Host.RunUntil(() => PhotonNetwork.connectionStateDetailed == ClientState.JoinedLobby);
+            PhotonNetwork.JoinRoom("AnaRoom");
+            Assert.True(Host.RunUntil(() => PhotonNetwork.inRoom));
+            Assert.Equal(2, PhotonNetwork.room.PlayerCount);
+            spawner.CargarBots();
+            Assert.Empty(Object.FindObjectsOfType<PhotonView>());
+        }
+
+        [Fact]
+        public void IntanciadorPhotonMakesAndRemovesItsObjectsForAll()
+        {
+            var item = Host.MakePrefab(() => new GameObject("Lamp"));
+            var place = new GameObject("place").transform;
+            var old = new GameObject("old");
+            var action = Lay<IntanciadorPhoton>(x =>
+            {
+                x.gameObject.AddComponent<PhotonView>();
+                Host.Set(x, "EnviarAll", true); Host.Set(x, "IntanciarBool", true); Host.Set(x, "RutaIntancia", place);
+                Host.Set(x, "ObjetoIntancia", item); Host.Set(x, "EliminarBool", true); Host.Set(x, "EliminarObjeto", old);
+            });
+            EnterNewRoom();
+            action.Accion();
+            Host.Frame();
+            Assert.Equal("Lamp(Clone)", place.GetChild(0).name);
+            Assert.True(old == null);
+        }
+
+        [Fact]
+        public void LoadingShowsTheConnectionStateUntilInARoom()
+        {
+            var skin = ScriptableObject.CreateInstance<GUISkin>();
+            skin.customStyles = new[] { new GUIStyle() };
+            var overlay = Lay<loading>(l => l.Skin = skin);
+            Host.Frame();
+            Assert.Contains("Status: PeerCreated", Host.GuiLabels);
+            EnterNewRoom();
+            Host.Frame();
+            Assert.Contains("Status: Joined", Host.GuiLabels);
+            Assert.False(overlay.enabled);
+        }
+    }
+}
