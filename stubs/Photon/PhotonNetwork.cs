@@ -181,6 +181,7 @@ public static class PhotonNetwork
         foreach (var v in views) v.m_owner = owner;
         var go = Object.Instantiate(prefab, position, rotation);
         foreach (var v in views) v.m_owner = null;
+        s_instantiated.RemoveAll(g => g == null);
         s_instantiated.Add(go);
         return go;
     }

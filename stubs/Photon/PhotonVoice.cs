@@ -5,17 +5,6 @@ namespace POpusCodec.Enums
     public enum SamplingRate { Sampling08000 = 8000, Sampling12000 = 12000, Sampling16000 = 16000, Sampling24000 = 24000, Sampling48000 = 48000 }
 }
 
-namespace ExitGames.Client.Photon.Voice
-{
-    /// <summary>A source of audio frames for a voice stream.</summary>
-    public interface IAudioReader<T> : System.IDisposable
-    {
-        int Channels { get; }
-        int SamplingRate { get; }
-        bool Read(T[] buffer);
-    }
-}
-
 namespace ExitGames.Demos.DemoPunVoice
 {
     /// <summary>The push-to-talk demo script: the recorder it keys.</summary>
