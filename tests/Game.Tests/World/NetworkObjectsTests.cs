@@ -1,9 +1,10 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.World
 {
-    // J51 bots, J57 networked spawn/destroy, J59 the connecting overlay.
+    // J51 bots, J56 voice indicators and mute, J57 networked spawn/destroy, J59 overlay and team scores.
     public class NetworkObjectsTests : WorldTest
     {
         static SpawnBot LayBotSpawner()
@@ -71,6 +72,36 @@ namespace Game.Tests.World
             Host.Frame();
             Assert.Contains("Status: Joined", Host.GuiLabels);
             Assert.False(overlay.enabled);
+        }
+        [Fact]
+        public void TalkingIconsFollowTheVoice()
+        {
+            var rec = Part<PhotonVoiceRecorder>("me");
+            var spk = Part<PhotonVoiceSpeaker>("ana");
+            var micIcon = Part<MeshRenderer>("mic", rec.transform);
+            var spkIcon = Part<MeshRenderer>("spk", spk.transform);
+            micIcon.gameObject.AddComponent<HighlightRecorder>();
+            spkIcon.gameObject.AddComponent<HighlightSpeaker>();
+            spk.IsPlaying = true;
+            Host.Frames(2);
+            Assert.False(micIcon.enabled);
+            Assert.True(spkIcon.enabled);
+            rec.IsTransmitting = true;
+            Host.Frame();
+            Assert.True(micIcon.enabled);
+        }
+
+        [Fact]
+        public void TeamScoreboardAddsToTheRoomTotalsAndShowsThem()
+        {
+            EnterNewRoom();
+            PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "bs", 2 }, { "rs", 1 } });
+            var board = Lay<TeamScoreboard>(t => { t.TeamBlue = Part<Text>("blue"); t.TeamRed = Part<Text>("red"); });
+            Host.Frame();
+            board.SetScore(1, 0);
+            Host.Frames(15);
+            Assert.Equal(3, PhotonNetwork.room.customProperties["bs"]);
+            Assert.Equal(new[] { "3", "1" }, new[] { board.TeamBlue.text, board.TeamRed.text });
         }
     }
 }
