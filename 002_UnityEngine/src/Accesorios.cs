@@ -160,7 +160,7 @@ public class Accesorios : MonoBehaviour
         }
         if (numerador != -1)
         {
-            if (MisItems[numerador].Cabeza)
+            if (MisItems[numerador].Cabeza && RutaCreacionCabeza != null)
             {
                 for (int j = 0; j < RutaCreacionCabeza.childCount; j++)
                 {
@@ -176,7 +176,7 @@ public class Accesorios : MonoBehaviour
                     PlayerPrefs.SetString("Cabeza", numerador.ToString());
                 }
             }
-            if (MisItems[numerador].Espalda)
+            if (MisItems[numerador].Espalda && RutaCreacionEspalda != null)
             {
                 for (int j = 0; j < RutaCreacionEspalda.childCount; j++)
                 {
@@ -193,7 +193,7 @@ public class Accesorios : MonoBehaviour
                     PlayerPrefs.SetString("Espalda", numerador.ToString());
                 }
             }
-            if (MisItems[numerador].RightHand)
+            if (MisItems[numerador].RightHand && RutaCreacionRightHand != null)
             {
                 for (int j = 0; j < RutaCreacionRightHand.childCount; j++)
                 {
@@ -211,7 +211,7 @@ public class Accesorios : MonoBehaviour
                 }
 
             }
-            if (MisItems[numerador].LeftHand)
+            if (MisItems[numerador].LeftHand && RutaCreacionLeftHand != null)
             {
                 for (int j = 0; j < RutaCreacionLeftHand.childCount; j++)
                 {
@@ -238,19 +238,19 @@ public class Accesorios : MonoBehaviour
                 PlayerPrefs.SetString("LeftHand", string.Empty);
             }
 
-            for (int j = 0; j < RutaCreacionCabeza.childCount; j++)
+            for (int j = 0; RutaCreacionCabeza != null && j < RutaCreacionCabeza.childCount; j++)
             {
                 Destroy(RutaCreacionCabeza.GetChild(j).gameObject);
             }
-            for (int j = 0; j < RutaCreacionEspalda.childCount; j++)
+            for (int j = 0; RutaCreacionEspalda != null && j < RutaCreacionEspalda.childCount; j++)
             {
                 Destroy(RutaCreacionEspalda.GetChild(j).gameObject);
             }
-            for (int j = 0; j < RutaCreacionRightHand.childCount; j++)
+            for (int j = 0; RutaCreacionRightHand != null && j < RutaCreacionRightHand.childCount; j++)
             {
                 Destroy(RutaCreacionRightHand.GetChild(j).gameObject);
             }
-            for (int j = 0; j < RutaCreacionLeftHand.childCount; j++)
+            for (int j = 0; RutaCreacionLeftHand != null && j < RutaCreacionLeftHand.childCount; j++)
             {
                 Destroy(RutaCreacionLeftHand.GetChild(j).gameObject);
             }
