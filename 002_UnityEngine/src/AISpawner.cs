@@ -59,6 +59,7 @@ public class AISpawner : MonoBehaviour
 		
 		StopAllCoroutines();
 		CancelInvoke("SpawnAI");
+		CurrentAINum = 0;
 		
 		// Manual clean of spawned AI (to guaranty ALL of them will be dead)
         PenguinAI[] zombies = FindObjectsOfType(typeof(PenguinAI)) as PenguinAI[];

@@ -6,6 +6,6 @@ public class Emotes : MonoBehaviour
     SpawnerJugador Padre;
     public void EmoteEnviar(int numerador)
     {
-        Padre.EsteJugador.GetComponent<EmotesPrefabs>().RecibirId( numerador);
+        Padre.EsteJugador.GetComponent<EmotesCharacter>().SetEmoji(numerador);
     }
 }
