@@ -71,8 +71,10 @@ public class MaleConstructor : MonoBehaviour
 		SkinnedEyeR = new Material(UnlitShaderEyes);
 		SkinnedEyeL = new Material(UnlitShaderEyes);
 
-		EyeSkinned.materials[0] = SkinnedEyeL;
-		EyeSkinned.materials[1] = SkinnedEyeR;
+		Material[] MaterialesOjos = EyeSkinned.sharedMaterials;
+		MaterialesOjos[0] = SkinnedEyeL;
+		MaterialesOjos[1] = SkinnedEyeR;
+		EyeSkinned.materials = MaterialesOjos;
 
 
 		GuardaM = new Material(UnlitShader);
@@ -142,8 +144,10 @@ public class MaleConstructor : MonoBehaviour
 
 
 
-			EyeSkinned.materials[0] = SkinnedEyeL;
-			EyeSkinned.materials[1] = SkinnedEyeR;
+			Material[] MaterialesOjos = EyeSkinned.sharedMaterials;
+			MaterialesOjos[0] = SkinnedEyeL;
+			MaterialesOjos[1] = SkinnedEyeR;
+			EyeSkinned.materials = MaterialesOjos;
 			EyeSkinned.materials[0].mainTexture = EyesOjos[ContadorEyes].EyeL;
 			EyeSkinned.materials[1].mainTexture = EyesOjos[ContadorEyes].EyeR;
 			SkinnedEyeL.mainTexture = EyesOjos[ContadorEyes].EyeL;

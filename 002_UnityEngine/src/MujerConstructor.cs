@@ -101,8 +101,10 @@ public class MujerConstructor : MonoBehaviour
 
         SkinnedEyeR = new Material(UnlitShaderEyes);
         SkinnedEyeL = new Material(UnlitShaderEyes);
-        EyeSkinned.materials[0] = SkinnedEyeL;
-        EyeSkinned.materials[1] = SkinnedEyeR;
+        Material[] MaterialesOjos = EyeSkinned.sharedMaterials;
+        MaterialesOjos[0] = SkinnedEyeL;
+        MaterialesOjos[1] = SkinnedEyeR;
+        EyeSkinned.materials = MaterialesOjos;
         //BODY
         GuardaM = new Material(UnlitShader);
         GuardaM.mainTexture = BodyTexture;
@@ -240,8 +242,10 @@ public class MujerConstructor : MonoBehaviour
 
             SkinnedEyeR = new Material(UnlitShaderEyes);
             SkinnedEyeL = new Material(UnlitShaderEyes);
-            EyeSkinned.materials[0] = SkinnedEyeL;
-            EyeSkinned.materials[1] = SkinnedEyeR;
+            Material[] MaterialesOjos = EyeSkinned.sharedMaterials;
+            MaterialesOjos[0] = SkinnedEyeL;
+            MaterialesOjos[1] = SkinnedEyeR;
+            EyeSkinned.materials = MaterialesOjos;
 
             EyeSkinned.materials[0].mainTexture = EyesOjos[ContadorEyesMujer].EyeL;
             EyeSkinned.materials[1].mainTexture = EyesOjos[ContadorEyesMujer].EyeR;
