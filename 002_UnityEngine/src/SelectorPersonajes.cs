@@ -77,8 +77,8 @@ public class SelectorPersonajes : MonoBehaviour
         ContadorNormal++;
 
 
-        // The counter is clamped at the last index. If the last entry is Eliminado, the recursive
-        // call clamps to the same index again and never ends.
+        // The counter is clamped at the last index. Eliminado entries are skipped; past the last one
+        // it steps back to the nearest entry shown.
         if (ContadorNormal>=Jugadores.Count)
         {
             ContadorNormal = Jugadores.Count-1;
@@ -107,16 +107,19 @@ public class SelectorPersonajes : MonoBehaviour
             {
                 BotonDesbloqueado.SetActive(false);
             }
-        }else
+        }else if (ContadorNormal < Jugadores.Count - 1)
         {
             SiguienteNormal();
+        }else
+        {
+            AtrasNormal();
         }
     }
 
     public void AtrasNormal()
     {
-        // The counter is clamped at 0. If entry 0 is Eliminado, the recursive call clamps to 0
-        // again and never ends.
+        // The counter is clamped at 0. Eliminado entries are skipped; before entry 0 it steps
+        // forward to the nearest entry shown.
         ContadorNormal--;
 
         if (ContadorNormal <=0)
@@ -147,9 +150,12 @@ public class SelectorPersonajes : MonoBehaviour
             {
                 BotonDesbloqueado.SetActive(false);
             }
-        }else
+        }else if (ContadorNormal > 0)
         {
             AtrasNormal();
+        }else
+        {
+            SiguienteNormal();
         }
     }
 
@@ -217,9 +223,12 @@ public class SelectorPersonajes : MonoBehaviour
             {
                 BotonDesbloqueado.SetActive(false);
             }
-        }else
+        }else if (ContadorLegendario < JugadoresL.Count - 1)
         {
             SiguienteLegendario();
+        }else
+        {
+            AtrasLegendario();
         }
     }
 
@@ -256,9 +265,12 @@ public class SelectorPersonajes : MonoBehaviour
             {
                 BotonDesbloqueado.SetActive(false);
             }
-        }else
+        }else if (ContadorLegendario > 0)
         {
             AtrasLegendario();
+        }else
+        {
+            SiguienteLegendario();
         }
 
     }
