@@ -65,7 +65,8 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
         public event EventHandler<EventArgs> OnAdClosed;
-        public event EventHandler<EventArgs> OnAdLeavingApplication;
+        // No ad here opens another app.
+        public event EventHandler<EventArgs> OnAdLeavingApplication { add { } remove { } }
 
         public void LoadAd(AdRequest request, string adUnitId) =>
             m_slot.Load(adUnitId, () => OnAdLoaded?.Invoke(this, EventArgs.Empty), m => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = m }));

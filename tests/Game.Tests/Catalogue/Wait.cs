@@ -1,0 +1,19 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine;
+
+// Downloads end on another thread: frames run in step with the clock until the condition holds (false after
+// the time), as the engine's frames would.
+static class Wait
+{
+    public static bool Until(Func<bool> cond, int ms = 5000)
+    {
+        for (var clock = Stopwatch.StartNew(); clock.ElapsedMilliseconds < ms; Thread.Sleep(5))
+        {
+            Host.Frame(0.005f);
+            if (cond()) return true;
+        }
+        return false;
+    }
+}
