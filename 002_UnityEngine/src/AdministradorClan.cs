@@ -195,8 +195,8 @@ public class AdministradorClan : MonoBehaviour
                     if (WebDatosClan.Request.isHttpError)
                     {
 
-                        VentanaConClan.SetActive(true);
-                        VentanaSinClan.SetActive(false);
+                        VentanaConClan.SetActive(false);
+                        VentanaSinClan.SetActive(true);
 
                         for (int i = 0; i < RutaInvitacionClan.childCount; i++)
                         {

@@ -23,7 +23,7 @@ public class InvitacionGrupo : MonoBehaviour
         yield return new WaitForSeconds(2.0f);
         VentanaCargando.SetActive(true);
         Debug.Log("Cargando Datos Clan...");
-        SaveGameWeb web = new SaveGameWeb(url, secretKey, PlayerPrefs.GetString("Username"), "YOUR_PASSWORD");
+        SaveGameWeb web = new SaveGameWeb(url, secretKey, PlayerPrefs.GetString("Username"), "123456");
         yield return StartCoroutine(web.Download("InfoClan"));
         if (web.Request.isHttpError || web.Request.isNetworkError)
         {
@@ -62,7 +62,7 @@ public class InvitacionGrupo : MonoBehaviour
 
     IEnumerator UnirseClan(string NombreDelClan)
     {
-        SaveGameWeb web = new SaveGameWeb(url, secretKey, NombreDelClan, "YOUR_PASSWORD");
+        SaveGameWeb web = new SaveGameWeb(url, secretKey, NombreDelClan, "123456");
         ClanInfo DatosDelClan = new ClanInfo();
         yield return StartCoroutine(web.Download("Clan"));
         if (web.Request.isHttpError || web.Request.isNetworkError)
@@ -82,7 +82,7 @@ public class InvitacionGrupo : MonoBehaviour
             DatosDelClan.Miembros.Add(Miembro);
 
             Debug.Log("Guardando el Clan...");
-            SaveGameWeb web2 = new SaveGameWeb(url, secretKey, NombreDelClan, "YOUR_PASSWORD");
+            SaveGameWeb web2 = new SaveGameWeb(url, secretKey, NombreDelClan, "123456");
             yield return StartCoroutine(web2.Save("Clan", DatosDelClan));
             if (web2.Request.isHttpError || web2.Request.isNetworkError)
             {
@@ -92,7 +92,7 @@ public class InvitacionGrupo : MonoBehaviour
             {
                 Datos.MiClan = DatosDelClan.NombreDelClan;
 
-                SaveGameWeb web3 = new SaveGameWeb(url, secretKey, PlayerPrefs.GetString("Username"), "YOUR_PASSWORD");
+                SaveGameWeb web3 = new SaveGameWeb(url, secretKey, PlayerPrefs.GetString("Username"), "123456");
                 yield return StartCoroutine(web3.Save("InfoClan", Datos));
                 if (web3.Request.isHttpError || web3.Request.isNetworkError)
                 {
@@ -102,5 +102,6 @@ public class InvitacionGrupo : MonoBehaviour
             }
 
         }
+        StartCoroutine(CargarInfo());
     }
 }
