@@ -113,7 +113,7 @@ public class SalvarCargarCasa : MonoBehaviour
             Debug.LogError(web.Request.error);
             if (web.Request.isNetworkError)
             {
-                StartCoroutine(CargarCasaPorUsuario(PlayerPrefs.GetString("AmigoCasa")));
+                StartCoroutine(CargarCasaPorUsuario(Usuario));
             }
             if (web.Request.isHttpError)
             {
