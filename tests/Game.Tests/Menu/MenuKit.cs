@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.UI.Menu;
 
@@ -57,6 +58,33 @@ public abstract class MenuTest : IDisposable
         menu.AddOnClickListener((i, k, s) => Events.Add($"{name} click {i} {k} {s}"));
         menu.AddOnChangeOptionListener((i, d, r) => Events.Add($"{name} {d} {i} {r}"));
         return menu;
+    }
+
+    protected RectTransform Content;
+
+    // A vertical list inside a 160x90 scroll view: three rows of 30 show at a time.
+    protected RectMenu ScrollList(IMenuNeat.EMenuMode mode)
+    {
+        var menu = Menu<RectMenu>("Scroll");
+        var view = Ui("View", menu.transform, 160, 90);
+        var scroll = Host.AddComponent<ScrollMenuRect>(view);
+        Content = Ui("Content", view.transform).GetComponent<RectTransform>();
+        scroll.content = Content;
+        menu.scrollRect = scroll;
+        menu.isScroll = true;
+        menu.menuMode = mode;
+        menu.operaDirection = IMenuNeat.ELayoutMode.Vertical;
+        menu.verticalCycle = ECycleMode.None;
+        return menu;
+    }
+
+    // A pointer press and release on a cell or sub-cell, as the EventSystem sends them.
+    protected static void PointerClick(Component target)
+    {
+        var e = new PointerEventData { position = new Vector2(5, 5), button = PointerEventData.InputButton.Left };
+        ((IPointerDownHandler)target).OnPointerDown(e);
+        ((IPointerUpHandler)target).OnPointerUp(e);
+        ((IPointerClickHandler)target).OnPointerClick(e);
     }
 
     // Cells built in code and handed out through the menu's pool method.

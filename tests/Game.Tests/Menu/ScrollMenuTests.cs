@@ -5,24 +5,6 @@ using Xunit;
 
 public class ScrollMenuTests : MenuTest
 {
-    RectTransform m_Content;
-
-    // A vertical list inside a 160x90 scroll view: three rows of 30 show at a time.
-    RectMenu ScrollList(IMenuNeat.EMenuMode mode)
-    {
-        var menu = Menu<RectMenu>("Scroll");
-        var view = Ui("View", menu.transform, 160, 90);
-        var scroll = Host.AddComponent<ScrollMenuRect>(view);
-        m_Content = Ui("Content", view.transform).GetComponent<RectTransform>();
-        scroll.content = m_Content;
-        menu.scrollRect = scroll;
-        menu.isScroll = true;
-        menu.menuMode = mode;
-        menu.operaDirection = IMenuNeat.ELayoutMode.Vertical;
-        menu.verticalCycle = ECycleMode.None;
-        return menu;
-    }
-
     static void Down(IOperator op, int times)
     {
         for (int i = 0; i < times; i++) op.ChangeOption(EDirection.Down, true);
@@ -39,15 +21,15 @@ public class ScrollMenuTests : MenuTest
         menu.gameObject.SetActive(true);
         menu.CreateCells(Contents(20));
         Host.Frame();
-        Assert.Equal(5, m_Content.childCount);
+        Assert.Equal(5, Content.childCount);
 
         Down(menu, 2);
-        Assert.Equal(0f, m_Content.anchoredPosition.y);
+        Assert.Equal(0f, Content.anchoredPosition.y);
         Down(menu, 4);
         // Row 6 ends at 7 x 30 = 210, 120 below the view's 90.
-        Assert.Equal(120f, m_Content.anchoredPosition.y, 3);
+        Assert.Equal(120f, Content.anchoredPosition.y, 3);
         // The five cells serve the rows round the view centre (row 5).
-        var shown = m_Content.Cast<Transform>().Select(t => t.GetComponent<Cell>()).ToList();
+        var shown = Content.Cast<Transform>().Select(t => t.GetComponent<Cell>()).ToList();
         var sixth = shown.Single(c => TextOf(c) == "Cell 6");
         Assert.Equal(new Vector2(80, -195), sixth.GetComponent<RectTransform>().anchoredPosition);
         Assert.Equal(new[] { "Cell 3", "Cell 4", "Cell 5", "Cell 6", "Cell 7" }, shown.Select(TextOf).OrderBy(t => t.Length).ThenBy(t => t));
@@ -58,19 +40,19 @@ public class ScrollMenuTests : MenuTest
     public void PresetHidesFarCellsButKeepsThemOperable()
     {
         var menu = ScrollList(IMenuNeat.EMenuMode.Preset);
-        var cells = Enumerable.Range(0, 12).Select(i => (ICell)MakeCell(m_Content, "c" + i)).ToArray();
+        var cells = Enumerable.Range(0, 12).Select(i => (ICell)MakeCell(Content, "c" + i)).ToArray();
         Set(menu, "m_AllCells", cells);
         menu.gameObject.SetActive(true);
         Host.Frame();
 
         Down(menu, 11);
-        Assert.Equal(270f, m_Content.anchoredPosition.y, 3);
+        Assert.Equal(270f, Content.anchoredPosition.y, 3);
         Assert.False(cells[0].gameObject.activeSelf);
         Assert.True(cells[9].gameObject.activeSelf);
         Assert.True(menu.IsCellOperable(0));
         menu.SetFocus(0);
         Host.Frames(30);
-        Assert.Equal(0f, m_Content.anchoredPosition.y, 3);
+        Assert.Equal(0f, Content.anchoredPosition.y, 3);
         Assert.True(cells[0].gameObject.activeSelf);
     }
 
@@ -85,7 +67,7 @@ public class ScrollMenuTests : MenuTest
         menu.CreateCells(Contents(0));
         Host.Frame();
         Assert.Empty(menu.allCells);
-        Assert.Equal(0, m_Content.childCount);
+        Assert.Equal(0, Content.childCount);
         menu.CreateCells(Contents(2));
         Assert.Equal("Cell 1", TextOf(menu.allCells[1]));
     }
