@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -92,15 +91,7 @@ public abstract class MenuTest : IDisposable
         menu.SetObjectPoolMethod((sender, n) => MakeCell(null, "pooled"), (sender, cell) => UnityEngine.Object.Destroy(cell.gameObject));
 
     // A serialized field the inspector sets.
-    protected static void Set(object target, string field, object value)
-    {
-        for (var t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(target, value); return; }
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
+    protected static void Set(object target, string field, object value) => Host.Set(target, field, value);
 
     // One fresh press of a key: held for a frame, then a frame with nothing held.
     protected static void Tap(KeyCode key)
