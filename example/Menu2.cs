@@ -1,5 +1,6 @@
 // The host's part for the login scene "menu2": the "CHAT" object kept across scenes (SistemaGuardado,
-// SistemaUnnyNet) and the Login screen with its fields and windows, as the scene holds them.
+// SistemaUnnyNet), the Login screen with its fields and windows, and the start (SistemaInicioDirectoAndAudioCalidad
+// with DIRECTPLAY and the voice settings), as the scene holds them. The start's two web addresses are left empty.
 using System.Collections.Generic;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -57,6 +58,14 @@ public static class Menu2
             Host.Set(l, "ReflejarNickname", UI<Text>("Nickname"));
             Host.Set(l, "PadreGuardado", guardado);
             Host.Set(l, "PadreUnny", unny);
+            var direct = new GameObject("Jugar directo").AddComponent<DIRECTPLAY>();
+            Host.Set(direct, "VentanaLogeado", l.VentanaLogeado);
+            var inicio = new GameObject("Inicio").AddComponent<SistemaInicioDirectoAndAudioCalidad>();
+            Host.Set(inicio, "PadreAudio", new GameObject("PhotonVoice").AddComponent<PhotonVoiceSettings>());
+            Host.Set(inicio, "VentanaMenu", l.VentanaLogin);
+            Host.Set(inicio, "VentanaLogueado", l.VentanaLogeado);
+            Host.Set(inicio, "PadreLogin", l);
+            Host.Set(inicio, "PadreDirect", direct);
         });
         return l;
     }

@@ -110,5 +110,33 @@ namespace Game.Tests.Accounts
             Assert.Equal(new[] { 600, 25, 0 }, d.Coins);
             Assert.True(d.Accesorios[3]);
         }
+
+        [Fact] // J33
+        public void RememberedCredentialsLogInWithoutTheFormAndLogoutGoesBackToTheMenu()
+        {
+            SignUp("ana");
+            PlayerPrefs.SetString("UltModeExp", "Login");    // as an earlier login left them
+            PlayerPrefs.SetString("UsuarioRc", "ana");
+            PlayerPrefs.SetString("ContraseñaRc", "secret1");
+            var s = LoginScreen();
+            Host.Frames(4);
+            Assert.True(s.Logeado.activeSelf && !s.Menu.activeSelf);
+            Assert.Equal("ana", s.Nick.text);
+
+            Object.FindObjectOfType<SistemaInicioDirectoAndAudioCalidad>().Logout();
+            Assert.True(s.Menu.activeSelf && !s.Logeado.activeSelf);
+            Assert.Equal(("", ""), (PlayerPrefs.GetString("UltModeExp"), PlayerPrefs.GetString("UsuarioRc")));
+        }
+
+        [Fact]
+        public void ADirectStartIsRememberedForTheNextStart()
+        {
+            var s = LoginScreen();
+            Object.FindObjectOfType<DIRECTPLAY>().Comenzar();
+            Assert.True(s.Logeado.activeSelf);
+
+            var next = LoginScreen();
+            Assert.True(next.Logeado.activeSelf && !next.Menu.activeSelf);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -87,20 +88,23 @@ namespace Game.Tests.Accounts
         }
 
         [Fact] // J37
-        public void ButtonLoadSaveOpensOnlyOwnedComplements()
+        public void OnlyOwnedAccessoriesComplementsAndCharactersOpen()
         {
             var g = Chat();
-            g.MisDatos = Menu2.Defaults();
+            g.MisDatos = Menu2.Defaults();          // owns character 0 only
+            g.MisDatos.Accesorios[1] = true;
             g.MisDatos.Complementos[1] = true;
-            var b = new Button[2];
+            Button[] acc = { UI<Button>("a0"), UI<Button>("a1") }, per = { UI<Button>("p0"), UI<Button>("p1") }, com = new Button[2];
+            Lay<AccesoriosSystem>(a => a.Botones.AddRange(acc));
+            Lay<SelectorPersonajeInterno>(x => Host.Set(x, "listadoBoton", per));
             for (int i = 0; i < 2; i++)
             {
                 int n = i;
-                Lay<ButtonLoadSave>(x => { Host.Set(x, "Numerador", n); Host.Set(x, "Esto", b[n] = x.gameObject.AddComponent<Button>()); });
+                Lay<ButtonLoadSave>(x => { Host.Set(x, "Numerador", n); Host.Set(x, "Esto", com[n] = UI<Button>("c" + n)); });
             }
             Host.Frame();
-            Assert.False(b[0].interactable);
-            Assert.True(b[1].interactable);
+            Assert.Equal(new[] { false, true, true, false, false, true },
+                new[] { acc[0], acc[1], per[0], per[1], com[0], com[1] }.Select(b => b.interactable));
         }
     }
 }
