@@ -94,7 +94,7 @@ namespace GoogleMobileAds.Api
         {
             int request = ++m_request;
             Ad = null;
-            AdEvents.Later(() =>
+            StandIns.Later.Post(() =>
             {
                 if (request != m_request) return;
                 if (Host.AdUnits.TryGetValue(adUnitId ?? "", out Reward r)) { Ad = new Reward { Type = r.Type, Amount = r.Amount }; loaded(); }
@@ -103,32 +103,6 @@ namespace GoogleMobileAds.Api
         }
 
         public Reward Take() { Reward r = Ad; Ad = null; return r; }
-    }
-
-    // The SDK answers on the main thread in a frame after the request; this object runs those answers.
-    sealed class AdEvents : MonoBehaviour
-    {
-        static AdEvents s_runner;
-        static readonly List<(int frame, Action answer)> s_pending = new List<(int, Action)>();
-
-        public static void Later(Action answer)
-        {
-            if (s_runner == null)
-            {
-                s_pending.Clear();
-                var g = new GameObject("MobileAdsEvents");
-                DontDestroyOnLoad(g);
-                s_runner = g.AddComponent<AdEvents>();
-            }
-            s_pending.Add((Time.frameCount, answer));
-        }
-
-        void Update()
-        {
-            var due = s_pending.FindAll(p => p.frame < Time.frameCount);
-            s_pending.RemoveAll(p => p.frame < Time.frameCount);
-            foreach (var p in due) p.answer();
-        }
     }
 }
 
