@@ -27,8 +27,8 @@ public class HallowenMision1 : MonoBehaviour
     }
 
     public void Abrir(){
-        ContadorTexto.text = Conseguidos.ToString() + "/10";
-        ContadorTexto1.text = Conseguidos1.ToString() + "/5";
+        ContadorTexto.text = (PlayerPrefs.GetString("MisionHallowen-1") == "true" ? 10 : Conseguidos).ToString() + "/10";
+        ContadorTexto1.text = (PlayerPrefs.GetString("MisionHallowen-2") == "true" ? 5 : Conseguidos1).ToString() + "/5";
         ContadorTexto2.text = PlayerPrefs.GetInt("SkinHalloween").ToString() + "/25";
 
         if(PlayerPrefs.GetInt("SkinHalloween") >= 25) PadreBotonSkin.interactable= true;
