@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.UI.Menu;
 
@@ -59,20 +59,39 @@ public abstract class MenuTest : IDisposable
         return menu;
     }
 
+    protected RectTransform Content;
+
+    // A vertical list inside a 160x90 scroll view: three rows of 30 show at a time.
+    protected RectMenu ScrollList(IMenuNeat.EMenuMode mode)
+    {
+        var menu = Menu<RectMenu>("Scroll");
+        var view = Ui("View", menu.transform, 160, 90);
+        var scroll = Host.AddComponent<ScrollMenuRect>(view);
+        Content = Ui("Content", view.transform).GetComponent<RectTransform>();
+        scroll.content = Content;
+        menu.scrollRect = scroll;
+        menu.isScroll = true;
+        menu.menuMode = mode;
+        menu.operaDirection = IMenuNeat.ELayoutMode.Vertical;
+        menu.verticalCycle = ECycleMode.None;
+        return menu;
+    }
+
+    // A pointer press and release on a cell or sub-cell, as the EventSystem sends them.
+    protected static void PointerClick(Component target)
+    {
+        var e = new PointerEventData { position = new Vector2(5, 5), button = PointerEventData.InputButton.Left };
+        ((IPointerDownHandler)target).OnPointerDown(e);
+        ((IPointerUpHandler)target).OnPointerUp(e);
+        ((IPointerClickHandler)target).OnPointerClick(e);
+    }
+
     // Cells built in code and handed out through the menu's pool method.
     protected static void UsePool(IMenu menu) =>
         menu.SetObjectPoolMethod((sender, n) => MakeCell(null, "pooled"), (sender, cell) => UnityEngine.Object.Destroy(cell.gameObject));
 
     // A serialized field the inspector sets.
-    protected static void Set(object target, string field, object value)
-    {
-        for (var t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(target, value); return; }
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
+    protected static void Set(object target, string field, object value) => Host.Set(target, field, value);
 
     // One fresh press of a key: held for a frame, then a frame with nothing held.
     protected static void Tap(KeyCode key)
