@@ -104,5 +104,27 @@ namespace Game.Tests.Characters
 
             Lobby.Selecting(s.Seleccionar, "1-11");
         }
+
+        [Fact] // J82: a pick in the game's switcher or a change button saves the character and reloads the scene with it
+        public void InGamePickReloadsTheSceneWithTheCharacter()
+        {
+            Host.Scenes.Add("lobby");
+            Host.LoadScene("lobby");
+            Host.Frame();
+            int loads = 0;
+            Host.SceneLoaded += n => loads += n == "lobby" ? 1 : 0;
+            Lay<SistemaGuardado>(null, "CHAT");
+            var panel = Lay<SelectorPersonajeInterno>(p => Host.Set(p, "listadoBoton", new UnityEngine.UI.Button[0]));
+            Host.Frame();
+            panel.RecibirString("1-5");
+            Host.Frame();
+            Assert.Equal("1-5", PlayerPrefs.GetString("Personaje"));
+            Assert.True(panel == null);
+            Lay<CambiarPersonaje>(c => Host.Set(c, "Personaje", "0-7")).Accion();
+            Host.Frame();
+            Assert.Equal("0-7", PlayerPrefs.GetString("Personaje"));
+            Assert.Equal(2, loads);
+            Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+        }
     }
 }
