@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests.World
 {
-    // J51 bots, J56 voice indicators and mute, J57 networked spawn/destroy, J59 overlay and team scores.
+    // J51 bots, J56 voice indicators and mute, J57 networked spawn/destroy and sound, J59 overlay and team scores.
     public class NetworkObjectsTests : WorldTest
     {
         static SpawnBot LayBotSpawner()
@@ -102,6 +102,40 @@ namespace Game.Tests.World
             Host.Frames(15);
             Assert.Equal(3, PhotonNetwork.room.customProperties["bs"]);
             Assert.Equal(new[] { "3", "1" }, new[] { board.TeamBlue.text, board.TeamRed.text });
+        }
+
+        [Fact]
+        public void ReproducirSonidoPlaysTheClipForAll()
+        {
+            var clip = new AudioClip();
+            var button = Lay<reproducirSonidoPhoton>(r =>
+            {
+                Host.Set(r, "PV", r.gameObject.AddComponent<PhotonView>());
+                Host.Set(r, "AudioPadre", r.gameObject.AddComponent<AudioSource>());
+                Host.Set(r, "SoundRc", clip);
+            });
+            EnterNewRoom();
+            button.Accion();
+            Assert.Equal(new[] { clip }, Host.PlayedClips);
+        }
+
+        [Fact]
+        public void TheSliderSetsAPlayersVolumeAndZeroMutesThem()
+        {
+            var voice = Part<AudioSource>("ana");
+            var muted = new GameObject("muted");
+            var item = Lay<ItemMute>(i =>
+            {
+                Host.Set(i, "Nombre", Part<Text>("n")); Host.Set(i, "SlideS", Part<Slider>("s"));
+                Host.Set(i, "BotonEnIconoMute", new GameObject("m")); Host.Set(i, "BotonEnIconoNoMute", new GameObject("nm"));
+            });
+            item.Constructor("Ana", muted, voice);
+            item.AudioVolumen(0.4f);
+            Assert.Equal(0.4f, voice.volume);
+            Assert.False(muted.activeSelf);
+            item.AudioVolumen(0);
+            Assert.True(muted.activeSelf);
+            Assert.Equal(0f, voice.volume);
         }
     }
 }
