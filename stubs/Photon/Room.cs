@@ -40,7 +40,7 @@ public class RoomOptions
 
 public class TypedLobby { }
 
-public class PhotonPlayer
+public partial class PhotonPlayer
 {
     internal int ID = -1;
     internal string m_name;

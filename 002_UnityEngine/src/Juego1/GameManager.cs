@@ -164,7 +164,7 @@ namespace Juego1
                     if (GameObject.FindGameObjectsWithTag("Player").Length == 1)
                     {
                         photonView.RPC("MostrarGanador", PhotonTargets.All,
-                            GameObject.FindGameObjectsWithTag("Player")[0].name);
+                            GameObject.FindGameObjectsWithTag("Player")[0].GetComponent<PhotonView>().owner.NickName);
                     }
                     else
                     {

@@ -215,8 +215,8 @@ namespace Juego1
                 //Controla touch
                 if (Input.touchCount > 0 && !botonSaltar.presionado)
                 {
-                    rotacionX += Input.touches[botonRotar.nTouch-1].deltaPosition.y * sensibilidadX;
-                    rotacionY += Input.touches[botonRotar.nTouch-1].deltaPosition.x * sensibilidadY;
+                    rotacionX += Input.touches[Mathf.Min(botonRotar.nTouch, Input.touchCount)-1].deltaPosition.y * sensibilidadX;
+                    rotacionY += Input.touches[Mathf.Min(botonRotar.nTouch, Input.touchCount)-1].deltaPosition.x * sensibilidadY;
                 }
 
                 rotacionX = Mathf.Clamp(rotacionX, minX, maxX);
