@@ -12,7 +12,7 @@ namespace Game.Tests.MiniGame
     {
         static readonly Color[] Colores = { Color.green, Color.yellow };
         SistemaGuardado chat;
-        Text Ganador => GameObject.Find("Text Ganador").GetComponent<Text>();
+        static Text Ganador => GameObject.Find("Text Ganador").GetComponent<Text>();
         static Text Monedas => Host.Get<Text>(GameManager.Instance, "TextoMonedas");
 
         static void LayLauncher() => Host.SceneLayouts["Launcher"] = () => new GameObject("Network").AddComponent<Network>();
@@ -54,7 +54,7 @@ namespace Game.Tests.MiniGame
             };
         }
 
-        /// <summary>The signed-in player "Luis" (500 coins) goes from the launcher into the game, alone in a new room.</summary>
+        /// <summary>The player "Luis" (500 coins) goes from the launcher into the game, alone in a new room.</summary>
         void EnterTheGame()
         {
             Host.Lay(() => { var go = new GameObject("CHAT"); Object.DontDestroyOnLoad(go); chat = Menu2.AddGuardado(go); });
@@ -110,7 +110,7 @@ namespace Game.Tests.MiniGame
                 Assert.Equal(Color.black, Tinte(piso.GetChild(0)));
                 Assert.Equal(Colores[(int)props["CM"]], Tinte(piso.GetChild(1)));
             }
-            Host.Frames(450);
+            Host.Frames(450); // alone for 7.5 s; a runner takes cubes only after 7 s
             Assert.True(GameObject.Find("Esperando").activeSelf);
             Assert.False(gm.jugar);
             int cubos = Object.FindObjectsOfType<Cubo>().Length;
@@ -147,22 +147,26 @@ namespace Game.Tests.MiniGame
         }
 
         [Fact]
-        public void TouchingTheFinishPutsOnlyTheOwnRunnerOutAndTheCameraCirclesTheLevel()
+        public void TheFinishPutsOutOnlyTheOwnRunnerAndWithNoneLeftItIsADraw()
         {
             EnterTheGame();
             var suyo = AnaJoins();
             Assert.True(Host.RunUntil(() => GameManager.Instance.jugar));
             var fin = new GameObject("Fin", typeof(BoxCollider)) { tag = "Fin" }.GetComponent<Collider>();
             suyo.SendMessage("OnTriggerEnter", fin);
+            Assert.True(GameManager.Instance.jugar);
             GameObject.Find("Luis").SendMessage("OnTriggerEnter", fin);
+            Object.Destroy(suyo);
             Host.Frame();
             Assert.Null(GameObject.Find("Luis"));
-            Assert.True(suyo != null);
             var camara = GameObject.FindWithTag("MainCamera").transform;
             var antes = camara.position;
             Host.Frame();
             Assert.NotEqual(antes, camara.position);
             Assert.Equal(antes.magnitude, camara.position.magnitude, 3);
+            Assert.True(Host.RunUntil(() => Ganador.enabled));
+            Assert.Equal("Gana: DRAW", Ganador.text);
+            Assert.Equal("+15", Monedas.text);
         }
 
         [Fact]
