@@ -46,3 +46,6 @@ public partial class bl_HeatLookMecanim : MonoBehaviour
         animator.SetIKPosition(goal, target.position);
     }
 }
+
+/// <summary>The kit's base for networked scripts.</summary>
+public partial class bl_PhotonHelper : Photon.PunBehaviour { }
