@@ -7,44 +7,10 @@ namespace Game.Tests.Interaction
     // J65: cameras.
     public class CameraTests : InteractionTest
     {
-        /// <summary>The player's camera rig as the prefab holds it: first-person window four levels down child 0, the
-        /// head model at child 1, the third-person and fly camera prefabs, the hand gizmos of MoverManos.</summary>
-        static GameObject Player() => SpawnPlayer(p =>
-        {
-            var t = p.transform;
-            for (int i = 0; i < 3; i++) t = Child<Transform>("c" + i, t);
-            var window = Child<bl_MouseLook>("Camara", t);
-            window.gameObject.AddComponent<Camera>();
-            Child<Transform>("Cabeza", window.transform);
-            var model = Child<bl_PlayerAnimator>("Modelo", p.transform);
-            model.gameObject.AddComponent<Animator>();
-            model.gameObject.AddComponent<bl_HeatLookMecanim>();
-            model.gameObject.AddComponent<FullBodyBipedIK>();
-            p.AddComponent<bl_PlayerMovement>();
-            var tp = p.AddComponent<TerceraPersona>();
-            var behind = new GameObject("Vacio"); behind.transform.position = new Vector3(0, 2, -4);
-            Host.Set(tp, "Vacio", behind);
-            tp.ObjCamara = new GameObject("CamaraTercera", typeof(CameraFollow));
-            Child<Transform>("CabezaTer", Child<Transform>("rig", tp.ObjCamara.transform));
-            tp.CamaraFly = new GameObject("Fly", typeof(ExtendedFlycam));
-            tp.CamaraFly.SetActive(false);
-
-            var hands = p.AddComponent<MoverManos>();
-            hands.CamaraPrimaria = window.gameObject;
-            hands.VisorLeft = Child<MeshRenderer>("VisorL", p.transform).gameObject;
-            hands.VisorRight = Child<MeshRenderer>("VisorR", p.transform).gameObject;
-            hands.VisorLeft.transform.localPosition = new Vector3(-1, 1, 0);
-            Host.Set(hands, "LeftRender", hands.VisorLeft.GetComponent<MeshRenderer>());
-            Host.Set(hands, "RightRender", hands.VisorRight.GetComponent<MeshRenderer>());
-            Host.Set(hands, "CamaraSecundaria", Child<Camera>("CamaraManos", p.transform).gameObject);
-            hands.CanvasMovimiento = Child<Transform>("CanvasManos", p.transform).gameObject;
-            hands.MiIk = model.GetComponent<FullBodyBipedIK>();
-        });
-
         [Fact]
         public void TerceraPersonaSwitchesFirstThirdPersonAndTheFlyCamera()
         {
-            var me = Player();
+            var me = CameraPlayer();
             me.transform.position = new Vector3(5, 0, 0);
             var tp = me.GetComponent<TerceraPersona>();
             var head = me.GetComponentInChildren<bl_PlayerAnimator>();
@@ -77,7 +43,7 @@ namespace Game.Tests.Interaction
         public void MoverManosShowsTheHandViewAndTheHandsFollowTheGizmos()
         {
             var controls = new GameObject("Canvas Controls");
-            var me = Player();
+            var me = CameraPlayer();
             var hands = me.GetComponent<MoverManos>();
             var animator = me.GetComponentInChildren<Animator>();
             Host.Frame();
