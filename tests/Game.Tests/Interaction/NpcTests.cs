@@ -1,10 +1,11 @@
 using UnityEngine;
+using UnityEngine.AI;
 using Xunit;
 
 namespace Game.Tests.Interaction
 {
-    // J62: NPC spawner (and AgentWalkScript).
-    public class NpcTests : EngineTest
+    // J62: NPC and spawner.
+    public class NpcTests : InteractionTest
     {
         static AISpawner Spawner(int points, int max)
         {
@@ -40,6 +41,29 @@ namespace Game.Tests.Interaction
             spawner.Init();
             Host.Frames(60);
             Assert.Single(Object.FindObjectsOfType<PenguinAI>());
+        }
+
+        [Fact]
+        public void TheMastersNpcChasesAndSwingsAtAPlayerThenReturnsToItsSpawnAndPatrols()
+        {
+            EnterNewRoom();
+            var target = new GameObject("Juan") { tag = "Player" };
+            target.transform.position = new Vector3(4, 0, 0);
+            var npc = Lay<AgentWalkScript>(a => { a.TargetTag = new[] { "Player" }; a.gameObject.AddComponent<PhotonView>(); a.gameObject.AddComponent<Animator>(); a.gameObject.AddComponent<NavMeshAgent>(); }, "Pinguino");
+            var anim = npc.GetComponent<Animator>();
+
+            Assert.True(Host.RunUntil(() => anim.GetInteger("stat") == 5));
+            Assert.Same(target, npc.ObjectTarget);
+            Assert.InRange(Vector3.Distance(npc.transform.position, target.transform.position), 1f, 1.5f);
+            Assert.Equal(1f, Vector3.Dot(npc.transform.forward, Vector3.right), 3);
+            Assert.True(Host.RunUntil(() => Host.Log.Contains("Pinguino_Attacking!!!")));
+
+            target.transform.position = new Vector3(30, 0, 0);
+            Assert.True(Host.RunUntil(() => npc.backSpawn));
+            Assert.True(Host.RunUntil(() => npc.ObjectTarget == null));
+            Assert.InRange(npc.transform.position.magnitude, 0f, 5f);
+            Host.Frames(2);
+            Assert.Equal(1, anim.GetInteger("stat"));
         }
     }
 }
