@@ -99,5 +99,16 @@ namespace Game.Tests.Interaction
             Host.Frames(30);
             Assert.Equal(2f, cam.transform.position.y, 2);
         }
+
+        [Fact]
+        public void SmoothFollowStaysBehindAndAboveItsTargetLookingAtIt()
+        {
+            var target = new GameObject("Jugador").transform;
+            target.SetPositionAndRotation(new Vector3(3, 0, 0), Quaternion.Euler(0, 90, 0));
+            var cam = Lay<UnityStandardAssets.Utility.SmoothFollow>(f => Host.Set(Host.Set(Host.Set(f, "target", target), "rotationDamping", 60f), "heightDamping", 60f));
+            Host.Frame();
+            Assert.True(new Vector3(-7, 5, 0) == cam.transform.position);
+            Assert.True((target.position - cam.transform.position).normalized == cam.transform.forward);
+        }
     }
 }
