@@ -75,8 +75,8 @@ namespace Game.Tests.Interaction
         public void CambiarCamSwitchesTheOwnPlayersCameras()
         {
             var me = SpawnPlayer(p => p.AddComponent<CamaraPersona>());
-            var first = Child<Camera>("Primera", me.transform).gameObject;
-            var third = Child<Camera>("Tercera", me.transform).gameObject;
+            var first = Part<Camera>("Primera", me.transform).gameObject;
+            var third = Part<Camera>("Tercera", me.transform).gameObject;
             Host.Set(Host.Set(me.GetComponent<CamaraPersona>(), "CamaraPrimera", first), "CamaraTercera", third);
             var buttons = Lay<CambiarCam>(c => Host.Set(c, "Padre", Spawner));
             buttons.Cambiar3();

@@ -37,8 +37,8 @@ namespace Game.Tests.Interaction
         [Fact]
         public void SetAnimationPlaysTheNumberedAnimationAndShowsProOnesOnlyWhenOwned()
         {
-            var me = SpawnPlayer(p => { p.AddComponent<bl_PlayerMovement>(); Child<Animator>("Modelo", p.transform); });
-            var save = Child<SistemaGuardado>("CHAT");
+            var me = SpawnPlayer(p => { p.AddComponent<bl_PlayerMovement>(); Part<Animator>("Modelo", p.transform); });
+            var save = Part<SistemaGuardado>("CHAT");
             save.MisDatos.Complementos = new List<bool> { false };
             var pro = new GameObject("Torreta"); pro.SetActive(false);
             var panel = Lay<SetAnimation>(s => Host.Set(Host.Set(s, "Padre", Spawner), "AnimacionesProListado", new[] { pro }));

@@ -17,7 +17,7 @@ namespace Game.Tests.Interaction
             var me = PhotonNetwork.Instantiate("Jugador", Vector3.zero, Quaternion.identity, 0);
             me.name = "Juan";
             // Spawning itself is J50's; here the spawner only holds the player (disabled, so it does not reconnect).
-            var spawner = Child<SpawnerJugador>("Spawner");
+            var spawner = Part<SpawnerJugador>("Spawner");
             spawner.enabled = false;
             spawner.EsteJugador = me;
             return me;
@@ -28,11 +28,11 @@ namespace Game.Tests.Interaction
         protected static GameObject CameraPlayer() => SpawnPlayer(p =>
         {
             var t = p.transform;
-            for (int i = 0; i < 3; i++) t = Child<Transform>("c" + i, t);
-            var window = Child<bl_MouseLook>("Camara", t);
+            for (int i = 0; i < 3; i++) t = Part<Transform>("c" + i, t);
+            var window = Part<bl_MouseLook>("Camara", t);
             window.gameObject.AddComponent<Camera>();
-            Child<Transform>("Cabeza", window.transform);
-            var model = Child<bl_PlayerAnimator>("Modelo", p.transform);
+            Part<Transform>("Cabeza", window.transform);
+            var model = Part<bl_PlayerAnimator>("Modelo", p.transform);
             model.gameObject.AddComponent<Animator>();
             model.gameObject.AddComponent<bl_HeatLookMecanim>();
             model.gameObject.AddComponent<FullBodyBipedIK>();
@@ -41,30 +41,22 @@ namespace Game.Tests.Interaction
             var behind = new GameObject("Vacio"); behind.transform.position = new Vector3(0, 2, -4);
             Host.Set(tp, "Vacio", behind);
             tp.ObjCamara = new GameObject("CamaraTercera", typeof(CameraFollow));
-            Child<Transform>("CabezaTer", Child<Transform>("rig", tp.ObjCamara.transform));
+            Part<Transform>("CabezaTer", Part<Transform>("rig", tp.ObjCamara.transform));
             tp.CamaraFly = new GameObject("Fly", typeof(ExtendedFlycam));
             tp.CamaraFly.SetActive(false);
 
             var hands = p.AddComponent<MoverManos>();
             hands.CamaraPrimaria = window.gameObject;
-            hands.VisorLeft = Child<MeshRenderer>("VisorL", p.transform).gameObject;
-            hands.VisorRight = Child<MeshRenderer>("VisorR", p.transform).gameObject;
+            hands.VisorLeft = Part<MeshRenderer>("VisorL", p.transform).gameObject;
+            hands.VisorRight = Part<MeshRenderer>("VisorR", p.transform).gameObject;
             hands.VisorLeft.transform.localPosition = new Vector3(-1, 1, 0);
             Host.Set(hands, "LeftRender", hands.VisorLeft.GetComponent<MeshRenderer>());
             Host.Set(hands, "RightRender", hands.VisorRight.GetComponent<MeshRenderer>());
-            Host.Set(hands, "CamaraSecundaria", Child<Camera>("CamaraManos", p.transform).gameObject);
-            hands.CanvasMovimiento = Child<Transform>("CanvasManos", p.transform).gameObject;
+            Host.Set(hands, "CamaraSecundaria", Part<Camera>("CamaraManos", p.transform).gameObject);
+            hands.CanvasMovimiento = Part<Transform>("CanvasManos", p.transform).gameObject;
             hands.MiIk = model.GetComponent<FullBodyBipedIK>();
         });
 
         protected static SpawnerJugador Spawner => GameObject.Find("Spawner").GetComponent<SpawnerJugador>();
-
-        /// <summary>A new object named <paramref name="name"/> with <typeparamref name="T"/>, under <paramref name="parent"/>.</summary>
-        protected static T Child<T>(string name, Transform parent = null) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            return go.GetComponent<T>() ?? go.AddComponent<T>();
-        }
     }
 }

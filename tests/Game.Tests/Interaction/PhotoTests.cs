@@ -16,8 +16,8 @@ namespace Game.Tests.Interaction
             Directory.CreateDirectory(Application.dataPath);
             var capture = new GameObject("VentanaCaptura");
             var taken = new GameObject("YaTomada"); taken.SetActive(false);
-            var title = Child<InputField>("Titulo"); var text = Child<InputField>("Descripcion");
-            var preview = Child<Image>("Preview");
+            var title = Part<InputField>("Titulo"); var text = Part<InputField>("Descripcion");
+            var preview = Part<Image>("Preview");
             var fotos = Lay<SistemaDeFotos>(f =>
             {
                 f.Padre = Spawner;

@@ -10,13 +10,13 @@ namespace Game.Tests.Interaction
         [Fact]
         public void AgarrarHoldsTheObjectAtTheCarriersHandAndTheDropButtonDropsIt()
         {
-            var me = SpawnPlayer(p => Child<Transform>("Mano", p.transform).localPosition = new Vector3(0.5f, 1, 0.5f));
+            var me = SpawnPlayer(p => Part<Transform>("Mano", p.transform).localPosition = new Vector3(0.5f, 1, 0.5f));
             var items = me.AddComponent<AgarrarItems>();
             items.Ruta = me.transform.Find("Mano");
             var button = new GameObject("Soltar"); button.SetActive(false);
-            var ui = Child<AgarrarUi>("Boton Soltar"); ui.BotonUI = button;
-            var floor = Child<BoxCollider>("Suelo"); floor.transform.position = new Vector3(0, -1, 0); floor.size = new Vector3(20, 1, 20);
-            var ball = Lay<ObjetoIteractable>(o => { o.gameObject.AddComponent<PhotonView>(); o.gameObject.AddComponent<BoxCollider>(); o.gameObject.AddComponent<Rigidbody>(); Child<Interact>("Interact", o.transform); }, "Pelota");
+            var ui = Part<AgarrarUi>("Boton Soltar"); ui.BotonUI = button;
+            var floor = Part<BoxCollider>("Suelo"); floor.transform.position = new Vector3(0, -1, 0); floor.size = new Vector3(20, 1, 20);
+            var ball = Lay<ObjetoIteractable>(o => { o.gameObject.AddComponent<PhotonView>(); o.gameObject.AddComponent<BoxCollider>(); o.gameObject.AddComponent<Rigidbody>(); Part<Interact>("Interact", o.transform); }, "Pelota");
             ball.transform.position = new Vector3(3, 0, 0);
             var body = ball.GetComponent<Rigidbody>();
             Host.Frames(2);

@@ -12,12 +12,12 @@ namespace Game.Tests.Interaction
         /// <summary>A player with a gun (3 bullets) and a blade switched by Q, the aim HUD and a target 10 m ahead.</summary>
         static GameObject Armed(out Health target)
         {
-            var hud = Child<Transform>("AimGUI", Child<Transform>("GameUI", Child<Transform>("Multiplayer")));
-            Child<Image>("Reload", hud); Child<Image>("Bullets", hud); Child<Text>("BulletsText", hud);
-            var cam = Child<Camera>("Main Camera"); cam.tag = "MainCamera"; cam.transform.position = new Vector3(0, 1, 0);
-            target = Child<Health>("Diana");
+            var hud = Part<Transform>("AimGUI", Part<Transform>("GameUI", Part<Transform>("Multiplayer")));
+            Part<Image>("Reload", hud); Part<Image>("Bullets", hud); Part<Text>("BulletsText", hud);
+            var cam = Part<Camera>("Main Camera"); cam.tag = "MainCamera"; cam.transform.position = new Vector3(0, 1, 0);
+            target = Part<Health>("Diana");
             target.gameObject.AddComponent<PhotonView>();
-            Child<BoxCollider>("cuerpo", target.transform).transform.position = new Vector3(0, 1, 10);
+            Part<BoxCollider>("cuerpo", target.transform).transform.position = new Vector3(0, 1, 10);
             var spark = Host.MakePrefab(() => new GameObject("Chispa"));
             return SpawnPlayer(p =>
             {
@@ -32,7 +32,7 @@ namespace Game.Tests.Interaction
 
         static T Weapon<T>(string name, GameObject player) where T : Weapon
         {
-            var w = Child<T>(name, player.transform);
+            var w = Part<T>(name, player.transform);
             w.gameObject.AddComponent<PhotonView>(); w.gameObject.AddComponent<Animator>(); w.gameObject.AddComponent<AudioSource>();
             w.SoundEffect = Shot;
             return w;
