@@ -214,6 +214,7 @@ public static class PhotonNetwork
     {
         args = args ?? new object[0];
         bool found = false;
+        var run = new HashSet<(object, System.Reflection.MethodInfo)>(); // an override runs once, not once per declaration
         foreach (var mb in view.GetComponents<UnityEngine.MonoBehaviour>())
             for (var t = mb.GetType(); t != typeof(UnityEngine.MonoBehaviour); t = t.BaseType)
                 foreach (var m in t.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
@@ -222,6 +223,7 @@ public static class PhotonNetwork
                     var ps = m.GetParameters();
                     if (ps.Length != args.Length || ps.Where((p, i) => args[i] == null ? p.ParameterType.IsValueType : !p.ParameterType.IsInstanceOfType(args[i])).Any()) continue;
                     found = true;
+                    if (!run.Add((mb, m.GetBaseDefinition()))) continue;
                     try { m.Invoke(mb, args); }
                     catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
                 }

@@ -65,7 +65,7 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static int targetFrameRate { get; set; } = -1;
         public static string persistentDataPath => Host.PersistentDataPath;
-        public static string dataPath => Path.Combine(Host.PersistentDataPath, "Data");
+        public static string dataPath => Directory.CreateDirectory(Path.Combine(Host.PersistentDataPath, "Data")).FullName;
         public static void OpenURL(string url) { Host.OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
         public static void Quit() => Host.Quit();
         public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;

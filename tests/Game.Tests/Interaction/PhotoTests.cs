@@ -13,7 +13,6 @@ namespace Game.Tests.Interaction
         public void PhotoModeFliesCapturesAPngWithPreviewAndSharesItWithTitleAndDescription()
         {
             var me = CameraPlayer();
-            Directory.CreateDirectory(Application.dataPath);
             var capture = new GameObject("VentanaCaptura");
             var taken = new GameObject("YaTomada"); taken.SetActive(false);
             var title = Part<InputField>("Titulo"); var text = Part<InputField>("Descripcion");
