@@ -91,5 +91,21 @@ namespace Game.Tests.Start
             Assert.Equal(5f, new Vector2(p.x, p.z).magnitude, 3);
             Assert.True(p.z > 0);
         }
+
+        [Fact]
+        public void CubitoTakesANewColourAndNuevoShaderSwapsEveryMaterialsShader()
+        {
+            var cube = Lay<CambiarColorCubito>(c => c.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard")) { color = Color.red });
+            Host.Frame();
+            Assert.Equal((Color32)Color.red, cube.currentColor);
+            cube.CambiarColor();
+            Assert.Equal((Color)cube.currentColor, cube.r.material.color);
+
+            var toon = Shader.Find("Toon");
+            var body = new GameObject("body").AddComponent<SkinnedMeshRenderer>();
+            body.sharedMaterials = new[] { new Material(Shader.Find("Standard")), new Material(Shader.Find("Standard")) };
+            Lay<nuevoShader>(n => { body.transform.SetParent(n.transform); Host.Set(n, "NuevoShader", toon); });
+            Assert.All(body.materials, m => Assert.Same(toon, m.shader));
+        }
     }
 }
