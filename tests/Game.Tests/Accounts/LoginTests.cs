@@ -128,6 +128,17 @@ namespace Game.Tests.Accounts
             Assert.Equal(("", ""), (PlayerPrefs.GetString("UltModeExp"), PlayerPrefs.GetString("UsuarioRc")));
         }
 
+        [Fact] // J33: the voice quality served at UrlAudioCalidad sets the sampling rate
+        public void TheServedVoiceQualitySetsTheSamplingRate()
+        {
+            Menu2.Lay();
+            var file = System.IO.Path.Combine(Application.persistentDataPath, "calidad.txt");
+            System.IO.File.WriteAllText(file, "3");
+            Host.Set(Object.FindObjectOfType<SistemaInicioDirectoAndAudioCalidad>(), "UrlAudioCalidad", new System.Uri(file).AbsoluteUri);
+            var voice = Object.FindObjectOfType<PhotonVoiceSettings>();
+            Assert.True(Host.RunUntil(() => voice.SamplingRate == POpusCodec.Enums.SamplingRate.Sampling16000, 300));
+        }
+
         [Fact]
         public void ADirectStartIsRememberedForTheNextStart()
         {
