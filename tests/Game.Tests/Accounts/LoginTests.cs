@@ -136,7 +136,7 @@ namespace Game.Tests.Accounts
             System.IO.File.WriteAllText(file, "3");
             Host.Set(Object.FindObjectOfType<SistemaInicioDirectoAndAudioCalidad>(), "UrlAudioCalidad", new System.Uri(file).AbsoluteUri);
             var voice = Object.FindObjectOfType<PhotonVoiceSettings>();
-            Assert.True(Host.RunUntil(() => voice.SamplingRate == POpusCodec.Enums.SamplingRate.Sampling16000, 300));
+            Assert.True(Wait.Until(() => voice.SamplingRate == POpusCodec.Enums.SamplingRate.Sampling16000));
         }
 
         [Fact]

@@ -24,9 +24,7 @@ namespace Game.Tests.Characters
         // The download itself takes real time, with no game time passing.
         static void Loaded(VRMRuntimeLoader l)
         {
-            var until = DateTime.Now.AddSeconds(20);
-            while (!l.YaCargo && DateTime.Now < until) { Thread.Sleep(2); Host.Frame(0); }
-            Assert.True(l.YaCargo);
+            Assert.True(l.YaCargo || Wait.Until(() => l.YaCargo, 20000, 0));
         }
 
         [Fact] // J83
@@ -82,8 +80,7 @@ namespace Game.Tests.Characters
             for (int round = 0; round < 2; round++)
             {
                 Assert.True(Host.RunUntil(() => yo.Descargando, 20, 0.5f));
-                var until = DateTime.Now.AddSeconds(20);
-                while (yo.Descargando && DateTime.Now < until) { Thread.Sleep(2); Host.Frame(0); }
+                Wait.Until(() => !yo.Descargando, 20000, 0);
                 Assert.False(yo.YaCargo || a.Descargando || a.YaCargo);
             }
         }

@@ -48,15 +48,7 @@ namespace Game.Tests.Ads
         }
 
         // runs frames, in step with the clock, until cond holds
-        static bool Pump(Func<bool> cond)
-        {
-            for (var clock = Stopwatch.StartNew(); clock.ElapsedMilliseconds < 10000; Thread.Sleep(5))
-            {
-                Host.Frame(0.005f);
-                if (cond()) return true;
-            }
-            return false;
-        }
+        static bool Pump(Func<bool> cond) => Wait.Until(cond, 10000);
 
         static Texture2D Ad(string guid) => RenterixImageData.s_imageData.GetImageData(guid)?.texture;
 

@@ -52,12 +52,7 @@ namespace Game.Tests.World
         }
 
         /// <summary>Runs frames until <paramref name="cond"/> holds, for up to 5 s of real time (a download ends on another thread).</summary>
-        protected static bool Downloaded(Func<bool> cond)
-        {
-            var until = DateTime.UtcNow.AddSeconds(5);
-            while (!cond() && DateTime.UtcNow < until) { Host.Frame(); System.Threading.Thread.Sleep(2); }
-            return cond();
-        }
+        protected static bool Downloaded(Func<bool> cond) => cond() || Wait.Until(cond, 5000, 1 / 60f);
 
         /// <summary>The text of the Text in <paramref name="c"/>'s field <paramref name="field"/>.</summary>
         protected static string Shown(Component c, string field) => Host.Get<Text>(c, field).text;

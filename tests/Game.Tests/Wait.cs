@@ -7,11 +7,11 @@ using UnityEngine;
 // the time), as the engine's frames would.
 static class Wait
 {
-    public static bool Until(Func<bool> cond, int ms = 5000)
+    public static bool Until(Func<bool> cond, int ms = 5000, float dt = 0.005f)
     {
         for (var clock = Stopwatch.StartNew(); clock.ElapsedMilliseconds < ms; Thread.Sleep(5))
         {
-            Host.Frame(0.005f);
+            Host.Frame(dt);
             if (cond()) return true;
         }
         return false;
