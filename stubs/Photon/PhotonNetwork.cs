@@ -1,5 +1,5 @@
 // Stand-in for Photon PUN classic (1.x): PhotonNetwork with an in-process "server". Rooms live in the process;
-// connecting and room operations answer on a later frame (a hidden "PhotonMono" object runs the queue), and the
+// connecting and room operations answer on a later frame (through the services' answer queue), and the
 // callbacks go by name to every MonoBehaviour of the active objects, with or without their parameters.
 // No remote client exists: RPCs to Others go nowhere. AddPlayer/InstantiateAs are the host's part (other clients).
 using System;
@@ -15,12 +15,8 @@ public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffer
 
 public static class PhotonNetwork
 {
-    sealed class PhotonMono : UnityEngine.MonoBehaviour { void Update() => Service(); }
-
     static readonly List<Room> s_rooms = new List<Room>();
-    static readonly List<(int frame, int epoch, Action act)> s_queue = new List<(int, int, Action)>();
     static readonly List<GameObject> s_instantiated = new List<GameObject>();
-    static PhotonMono s_mono;
     static int s_epoch;
 
     public static PhotonPlayer player { get; private set; }
@@ -36,29 +32,17 @@ public static class PhotonNetwork
     static PhotonNetwork() { Host.Resetting += Reset; Reset(); }
     static void Reset()
     {
-        s_rooms.Clear(); s_queue.Clear(); s_instantiated.Clear(); s_mono = null;
+        s_rooms.Clear(); s_instantiated.Clear();
         player = new PhotonPlayer(""); room = null; connectionStateDetailed = ClientState.PeerCreated;
         autoJoinLobby = true; automaticallySyncScene = false; sendRate = 20; sendRateOnSerialize = 10; logLevel = PhotonLogLevel.ErrorsOnly;
     }
 
     // ---- the frame loop and the callbacks ----
+    // Answered on a later frame through the services' answer queue; a disconnect drops what was pending.
     static void Later(Action act)
     {
-        if (s_mono == null)
-        {
-            var go = new GameObject("PhotonMono") { hideFlags = HideFlags.HideInHierarchy };
-            Object.DontDestroyOnLoad(go);
-            s_mono = go.AddComponent<PhotonMono>();
-        }
-        s_queue.Add((Time.frameCount, s_epoch, act));
-    }
-    static void Service()
-    {
-        foreach (var q in s_queue.Where(q => q.frame < Time.frameCount).ToArray())
-        {
-            s_queue.Remove(q);
-            if (q.epoch == s_epoch) q.act();
-        }
+        int epoch = s_epoch;
+        StandIns.Later.Post(() => { if (epoch == s_epoch) act(); });
     }
     /// <summary>Calls the named callback on every MonoBehaviour of the active objects, as PUN classic does.</summary>
     internal static void Send(string callback, params object[] args)
