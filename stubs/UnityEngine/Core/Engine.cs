@@ -279,7 +279,6 @@ namespace UnityEngine
             try { RunCoroutines(); } finally { s_endOfFrame = false; }
             foreach (var d in s_destroy.ToArray())
                 if (d.due <= Time.time) { s_destroy.Remove(d); DestroyNow(d.obj); }
-            Input.EndFrame();
         }
         internal static void SendToAll(string message)
         {

@@ -54,7 +54,6 @@ namespace UnityEngine
             foreach (var k in s.pendingUp.ToArray()) s.held.Remove(k);
             s.buttonsDown.Clear(); s.buttonsDown.UnionWith(s.pendingButtons); s.pendingButtons.Clear();
         }
-        internal static void EndFrame() { }
         internal static void Reset() => Host.Input = new HostInput();
 
         public static bool GetKey(KeyCode key) => s.held.Contains(key) || s.down.Contains(key);
