@@ -237,6 +237,7 @@ public class Login : MonoBehaviour
     private void OnDownloadSuccess(GetUserDataResult result)
     {
         Debug.Log("INFORMACION DEL BANNNNNNNNNNNNN");
+        if (!result.Data.ContainsKey("Ban")) return;
         Debug.Log(result.Data["Ban"].Value);
         if (result.Data["Ban"].Value!= null && result.Data["Ban"].Value != string.Empty)
         {

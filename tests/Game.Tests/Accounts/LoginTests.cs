@@ -51,6 +51,7 @@ namespace Game.Tests.Accounts
             Assert.Equal("ana", s.Nick.text);
             Assert.Equal(600, (int)s.Guardado.DatosNuevosa[0]);
             Assert.Equal("Login", PlayerPrefs.GetString("UltModeExp"));
+            Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
         }
 
         [Theory]
