@@ -24,7 +24,7 @@ public class RingMenuTests : MenuTest
     }
 
     // J12: a spawned ring puts its cells round the centre; a drag past the threshold turns it one step, and the
-    // ring eases round until the focused cell is on top.
+    // ring eases round until the focused cell is on top, also after a rebuild.
     [Fact]
     public void SpawnedRingTurnsByDrag()
     {
@@ -48,6 +48,11 @@ public class RingMenuTests : MenuTest
         Host.Frames(200);
         Near(Top, cells[1]);
         Near(new Vector2(200, -300), cells[0]);
+
+        // Rebuilt with three cells, the ring keeps the focused cell on top.
+        menu.CreateCells(Contents(3));
+        Host.Frames(200);
+        Near(Top, menu.allCells[1]);
     }
 
     // Preset cells are placed and, with irradiation, turned to face out; in Once mode a long drag turns one step.

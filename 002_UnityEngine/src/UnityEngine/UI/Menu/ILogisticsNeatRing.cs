@@ -14,10 +14,10 @@ namespace UnityEngine.UI.Menu
 		protected RectTransform m_CenterRectTransform;
 		protected GetCellDelegate m_GetCellMethod;
 		protected RecycleCellDelegate m_RecycleCellMethod;
-		private float m_CurrAngle;
+		protected float m_CurrAngle;
 		protected float m_EachAngle;
 		private float m_ScrollFactor;
-		private float m_TargetAngle;
+		protected float m_TargetAngle;
 		protected Vector2 m_Center;
 		protected Vector2 m_FirstPosition; // 参考位置
 

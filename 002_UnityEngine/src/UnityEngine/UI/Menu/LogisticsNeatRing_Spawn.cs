@@ -6,7 +6,7 @@ namespace UnityEngine.UI.Menu
     /// <summary>
     /// Ring menu built from a content list: cells are reused from the menu's old ones, then taken
     /// from the pool or copied from the original cell, placed evenly round the centre as
-    /// LogisticsNeatRing_Preset places its cells, and given one seat per content.
+    /// LogisticsNeatRing_Preset places its cells, turned so the focused cell is on top, and given one seat per content.
     /// </summary>
     public class LogisticsNeatRing_Spawn : ILogisticsNeatRing
     {
@@ -52,6 +52,9 @@ namespace UnityEngine.UI.Menu
             m_CenterRectTransform.anchoredPosition = m_Center;
             m_FirstPosition = m_Layout.GetFirstPosition(m_Center, m_Menu.radius);
             m_EachAngle = 360f / Mathematic.Max(contents.Count, 1);
+            // The ring is turned so that the focused cell, clamped to the new count, sits on top as after Awake.
+            m_Choosed = Mathematic.Clamp(m_Choosed, 0, Mathematic.Max(contents.Count - 1, 0));
+            m_CurrAngle = m_TargetAngle = m_EachAngle * m_Choosed;
 
             for (int i = 0; i < cells.Length; i++)
             {
@@ -68,7 +71,7 @@ namespace UnityEngine.UI.Menu
                 cellRect.pivot = new Vector2(0.5f, 0.5f);
                 cellRect.localRotation = Quaternion.identity;
 
-                float angle = -m_EachAngle * i + m_Menu.rotation.z;
+                float angle = -m_EachAngle * i + m_CurrAngle + m_Menu.rotation.z;
                 Vector3 position = Mathematic.AroundPointWithZRotation(m_FirstPosition, m_Center, angle);
                 position = m_Layout.RotateHandler(position, m_Center, m_Menu.rotation);
 
