@@ -404,10 +404,18 @@ namespace UnityEngine
             }
             var type = v.GetType();
             if (type.IsPrimitive || type.IsEnum || depth > 6) return v;
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            var generic = type.IsGenericType ? type.GetGenericTypeDefinition() : null;
+            if (generic == typeof(Dictionary<,>))
             {
-                var list = (IList)Activator.CreateInstance(type);
-                foreach (var item in (IList)v) list.Add(CloneValue(item, map, depth + 1));
+                var dict = (IDictionary)Activator.CreateInstance(type);
+                foreach (DictionaryEntry e in (IDictionary)v) dict.Add(CloneValue(e.Key, map, depth + 1), CloneValue(e.Value, map, depth + 1));
+                return dict;
+            }
+            if (generic == typeof(List<>) || generic == typeof(HashSet<>))
+            {
+                var list = Activator.CreateInstance(type);
+                var add = type.GetMethod("Add");
+                foreach (var item in (IEnumerable)v) add.Invoke(list, new[] { CloneValue(item, map, depth + 1) });
                 return list;
             }
             if (!type.IsSerializable || (type.Namespace ?? "").StartsWith("System")) return v;

@@ -44,6 +44,7 @@ namespace Game.Tests.Interaction
         {
             var controls = new GameObject("Canvas Controls");
             var me = CameraPlayer();
+            PhotonNetwork.InstantiateAs(PhotonNetwork.AddPlayer("Ana"), "Jugador", new Vector3(10, 0, 0), Quaternion.identity);
             var hands = me.GetComponent<MoverManos>();
             var animator = me.GetComponentInChildren<Animator>();
             Host.Frame();

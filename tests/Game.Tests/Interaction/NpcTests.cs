@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
@@ -7,18 +8,24 @@ namespace Game.Tests.Interaction
     // J62: NPC and spawner.
     public class NpcTests : InteractionTest
     {
-        static AISpawner Spawner(int points, int max)
+        /// <summary><paramref name="count"/> spawners of one NPC prefab over the scene's spawn points, 100 m apart.</summary>
+        static AISpawner[] Spawners(int points, int max, int count = 1)
         {
             var parent = new GameObject("SpawnPoints");
             for (int i = 0; i < points; i++) new GameObject("p" + i).transform.SetParent(parent.transform);
-            var npc = Host.MakePrefab(() => new GameObject("Penguin", typeof(PenguinAI)));
-            return Lay<AISpawner>(s => { s.AIToSpawn = npc; s.SpawnPointsNum = points; s.MaxAI = max; s.StartTime = 0.5f; s.SpawnRate = 1f; });
+            var npc = Host.MakePrefab(() =>
+            {
+                var n = new GameObject("Pinguino", typeof(PenguinAI), typeof(PhotonView), typeof(Animator), typeof(NavMeshAgent));
+                n.AddComponent<AgentWalkScript>().TargetTag = new[] { "Player" };
+                return n;
+            });
+            return Enumerable.Range(0, count).Select(i => Lay<AISpawner>(s => { s.AIToSpawn = npc; s.SpawnPointsNum = points; s.MaxAI = max; s.StartTime = 0.5f; s.SpawnRate = 1f; s.SpawnOffset = new Vector3(100 * i, 0, 0); })).ToArray();
         }
 
         [Fact]
         public void InitSpawnsUpToMaxAiEverySpawnRateAndStopRemovesThem()
         {
-            var spawner = Spawner(3, 2);
+            var spawner = Spawners(3, 2)[0];
             spawner.Init();
             Host.Frames(20);
             Assert.Empty(Object.FindObjectsOfType<PenguinAI>());
@@ -34,7 +41,7 @@ namespace Game.Tests.Interaction
         [Fact]
         public void InitAfterStopSpawnsAgain()
         {
-            var spawner = Spawner(1, 1);
+            var spawner = Spawners(1, 1)[0];
             spawner.Init();
             Host.Frames(60);
             spawner.Stop();
@@ -44,24 +51,29 @@ namespace Game.Tests.Interaction
         }
 
         [Fact]
-        public void TheMastersNpcChasesAndSwingsAtAPlayerThenReturnsToItsSpawnAndPatrols()
+        public void TheMastersNpcChasesAndSwingsAtAPlayerNearItThenReturnsToItsSpawnAndPatrols()
         {
             EnterNewRoom();
-            var target = new GameObject("Juan") { tag = "Player" };
-            target.transform.position = new Vector3(4, 0, 0);
-            var npc = Lay<AgentWalkScript>(a => { a.TargetTag = new[] { "Player" }; a.gameObject.AddComponent<PhotonView>(); a.gameObject.AddComponent<Animator>(); a.gameObject.AddComponent<NavMeshAgent>(); }, "Pinguino");
+            foreach (var s in Spawners(1, 1, 2)) s.Init();
+            Assert.True(Host.RunUntil(() => Object.FindObjectsOfType<AgentWalkScript>().Length == 2));
+            var npcs = Object.FindObjectsOfType<AgentWalkScript>().OrderBy(a => a.transform.position.x).ToArray();
+            var npc = npcs[0];
             var anim = npc.GetComponent<Animator>();
+            var home = npc.transform.position;
+            var target = new GameObject("Juan") { tag = "Player" };
+            target.transform.position = home + new Vector3(4, 0, 0);
 
             Assert.True(Host.RunUntil(() => anim.GetInteger("stat") == 5));
+            Assert.InRange(npcs[1].GetComponent<Animator>().GetInteger("stat"), 0, 1); // the far one patrols
             Assert.Same(target, npc.ObjectTarget);
             Assert.InRange(Vector3.Distance(npc.transform.position, target.transform.position), 1f, 1.5f);
             Assert.Equal(1f, Vector3.Dot(npc.transform.forward, Vector3.right), 3);
-            Assert.True(Host.RunUntil(() => Host.Log.Contains("Pinguino_Attacking!!!")));
+            Assert.True(Host.RunUntil(() => Host.Log.Contains("Pinguino(Clone)_Attacking!!!")));
 
-            target.transform.position = new Vector3(30, 0, 0);
+            target.transform.position = home + new Vector3(30, 0, 0);
             Assert.True(Host.RunUntil(() => npc.backSpawn));
             Assert.True(Host.RunUntil(() => npc.ObjectTarget == null));
-            Assert.InRange(npc.transform.position.magnitude, 0f, 5f);
+            Assert.InRange(Vector3.Distance(npc.transform.position, home), 0f, 5f);
             Host.Frames(2);
             Assert.Equal(1, anim.GetInteger("stat"));
         }
