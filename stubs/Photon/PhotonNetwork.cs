@@ -1,4 +1,5 @@
-// Stand-in for Photon PUN classic (1.x): PhotonNetwork with an in-process "server". Rooms live in the process;
+// Stand-in for Photon PUN classic (1.x): PhotonNetwork with an in-process "server". Rooms live in the process,
+// each seen only by clients connected with the app version of the client that opened it;
 // connecting and room operations answer on a later frame (through the services' answer queue), and the
 // callbacks go by name to every MonoBehaviour of the active objects, with or without their parameters.
 // No remote client exists: RPCs to Others go nowhere. AddPlayer/InstantiateAs are the host's part (other clients).
@@ -18,6 +19,7 @@ public static class PhotonNetwork
     static readonly List<Room> s_rooms = new List<Room>();
     static readonly List<GameObject> s_instantiated = new List<GameObject>();
     static int s_epoch;
+    static string s_version; // the app version connected with: only its rooms are seen
 
     public static PhotonPlayer player { get; private set; }
     public static Room room { get; private set; }
@@ -33,7 +35,7 @@ public static class PhotonNetwork
     static void Reset()
     {
         s_rooms.Clear(); s_instantiated.Clear();
-        player = new PhotonPlayer(""); room = null; connectionStateDetailed = ClientState.PeerCreated;
+        player = new PhotonPlayer(""); room = null; s_version = null; connectionStateDetailed = ClientState.PeerCreated;
         autoJoinLobby = true; automaticallySyncScene = false; sendRate = 20; sendRateOnSerialize = 10; logLevel = PhotonLogLevel.ErrorsOnly;
     }
 
@@ -61,6 +63,7 @@ public static class PhotonNetwork
             return;
         }
         connectionStateDetailed = ClientState.ConnectingToMasterserver;
+        s_version = gameVersion;
         Later(() =>
         {
             connectionStateDetailed = autoJoinLobby ? ClientState.JoinedLobby : ClientState.ConnectedToMaster;
@@ -86,7 +89,7 @@ public static class PhotonNetwork
     }
 
     // ---- rooms ----
-    public static RoomInfo[] GetRoomList() => s_rooms.ToArray<RoomInfo>();
+    public static RoomInfo[] GetRoomList() => Pool(s_version).ToArray<RoomInfo>();
 
     static bool ReadyForRoom(string op)
     {
@@ -101,38 +104,39 @@ public static class PhotonNetwork
         connectionStateDetailed = ClientState.Joining;
         Later(() => { connectionStateDetailed = was; onServer(); });
     }
-    static Room Find(string name) => s_rooms.FirstOrDefault(r => r.Name == name);
+    static IEnumerable<Room> Pool(string version) => s_rooms.Where(r => r.m_version == version);
+    static Room Find(string name, string version) => Pool(version).FirstOrDefault(r => r.Name == name);
     static bool HasRoomFor(Room r) => r.MaxPlayers == 0 || r.PlayerCount < r.MaxPlayers;
 
     public static void JoinRandomRoom() => JoinRandomRoom(null, 0);
     public static void JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers) => Operation("JoinRandomRoom", () =>
     {
-        var r = s_rooms.FirstOrDefault(x => HasRoomFor(x) && (expectedMaxPlayers == 0 || x.MaxPlayers == expectedMaxPlayers)
+        var r = Pool(s_version).FirstOrDefault(x => HasRoomFor(x) && (expectedMaxPlayers == 0 || x.MaxPlayers == expectedMaxPlayers)
             && (expectedCustomRoomProperties == null || expectedCustomRoomProperties.All(p => x.m_lobbyProps.Contains(p.Key) && Equals(x.CustomProperties[p.Key], p.Value))));
         if (r == null) Send("OnPhotonRandomJoinFailed", CodeAndMsg(32760, "No match found"));
         else Enter(r, false);
     });
     public static void JoinRoom(string roomName) => Operation("JoinRoom", () =>
     {
-        var r = Find(roomName);
+        var r = Find(roomName, s_version);
         if (r == null) Send("OnPhotonJoinRoomFailed", CodeAndMsg(32758, "Game does not exist"));
         else if (!HasRoomFor(r)) Send("OnPhotonJoinRoomFailed", CodeAndMsg(32765, "Game full"));
         else Enter(r, false);
     });
     public static void CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby) => Operation("CreateRoom", () =>
     {
-        if (roomName != null && Find(roomName) != null) Send("OnPhotonCreateRoomFailed", CodeAndMsg(32766, "A game with the specified id already exist."));
-        else Enter(Open(roomName ?? Guid.NewGuid().ToString(), roomOptions), true);
+        if (roomName != null && Find(roomName, s_version) != null) Send("OnPhotonCreateRoomFailed", CodeAndMsg(32766, "A game with the specified id already exist."));
+        else Enter(Open(roomName ?? Guid.NewGuid().ToString(), roomOptions, s_version), true);
     });
     public static void JoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby) => Operation("JoinOrCreateRoom", () =>
     {
-        var r = Find(roomName);
+        var r = Find(roomName, s_version);
         if (r != null && !HasRoomFor(r)) Send("OnPhotonJoinRoomFailed", CodeAndMsg(32765, "Game full"));
-        else Enter(r ?? Open(roomName, roomOptions), r == null);
+        else Enter(r ?? Open(roomName, roomOptions, s_version), r == null);
     });
-    static Room Open(string name, RoomOptions options)
+    static Room Open(string name, RoomOptions options, string version)
     {
-        var r = new Room(name, options ?? new RoomOptions());
+        var r = new Room(name, options ?? new RoomOptions()) { m_version = version };
         s_rooms.Add(r);
         return r;
     }
@@ -217,10 +221,12 @@ public static class PhotonNetwork
     }
 
     // ---- stand-in only: other clients on the in-process server (the host's part) ----
-    /// <summary>Another client joins a room: the current one, or the named one (opened with <paramref name="options"/> when missing).</summary>
-    public static PhotonPlayer AddPlayer(string nickName, string roomName = null, RoomOptions options = null)
+    /// <summary>Another client, connected with app version <paramref name="version"/> (by default this client's), joins a room:
+    /// the current one, or the named one of that version (opened with <paramref name="options"/> when missing).</summary>
+    public static PhotonPlayer AddPlayer(string nickName, string roomName = null, RoomOptions options = null, string version = null)
     {
-        var r = roomName == null ? room : Find(roomName) ?? Open(roomName, options);
+        version = version ?? s_version;
+        var r = roomName == null ? room : Find(roomName, version) ?? Open(roomName, options, version);
         var p = new PhotonPlayer(nickName) { ID = ++r.m_lastActor };
         r.m_players.Add(p);
         if (r == room) Send("OnPhotonPlayerConnected", p);

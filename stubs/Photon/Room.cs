@@ -9,6 +9,7 @@ public class RoomInfo
     internal readonly List<PhotonPlayer> m_players = new List<PhotonPlayer>();
     internal readonly string[] m_lobbyProps;
     internal int m_lastActor;
+    internal string m_version; // the app version of the client that opened it
     internal RoomInfo(string name, RoomOptions options)
     {
         Name = name;

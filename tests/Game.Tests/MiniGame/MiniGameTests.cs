@@ -87,9 +87,10 @@ namespace Game.Tests.MiniGame
         }
 
         [Fact]
-        public void TheLauncherJoinsAnOpenRoom()
+        public void TheLauncherJoinsAnOpenRoomOfItsVersionNotAWorldRoom()
         {
-            PhotonNetwork.AddPlayer("Ana", "Sala de Ana", new RoomOptions { MaxPlayers = 6 });
+            PhotonNetwork.AddPlayer("Beto", "Mundo", new RoomOptions { MaxPlayers = 15 }, "1"); // the world's "Version"
+            PhotonNetwork.AddPlayer("Ana", "Sala de Ana", new RoomOptions { MaxPlayers = 6 }, "1.0");
             LayLauncher();
             Host.LoadScene("Launcher");
             Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "Game"));

@@ -31,7 +31,7 @@ namespace Game.Tests.World
         public void AGuestInAnotherPlayersRoomSpawnsNoBots()
         {
             var spawner = LayBotSpawner();
-            PhotonNetwork.AddPlayer("Ana", "AnaRoom", new RoomOptions { MaxPlayers = 8 });
+            PhotonNetwork.AddPlayer("Ana", "AnaRoom", new RoomOptions { MaxPlayers = 8 }, "1");
             PhotonNetwork.ConnectUsingSettings("1");
             Host.RunUntil(() => PhotonNetwork.connectionStateDetailed == ClientState.JoinedLobby);
             PhotonNetwork.JoinRoom("AnaRoom");

@@ -138,8 +138,8 @@ namespace Game.Tests.World
         {
             Prefs("Juan");
             var lobby = new[] { "Mapa" };
-            PhotonNetwork.AddPlayer("Ana", "BOSQUE1", new RoomOptions { MaxPlayers = 15, CustomRoomProperties = new ExitGames.Client.Photon.Hashtable { { "Mapa", "Bosque" } }, CustomRoomPropertiesForLobby = lobby });
-            PhotonNetwork.AddPlayer("Beto", "PLAYA1", new RoomOptions { MaxPlayers = 15, CustomRoomProperties = new ExitGames.Client.Photon.Hashtable { { "Mapa", "Playa" } }, CustomRoomPropertiesForLobby = lobby });
+            PhotonNetwork.AddPlayer("Ana", "BOSQUE1", new RoomOptions { MaxPlayers = 15, CustomRoomProperties = new ExitGames.Client.Photon.Hashtable { { "Mapa", "Bosque" } }, CustomRoomPropertiesForLobby = lobby }, "1");
+            PhotonNetwork.AddPlayer("Beto", "PLAYA1", new RoomOptions { MaxPlayers = 15, CustomRoomProperties = new ExitGames.Client.Photon.Hashtable { { "Mapa", "Playa" } }, CustomRoomPropertiesForLobby = lobby }, "1");
             var m = Spawned("Playa");
             Assert.Equal("PLAYA1", PhotonNetwork.room.Name);
             Assert.Equal(2, PhotonNetwork.room.PlayerCount);
