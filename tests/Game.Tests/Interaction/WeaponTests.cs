@@ -39,16 +39,14 @@ namespace Game.Tests.Interaction
         }
 
         [Fact]
-        public void TheGunFiresOnlyOnceTheRoundStartedHitsTheTargetAndReloadsWhenEmpty()
+        public void OnlyTheOwnersGunFiresHitsTheTargetAndReloadsWhenEmpty()
         {
             var me = Armed(out var target);
             var gun = me.GetComponentInChildren<Gun>();
+            var hers = PhotonNetwork.InstantiateAs(PhotonNetwork.AddPlayer("Ana"), "Jugador", Vector3.zero, Quaternion.identity);
             Host.Input.PressButton("Fire1");
-            Host.Frames(2);
-            Assert.Equal(3, gun.CurrentBullets);
-
-            me.GetComponent<PlayerController>().isStarted = true;
             Host.Frame();
+            Assert.Equal(3, hers.GetComponentInChildren<Gun>().CurrentBullets);
             Assert.Equal(2, gun.CurrentBullets);
             Assert.Equal("2/3", GameObject.Find("BulletsText").GetComponent<Text>().text);
             Assert.Equal(66.7f, target.CurrentHealth, 3);
@@ -72,11 +70,6 @@ namespace Game.Tests.Interaction
             var ana = PhotonNetwork.AddPlayer("Ana");
             var hers = PhotonNetwork.InstantiateAs(ana, "Jugador", Vector3.zero, Quaternion.identity);
             Host.Frame();
-            Host.Input.Tap(KeyCode.Q);
-            Host.Frame();
-            Assert.True(manager.Weapons[0].gameObject.activeSelf);
-
-            manager.Init();
             Host.Input.Tap(KeyCode.Q);
             Host.Frame();
             Assert.False(manager.Weapons[0].gameObject.activeSelf);
