@@ -1,6 +1,8 @@
 // The host's part for the login scene "menu2": the "CHAT" object kept across scenes (SistemaGuardado,
-// SistemaUnnyNet), the Login screen with its fields and windows, and the start (SistemaInicioDirectoAndAudioCalidad
-// with DIRECTPLAY and the voice settings), as the scene holds them. The start's two web addresses are left empty.
+// SistemaUnnyNet, the friends and private chat: Chat with its friend row template, friend list, private chat window
+// and go-to-room window; CachePersonaje, publicidad), the Login screen with its fields and windows, and the start
+// (SistemaInicioDirectoAndAudioCalidad with DIRECTPLAY and the voice settings), as the scene holds them. The start's
+// two web addresses and the chat's app id are left empty.
 using System.Collections.Generic;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -26,12 +28,36 @@ public static class Menu2
         return g;
     }
 
-    static T UI<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
-    static GameObject Window(string name, bool active)
+    static T UI<T>(string name, GameObject parent = null) where T : Component => Window(name, true, parent).AddComponent<T>();
+    static GameObject Window(string name, bool active, GameObject parent = null)
     {
         var w = new GameObject(name);
+        w.transform.SetParent(parent?.transform);
         w.SetActive(active);
         return w;
+    }
+
+    /// <summary>Chat on "CHAT" with its friend row template, the friend list, the private chat window the rows open
+    /// and the go-to-room window (IrRoom with its player counter).</summary>
+    static void AddAmigos(GameObject go)
+    {
+        var chat = go.AddComponent<Chat>();
+        var privado = UI<ChatPrivado>("Chat privado", go);
+        var ventana = Window("Ventana chat", false, privado.gameObject);
+        Host.Set(privado, "Padre", chat); Host.Set(privado, "VentanaChat", ventana);
+        Host.Set(privado, "ChatTexto", UI<Text>("Mensajes", ventana)); Host.Set(privado, "UserTitle", UI<Text>("Amigo", ventana));
+        Host.Set(privado, "MensajeInput", UI<InputField>("Mensaje", ventana));
+        var fila = UI<BotonAmigo>("Fila amigo", go);
+        fila.NOTIFI = UI<ASMaterialIcon.MaterialVectorIcon>("Notificacion", fila.gameObject);
+        fila.StatusImg = UI<ASMaterialIcon.MaterialVectorIcon>("Estado", fila.gameObject);
+        foreach (var f in new[] { "NombreTx", "SalaTx", "StatusTexto" }) Host.Set(fila, f, UI<Text>(f, fila.gameObject));
+        fila.bottonNoAmigo = Window("Agregar amigo", false, fila.gameObject);
+        Host.Set(fila, "BotonIr", Window("Ir", false, fila.gameObject)); Host.Set(fila, "padreChat", privado);
+        Host.Set(chat, "BotonAmigoPrefab", fila); Host.Set(chat, "RutaAmigos", Window("Amigos", true, go).transform);
+        chat.VentanaIr = Window("Ir a sala", false, go);
+        chat.PadreIr = chat.VentanaIr.AddComponent<IrRoom>();
+        chat.PadreIr.ContadorPlayers = UI<Text>("Jugadores", chat.VentanaIr);
+        Host.Set(chat.PadreIr, "Selec", UI<Button>("Entrar", chat.VentanaIr));
     }
 
     public static Login Lay()
@@ -42,6 +68,9 @@ public static class Menu2
             var chat = new GameObject("CHAT", typeof(DontDestroy));
             var guardado = AddGuardado(chat);
             var unny = chat.AddComponent<SistemaUnnyNet>();
+            AddAmigos(chat);
+            chat.AddComponent<CachePersonaje>();
+            chat.AddComponent<publicidad>();
             l = new GameObject("Login").AddComponent<Login>();
             l.UsernameLogin = UI<InputField>("Usuario"); l.PasswordLogin = UI<InputField>("Contraseña");
             l.UsernameRegister = UI<InputField>("Usuario registro"); l.PasswordRegister = UI<InputField>("Contraseña registro");

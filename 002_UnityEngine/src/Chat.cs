@@ -19,20 +19,20 @@ public class Chat : MonoBehaviour, IChatClientListener
     [SerializeField] private BotonAmigo BotonAmigoPrefab;
     [SerializeField] private Transform RutaAmigos;
     private Dictionary<string, BotonAmigo> Amigos = new Dictionary<string, BotonAmigo>();
-
-    void Start()
-    {
-        chatClient = new ChatClient(this);
-        chatClient.Connect(AppIdChat, "1.0", new AuthenticationValues(PlayerPrefs.GetString("Username")));
-    }
+    //"room#mapa" que se publica al conectar
+    private string Estado;
 
     void Update()
     {
-        chatClient.Service();
+        if (chatClient != null)
+        {
+            chatClient.Service();
+        }
     }
 
     public void OnConnected()
     {
+        chatClient.SetOnlineStatus(2, Estado);
         PlayFabClientAPI.GetFriendsList(new GetFriendsListRequest(), result =>
         {
             List<string> nombres = new List<string>();
@@ -71,9 +71,19 @@ public class Chat : MonoBehaviour, IChatClientListener
         Amigos[sender].NOTIFI.color = Color.red;
     }
 
+    //Conecta como el usuario logeado; el estado se publica en OnConnected
     public void CambiarEstado(string mapa)
     {
-        chatClient.SetOnlineStatus(2, PhotonNetwork.room.Name + "#" + mapa);
+        Estado = PhotonNetwork.room.Name + "#" + mapa;
+        if (chatClient == null || chatClient.UserId != PlayerPrefs.GetString("Username"))
+        {
+            chatClient = new ChatClient(this);
+            chatClient.Connect(AppIdChat, "1.0", new AuthenticationValues(PlayerPrefs.GetString("Username")));
+        }
+        else
+        {
+            chatClient.SetOnlineStatus(2, Estado);
+        }
     }
 
     public void AgregarAmigoBoton(string nombre)

@@ -247,6 +247,11 @@ public class SpawnerJugador : Photon.MonoBehaviour
         {
             PadreAudio.rec = EsteJugador.transform.GetChild(6).GetComponent<PhotonVoiceRecorder>();
         }
+        //El chat es el objeto "CHAT" que viene de menu2
+        if (PadreChat == null)
+        {
+            PadreChat = GameObject.Find("CHAT").GetComponent<Chat>();
+        }
         if (PadreChat != null)
         {
             PadreChat.CambiarEstado(Mapa);

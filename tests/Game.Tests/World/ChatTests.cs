@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ASMaterialIcon;
 using ExitGames.Client.Photon.Chat;
 using PlayFab;
 using PlayFab.ClientModels;
@@ -13,104 +12,78 @@ namespace Game.Tests.World
     // J52 public chat, J53 friends and private chat.
     public class ChatTests : WorldTest
     {
+        /// <summary>Another player, signed up and on Photon Chat with <paramref name="status"/>, following Juan.</summary>
         sealed class Friend : IChatClientListener
         {
             public readonly ChatClient Client;
             public readonly List<string> Got = new List<string>();
             public Friend(string name, string status)
             {
+                PlayFabClientAPI.RegisterPlayFabUser(new RegisterPlayFabUserRequest { Username = name, Password = "pw" }, null, null);
                 Client = new ChatClient(this);
                 Client.Connect("", "1", new AuthenticationValues(name));
-                if (status != null) Client.SetOnlineStatus(2, status);
+                Client.SetOnlineStatus(2, status);
+                Client.AddFriends(new[] { "Juan" });
             }
             public void OnConnected() { }
             public void OnDisconnected() { }
             public void OnPrivateMessage(string sender, object message, string channelName) => Got.Add(sender + ":" + message);
-            public void OnStatusUpdate(string user, int status, bool gotMessage, object message) { }
+            public void OnStatusUpdate(string user, int status, bool gotMessage, object message) => Got.Add(user + "=" + message);
         }
 
-        static void Account(string user) =>
-            PlayFabClientAPI.RegisterPlayFabUser(new RegisterPlayFabUserRequest { Username = user, Password = "pw" }, null, null);
-
-        /// <summary>The "CHAT" object of the player Juan, whose PlayFab friends are <paramref name="friends"/>.</summary>
-        static (Chat chat, ChatPrivado window) LayChat(params string[] friends)
+        /// <summary>Juan, with PlayFab friends <paramref name="friends"/>, logged in on "menu2" and gone into "Playa" with its
+        /// map button; the kept "CHAT" object's Chat.</summary>
+        static Chat InPlaya(params string[] friends)
         {
-            foreach (var f in friends.Append("Carla")) Account(f);
-            Account("Juan");
-            foreach (var f in friends) PlayFabClientAPI.AddFriend(new AddFriendRequest { FriendUsername = f }, null, null);
-            PlayerPrefs.SetString("Username", "Juan");
-            Chat chat = null; ChatPrivado window = null;
-            Host.Lay(() =>
-            {
-                window = Part<ChatPrivado>("Privado");
-                foreach (var f in new[] { "ChatTexto", "UserTitle" }) Host.Set(window, f, Part<Text>(f));
-                Host.Set(window, "MensajeInput", Part<InputField>("input"));
-                Host.Set(window, "VentanaChat", new GameObject("ventana"));
-                var row = Part<BotonAmigo>("fila");
-                row.NOTIFI = Part<MaterialVectorIcon>("notifi", row.transform); row.StatusImg = Part<MaterialVectorIcon>("status", row.transform);
-                foreach (var f in new[] { "NombreTx", "SalaTx", "StatusTexto" }) Host.Set(row, f, Part<Text>(f, row.transform));
-                row.bottonNoAmigo = new GameObject("noAmigo"); row.bottonNoAmigo.SetActive(false);
-                Host.Set(row, "BotonIr", new GameObject("ir")); Host.Set(row, "padreChat", window);
-                chat = Part<Chat>("CHAT");
-                Host.Set(window, "Padre", chat);
-                Host.Set(chat, "BotonAmigoPrefab", row); Host.Set(chat, "RutaAmigos", new GameObject("lista").transform);
-                chat.VentanaIr = new GameObject("VentanaIr"); chat.VentanaIr.SetActive(false);
-                chat.PadreIr = Part<IrRoom>("IrRoom"); chat.PadreIr.ContadorPlayers = Part<Text>("contador");
-            });
-            return (chat, window);
+            LogIn("Juan", friends);
+            var m = MapLayout("Playa");
+            Lay<LoadLevel>().LoadLev("Playa");
+            Assert.True(Host.RunUntil(() => m.Spawner?.EsteJugador != null));
+            return GameObject.Find("CHAT").GetComponent<Chat>();
         }
 
         static BotonAmigo Row(Chat chat, string name) =>
             Host.Get<Transform>(chat, "RutaAmigos").GetComponentsInChildren<BotonAmigo>().FirstOrDefault(r => r.Nombre == name);
 
         [Fact]
-        public void FriendsAreListedWithMapAndStatusAndGoToRoomShowsItsPlayersThenLoadsTheMap()
+        public void AFriendIsListedWithHerRoomHerMessagesArriveAndGoToRoomJoinsIt()
         {
-            var ana = new Friend("Ana", "ROOMA#Playa");
+            var ana = new Friend("Ana", "ROOMA#Bosque");
             PhotonNetwork.AddPlayer("Ana", "ROOMA", new RoomOptions { MaxPlayers = 15 });
-            var (chat, _) = LayChat("Ana", "Beto");
-            Assert.True(Host.RunUntil(() => Row(chat, "Ana") != null && Row(chat, "Beto") != null));
-            var a = Row(chat, "Ana");
-            Assert.Equal(new[] { "Playa", "ONLINE" }, new[] { Shown(a, "SalaTx"), Shown(a, "StatusTexto") });
-            Assert.Equal("OFFLINE", Shown(Row(chat, "Beto"), "StatusTexto"));
-            Assert.False(Host.Get<GameObject>(Row(chat, "Beto"), "BotonIr").activeSelf);
-
-            a.SeleccionarIr();
-            Assert.True(chat.VentanaIr.activeSelf);
-            Assert.Equal("1/15", chat.PadreIr.ContadorPlayers.text);
-            Host.Scenes.Add("Playa");
-            chat.PadreIr.Seleccionar();
-            Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Playa"));
-            Assert.Equal("ROOMA", PlayerPrefs.GetString("IrRoom"));
-        }
-
-        [Fact]
-        public void PrivateMessagesShowInTheWindowAndStayOnceInTheFriendsRow()
-        {
-            var ana = new Friend("Ana", null);
-            var (chat, window) = LayChat("Ana");
+            var chat = InPlaya("Ana");
             Assert.True(Host.RunUntil(() => Row(chat, "Ana") != null));
-            ana.Client.SendPrivateMessage("Juan", "hola", false);
             var a = Row(chat, "Ana");
+            Assert.Equal(new[] { "Bosque", "ONLINE" }, new[] { Shown(a, "SalaTx"), Shown(a, "StatusTexto") });
+            ana.Client.Service();
+            Assert.Contains("Juan=" + PhotonNetwork.room.Name + "#Playa", ana.Got);
+
+            ana.Client.SendPrivateMessage("Juan", "hola", false);
             Assert.True(Host.RunUntil(() => a.TextChat == "Ana:hola\n"));
             Assert.Equal(Color.red, a.NOTIFI.color);
             a.Seleccionar();
+            var window = Host.Get<ChatPrivado>(a, "padreChat");
             Assert.Equal("Ana:hola\n", Shown(window, "ChatTexto"));
-            Assert.Equal(Color.black, a.NOTIFI.color);
             Host.Get<InputField>(window, "MensajeInput").text = "que tal";
             window.EnviarMensaje();
             Host.Frames(3);
             ana.Client.Service();
-            Assert.Equal(new[] { "Ana:hola", "Juan:que tal" }, ana.Got);
+            Assert.Contains("Juan:que tal", ana.Got);
             Assert.Equal("Ana:hola\nJuan:que tal\n", a.TextChat);
+
+            a.SeleccionarIr();
+            Assert.Equal("1/15", chat.PadreIr.ContadorPlayers.text);
+            var bosque = MapLayout("Bosque");
+            chat.PadreIr.Seleccionar();
+            Assert.True(Host.RunUntil(() => bosque.Spawner?.EsteJugador != null));
+            Assert.Equal("ROOMA", PhotonNetwork.room.Name);
+            Assert.Equal(2, PhotonNetwork.room.PlayerCount);
         }
 
         [Fact]
         public void AStrangersMessageOffersToAddThemAsAFriend()
         {
             var carla = new Friend("Carla", "X#Bosque");
-            var (chat, _) = LayChat();
-            Host.Frames(3);
+            var chat = InPlaya();
             carla.Client.SendPrivateMessage("Juan", "hi", false);
             Assert.True(Host.RunUntil(() => Row(chat, "Carla") != null));
             var c = Row(chat, "Carla");

@@ -1,12 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using HellTap.InteractionKit;
+using PlayFab;
+using PlayFab.ClientModels;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.World
 {
-    /// <summary>Tests in the Photon world: prefabs by resource name, a room of one's own, UI parts, a picture URL.</summary>
+    /// <summary>Tests in the Photon world: prefabs by resource name, a room of one's own, the start to a login in "menu2", a map
+    /// with its spawner, UI parts, a picture URL.</summary>
     public abstract class WorldTest : EngineTest
     {
         /// <summary>A prefab registered under its name, as PhotonNetwork.Instantiate finds it in Resources.</summary>
@@ -24,6 +29,87 @@ namespace Game.Tests.World
             Assert.True(Host.RunUntil(() => PhotonNetwork.connectionStateDetailed == ClientState.JoinedLobby));
             PhotonNetwork.CreateRoom(room, new RoomOptions { MaxPlayers = 4 }, null);
             Assert.True(Host.RunUntil(() => PhotonNetwork.inRoom));
+        }
+
+        /// <summary>A map scene's spawner and what it wires, filled each time the scene loads.</summary>
+        protected sealed class Map
+        {
+            public SpawnerJugador Spawner;
+            public GameObject Cargando, Desconectado, ErrorAmigo, Menu;
+            public Canvas Canvas;
+            public ExitGames.Demos.DemoPunVoice.PushToTalkScript Audio;
+            public InteractionKit Kit;
+        }
+
+        /// <summary>The player prefab "Chico": camera four levels down child 0, voice at child 6, a hat anchor, name plate.</summary>
+        static void PlayerPrefab()
+        {
+            LayerMask.SetLayerName(9, "Personaje");
+            var hat = Host.MakePrefab(() => new GameObject("Hat"));
+            var p = Host.MakePrefab(() =>
+            {
+                var root = new GameObject("Chico", typeof(PhotonView));
+                var t = root.transform;
+                for (int i = 0; i < 4; i++) t = Part<Transform>("c" + i, t);
+                t.gameObject.AddComponent<Camera>();
+                for (int i = 1; i < 6; i++) Part<Transform>("x" + i, root.transform);
+                Part<PhotonVoiceRecorder>("Voz", root.transform);
+                var acc = root.AddComponent<Accesorios>();
+                acc.RutaCreacionCabeza = Part<Transform>("head", root.transform.GetChild(1));
+                acc.RutaCreacionRightHand = Part<Transform>("hand", root.transform.GetChild(3));
+                Host.Set(acc, "MisItems", new List<AccesoriosItem> { new AccesoriosItem { Item = hat, Cabeza = true, Tamaño = Vector3.one },
+                    new AccesoriosItem { Item = hat, RightHand = true, Tamaño = Vector3.one } });
+                var plate = root.AddComponent<portalCreate>();
+                Host.Set(plate, "ImagenPerfil", Part<Image>("foto", root.transform.GetChild(2)));
+                return root;
+            });
+            Host.RegisterResource("Chico", p);
+        }
+
+        /// <summary>The map <paramref name="name"/> (a scene of the build) as it holds its spawner, laid whenever it loads.</summary>
+        protected static Map MapLayout(string name)
+        {
+            PlayerPrefab();
+            var m = new Map();
+            Host.Scenes.Add(name);
+            Host.SceneLayouts[name] = () =>
+            {
+                new GameObject("Spawn") { tag = "SpawnerPosition" }.transform.position = new Vector3(3, 0, 0);
+                m.Cargando = new GameObject("Cargando"); m.Desconectado = new GameObject("Desconectado");
+                m.ErrorAmigo = new GameObject("ErrorAmigo"); m.ErrorAmigo.SetActive(false);
+                m.Menu = new GameObject("Menu"); m.Menu.SetActive(false);
+                var grafico = Part<MenuGrafico>("Grafico"); Host.Set(grafico, "Menu", m.Menu);
+                m.Canvas = Part<Canvas>("Canvas");
+                m.Audio = Part<ExitGames.Demos.DemoPunVoice.PushToTalkScript>("Audio");
+                m.Kit = Part<InteractionKit>("Kit"); m.Kit.enabled = false;
+                var kitObject = new GameObject("KitObject"); kitObject.SetActive(false);
+                m.Spawner = Part<SpawnerJugador>("Spawner");
+                m.Spawner.PadreAudio = m.Audio; m.Spawner.PadreKit = m.Kit;
+                m.Spawner.PadreKit2 = Part<InteractionKitGUI>("KitGUI");
+                foreach (var (f, v) in new (string, object)[] { ("JugadoresNomal", new[] { (GameObject)Resources.Load("Chico") }), ("VentanaCargando", m.Cargando),
+                    ("Texting", Part<Text>("Texting")), ("Icon1", new GameObject("I1")), ("Icon2", new GameObject("I2")), ("VentanaDisconect", m.Desconectado),
+                    ("PadreCanvasSSS", m.Canvas), ("PadreGrafico", grafico), ("InteractionKitObject", kitObject), ("VentanaErrorIrAmigo", m.ErrorAmigo) })
+                    Host.Set(m.Spawner, f, v);
+            };
+            return m;
+        }
+
+        /// <summary>The game started and run to "menu2" (Menu2: the login screen and the kept "CHAT"), where
+        /// <paramref name="user"/>, whose new account has <paramref name="friends"/> as PlayFab friends, logs in; the
+        /// first character and the app version chosen, as a returning player has them.</summary>
+        protected static void LogIn(string user, params string[] friends)
+        {
+            PlayFabClientAPI.RegisterPlayFabUser(new RegisterPlayFabUserRequest { Username = user, Password = "pw" }, null, null);
+            foreach (var f in friends) PlayFabClientAPI.AddFriend(new AddFriendRequest { FriendUsername = f }, null, null);
+            PlayerPrefs.SetString("Personaje", "0-0");
+            PlayerPrefs.SetString("Version", "1");
+            Login login = null;
+            Host.SceneLayouts["menu2"] = () => login = Menu2.Lay();
+            Boot.RegisterPrefabs("Stock_Style_Virtual");
+            Boot.LayFirstScene("Stock_Style_Virtual");
+            Assert.True(Host.RunUntil(() => login != null));
+            Menu2.LogIn(login, user, "pw");
+            Assert.True(Host.RunUntil(() => login.VentanaLogeado.activeSelf));
         }
 
         /// <summary>In a new room, the own avatar with its name plate (guild and bubble texts, picture, hidden bubble).</summary>
