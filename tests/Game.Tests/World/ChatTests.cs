@@ -49,7 +49,7 @@ namespace Game.Tests.World
         public void AFriendIsListedWithHerRoomHerMessagesArriveAndGoToRoomJoinsIt()
         {
             var ana = new Friend("Ana", "ROOMA#Bosque");
-            PhotonNetwork.AddPlayer("Ana", "ROOMA", new RoomOptions { MaxPlayers = 15 });
+            PhotonNetwork.AddPlayer("Ana", "ROOMA", new RoomOptions { MaxPlayers = 15 }, "1");
             var chat = InPlaya("Ana");
             Assert.True(Host.RunUntil(() => Row(chat, "Ana") != null));
             var a = Row(chat, "Ana");
