@@ -213,6 +213,7 @@ public class Example_CustomCellData : MonoBehaviour
                 {
                     PlayerPrefs.SetString("Personaje", "0-33");
                     PlayerPrefs.SetString("UrlPerso", UrlRc);
+                    PlayerPrefs.SetString("CargarPersonaje", "si");
                     ViajarVentana.SetActive(true);
                 }
             }
@@ -220,6 +221,7 @@ public class Example_CustomCellData : MonoBehaviour
             {
                 PlayerPrefs.SetString("Personaje", "0-33");
                 PlayerPrefs.SetString("UrlPerso", UrlRc);
+                PlayerPrefs.SetString("CargarPersonaje", "si");
                 ViajarVentana.SetActive(true);
             }
             
@@ -289,6 +291,7 @@ public class Example_CustomCellData : MonoBehaviour
 	{
 		PlayerPrefs.SetString("Personaje", "0-33");
         PlayerPrefs.SetString("UrlPerso", urlcopy);
+        PlayerPrefs.SetString("CargarPersonaje", "si");
         GameObject.Find("CHAT").GetComponent<publicidad>().RepetidorPublicidad = true;
         ViajarVentana.SetActive(true);
 

@@ -2,7 +2,7 @@
 // each seen only by clients connected with the app version of the client that opened it;
 // connecting and room operations answer on a later frame (through the services' answer queue), and the
 // callbacks go by name to every MonoBehaviour of the active objects, with or without their parameters.
-// No remote client exists: RPCs to Others go nowhere. AddPlayer/InstantiateAs are the host's part (other clients).
+// No remote client exists: RPCs to Others go nowhere. AddPlayer/InstantiateAs/RpcFromOther are the host's part (other clients).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -234,4 +234,10 @@ public static class PhotonNetwork
     }
     /// <summary>What another client's PhotonNetwork.Instantiate makes appear here: an object owned by that player.</summary>
     public static GameObject InstantiateAs(PhotonPlayer owner, string prefabName, Vector3 position, Quaternion rotation) => Spawn(owner, prefabName, position, rotation);
+    /// <summary>What another client's RPC call on <paramref name="view"/> runs here: all but a call to the master client, which
+    /// runs only where this client is the master.</summary>
+    public static void RpcFromOther(PhotonView view, string methodName, PhotonTargets target, params object[] parameters)
+    {
+        if (target != PhotonTargets.MasterClient || isMasterClient) Execute(view, methodName, parameters);
+    }
 }

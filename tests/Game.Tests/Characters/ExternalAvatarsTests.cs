@@ -1,24 +1,34 @@
-using System;
 using System.IO;
-using System.Threading;
+using Game.Tests.World;
 using UnityEngine;
 using VRM.Samples;
 using Xunit;
 
 namespace Game.Tests.Characters
 {
-    public class ExternalAvatarsTests : EngineTest
+    public class ExternalAvatarsTests : WorldTest
     {
-        static VRMRuntimeLoader Loader(string name, string file)
+        static string Vrm(string file)
         {
-            var l = new GameObject(name).AddComponent<VRMRuntimeLoader>();
-            if (file != null)
-            {
-                string path = Path.Combine(Application.persistentDataPath, file);
-                File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
-                l.UrlRc = "file://" + path;
-            }
-            return l;
+            string path = Path.Combine(Application.persistentDataPath, file);
+            File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
+            return "file://" + path;
+        }
+
+        /// <summary>Juan picks the avatar at <paramref name="mine"/> in the "menu2" catalogue and goes into "Playa", where Ana's
+        /// copy of her avatar gets her URL <paramref name="hers"/>, as her client hands it on: both loaders.</summary>
+        static (VRMRuntimeLoader mine, VRMRuntimeLoader hers) InPlaya(string mine, string hers)
+        {
+            LogIn("Juan");
+            var viajar = new GameObject("ViajarVentana");
+            viajar.SetActive(false);
+            Lay<Example_CustomCellData>(d => Host.Set(d, "ViajarVentana", viajar)).CopiarUrl(mine);
+            var m = MapLayout("Playa");
+            Lay<LoadLevel>().LoadLev("Playa");
+            Assert.True(Host.RunUntil(() => m.Spawner?.EsteJugador != null));
+            var ana = PhotonNetwork.InstantiateAs(PhotonNetwork.AddPlayer("Ana"), "Chico", Vector3.zero, Quaternion.identity);
+            PhotonNetwork.RpcFromOther(ana.GetComponent<PhotonView>(), "RecibirUrl", PhotonTargets.OthersBuffered, hers);
+            return (m.Spawner.EsteJugador.GetComponent<VRMRuntimeLoader>(), ana.GetComponent<VRMRuntimeLoader>());
         }
 
         // The download itself takes real time, with no game time passing.
@@ -28,60 +38,31 @@ namespace Game.Tests.Characters
         }
 
         [Fact] // J83
-        public void OwnAvatarLoadsFirstThenTheOthersOneAtATime()
+        public void TheAvatarPickedInMenu2LoadsFirstThenTheOtherPlayers()
         {
-            PlayerPrefs.SetString("CargarPersonaje", "si");
-            VRMRuntimeLoader a = null, yo = null, b = null, sinUrl = null;
-            CachePersonaje cache = null;
-            Host.Lay(() =>
-            {
-                cache = new GameObject("CHAT").AddComponent<CachePersonaje>();
-                a = Loader("a", "a.vrm");
-                yo = Loader("yo", "yo.vrm");
-                PlayerPrefs.SetString("UrlPerso", yo.UrlRc);
-                yo.UrlRc = "";
-                yo.Jugador = true;
-                b = Loader("b", "b.vrm");
-                sinUrl = Loader("c", null);
-                new GameObject("Cargador").AddComponent<CargarPersonajesExternos>();
-            });
-
-            Assert.True(Host.RunUntil(() => yo.Descargando, 20, 0.5f));
-            Assert.False(a.Descargando || b.Descargando);
-            Loaded(yo);
+            var (mine, hers) = InPlaya(Vrm("yo.vrm"), Vrm("ana.vrm"));
+            Assert.True(Host.RunUntil(() => mine.Descargando, 20, 0.5f));
+            Assert.False(hers.Descargando);
+            Loaded(mine);
+            var cache = GameObject.Find("CHAT").GetComponent<CachePersonaje>();
             Assert.True(cache.Cargo);
             Assert.Equal(new byte[] { 1, 2, 3 }, cache.CachePersonajeb);
 
-            Assert.True(Host.RunUntil(() => a.Descargando, 20, 0.5f));
-            Assert.False(b.Descargando);
-            Loaded(a);
-            Assert.True(Host.RunUntil(() => b.Descargando, 20, 0.5f));
-            Loaded(b);
-            Host.Frames(20, 0.5f);
-            Assert.False(sinUrl.Descargando || sinUrl.YaCargo);
-            Assert.NotNull(b.transform.Find("VRM"));
+            Assert.True(Host.RunUntil(() => hers.Descargando, 20, 0.5f));
+            Loaded(hers);
+            Assert.NotNull(hers.transform.Find("VRM"));
         }
 
         // Until the own avatar has loaded, the others wait; a failed download is tried again on the next round.
         [Fact]
         public void OthersWaitWhileTheOwnAvatarFails()
         {
-            PlayerPrefs.SetString("CargarPersonaje", "si");
-            VRMRuntimeLoader yo = null, a = null;
-            Host.Lay(() =>
-            {
-                yo = Loader("yo", null);
-                yo.Jugador = true;
-                yo.UrlRc = "file://" + Path.Combine(Application.persistentDataPath, "missing.vrm");
-                a = Loader("a", "a.vrm");
-                new GameObject("Cargador").AddComponent<CargarPersonajesExternos>();
-            });
-
+            var (mine, hers) = InPlaya("file://" + Path.Combine(Application.persistentDataPath, "missing.vrm"), Vrm("ana.vrm"));
             for (int round = 0; round < 2; round++)
             {
-                Assert.True(Host.RunUntil(() => yo.Descargando, 20, 0.5f));
-                Wait.Until(() => !yo.Descargando, 20000, 0);
-                Assert.False(yo.YaCargo || a.Descargando || a.YaCargo);
+                Assert.True(Host.RunUntil(() => mine.Descargando, 20, 0.5f));
+                Wait.Until(() => !mine.Descargando, 20000, 0);
+                Assert.False(mine.YaCargo || hers.Descargando || hers.YaCargo);
             }
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using HellTap.InteractionKit;
 using PlayFab;
 using PlayFab.ClientModels;
@@ -41,7 +42,7 @@ namespace Game.Tests.World
             public InteractionKit Kit;
         }
 
-        /// <summary>The player prefab "Chico": camera four levels down child 0, voice at child 6, a hat anchor, name plate.</summary>
+        /// <summary>The player prefab "Chico": camera four levels down child 0, voice at child 6, a hat anchor, name plate, VRM loader.</summary>
         static void PlayerPrefab()
         {
             LayerMask.SetLayerName(9, "Personaje");
@@ -61,12 +62,14 @@ namespace Game.Tests.World
                     new AccesoriosItem { Item = hat, RightHand = true, Tamaño = Vector3.one } });
                 var plate = root.AddComponent<portalCreate>();
                 Host.Set(plate, "ImagenPerfil", Part<Image>("foto", root.transform.GetChild(2)));
+                root.AddComponent<VRM.Samples.VRMRuntimeLoader>();
                 return root;
             });
             Host.RegisterResource("Chico", p);
         }
 
-        /// <summary>The map <paramref name="name"/> (a scene of the build) as it holds its spawner, laid whenever it loads.</summary>
+        /// <summary>The map <paramref name="name"/> (a scene of the build) as it holds its spawner (34 normal characters, each a
+        /// "Chico") and the custom avatars' loader, laid whenever it loads.</summary>
         protected static Map MapLayout(string name)
         {
             PlayerPrefab();
@@ -83,10 +86,11 @@ namespace Game.Tests.World
                 m.Audio = Part<ExitGames.Demos.DemoPunVoice.PushToTalkScript>("Audio");
                 m.Kit = Part<InteractionKit>("Kit"); m.Kit.enabled = false;
                 var kitObject = new GameObject("KitObject"); kitObject.SetActive(false);
+                new GameObject("Cargador").AddComponent<CargarPersonajesExternos>();
                 m.Spawner = Part<SpawnerJugador>("Spawner");
                 m.Spawner.PadreAudio = m.Audio; m.Spawner.PadreKit = m.Kit;
                 m.Spawner.PadreKit2 = Part<InteractionKitGUI>("KitGUI");
-                foreach (var (f, v) in new (string, object)[] { ("JugadoresNomal", new[] { (GameObject)Resources.Load("Chico") }), ("VentanaCargando", m.Cargando),
+                foreach (var (f, v) in new (string, object)[] { ("JugadoresNomal", Enumerable.Repeat((GameObject)Resources.Load("Chico"), 34).ToArray()), ("VentanaCargando", m.Cargando),
                     ("Texting", Part<Text>("Texting")), ("Icon1", new GameObject("I1")), ("Icon2", new GameObject("I2")), ("VentanaDisconect", m.Desconectado),
                     ("PadreCanvasSSS", m.Canvas), ("PadreGrafico", grafico), ("InteractionKitObject", kitObject), ("VentanaErrorIrAmigo", m.ErrorAmigo) })
                     Host.Set(m.Spawner, f, v);
