@@ -323,7 +323,7 @@ public class Login : MonoBehaviour
         PlayerPrefs.Save();
 
         UnnyNet.UnnyNet.ForceLogout();
-        PadreUnny.LoginUnnyNet(UsernameRegister.text + "@gmail.com", "YOUR_SHARED_PASSWORD", UsernameRegister.text);//Contraseña debe ser igual en todos
+        PadreUnny.LoginUnnyNet(UsernameRegister.text + "@gmail.com", result.PlayFabId, UsernameRegister.text);//Contraseña: el id de PlayFab, igual que al logearse
         KTAccountManager.LoginWithGameUser(result.PlayFabId, delegate (KTUser user, KTError error)
         {
             if (user != null)

@@ -34,7 +34,7 @@ namespace UnnyNet
 
     public static class UnnyNet
     {
-        internal sealed class Player { public string Id, Email, Name; public Guild Guild; public readonly HashSet<int> Achievements = new HashSet<int>(); }
+        internal sealed class Player { public string Id, Email, Name, Password; public Guild Guild; public readonly HashSet<int> Achievements = new HashSet<int>(); }
         internal sealed class Guild { public string Id, Name; public int Experience; }
 
         static readonly List<Player> s_players = new List<Player>();
@@ -64,12 +64,14 @@ namespace UnnyNet
             return true;
         }
 
-        /// <summary>Signs the player in (made on first use of the email) and raises m_OnPlayerAuthorized.</summary>
+        /// <summary>Signs the player in (made, with this password, on first use of the email) and raises
+        /// m_OnPlayerAuthorized; another password than the account's is refused and signs no one in.</summary>
         public static void AuthorizeWithCredentials(string email, string password, string name, Action<ResponseData> callback)
         {
             _ = s_hooked;
             var p = s_players.FirstOrDefault(x => x.Email == email);
-            if (p == null) s_players.Add(p = new Player { Id = "u" + (s_players.Count + 1), Email = email, Name = name });
+            if (p == null) s_players.Add(p = new Player { Id = "u" + (s_players.Count + 1), Email = email, Name = name, Password = password });
+            if (p.Password != password) { s_player = null; Answer(callback, new Dictionary<string, object> { ["error"] = "Wrong password" }, false); return; }
             s_player = p;
             var prms = new Dictionary<string, string> { ["unny_id"] = p.Id, ["email"] = p.Email, ["name"] = p.Name };
             Later.Post(() => UnnyNetBase.m_OnPlayerAuthorized?.Invoke(prms));
