@@ -662,15 +662,15 @@ public class EditorPersonaje : MonoBehaviour
 
     /// <summary>
     /// The index is clamped to the texture list even for an entry without a mesh, but it is only
-    /// shown when a mesh exists; with an empty texture list the clamp gives -1, which is saved
-    /// without being read.
+    /// shown when a mesh exists; with an empty texture list it stays 0, so the saved look still
+    /// parses.
     /// </summary>
     public void SiguienteAccessoryTexture()
     {
         AccessoryTexturaInt++;
         if (AccessoryTexturaInt >= AccessoryObj[AccessoryInt].Texturas.Count - 1)
         {
-            AccessoryTexturaInt = AccessoryObj[AccessoryInt].Texturas.Count - 1;
+            AccessoryTexturaInt = Mathf.Max(AccessoryObj[AccessoryInt].Texturas.Count - 1, 0);
         }
         if (AccessoryObj[AccessoryInt].Objeto != null)
         {
