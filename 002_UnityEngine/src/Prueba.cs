@@ -8,10 +8,10 @@ public class Prueba : MonoBehaviour
 
     private void Start()
     {
-        // Logs the marshalled sizes of a byte and a BitArray built from Listado.
+        // Logs the marshalled size of a byte and the bytes Listado takes packed as bits in a BitArray.
         BitArray ba = new BitArray (Listado);
         byte nuevo = 125;
         Debug.Log(Marshal.SizeOf(nuevo));
-        Debug.Log(Marshal.SizeOf(ba));
+        Debug.Log((ba.Length + 7) / 8);
     }
 }
