@@ -94,9 +94,11 @@ public class SistemaDeFotos : MonoBehaviour
     }
     private IEnumerator TomarCapture()
     {
-        // Hides the capture UI and waits half a second so the UI is not in the screenshot.
+        // Hides the capture UI and waits half a second so the UI is not in the screenshot, then
+        // the end of the frame so ReadPixels reads the rendered frame.
         VentanaUiCapture.SetActive(false);
         yield return new WaitForSeconds(0.5f);
+        yield return new WaitForEndOfFrame();
         Capture();
         yield return new WaitForSeconds(1);
 
