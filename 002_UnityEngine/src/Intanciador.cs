@@ -39,7 +39,7 @@ public class Intanciador : MonoBehaviour
             }
         ActualJugador =  Instantiate(PersonajesNorma[Numerador],Ruta);
         if(PV.isMine) ChangeLayers(ActualJugador,"Personaje");
-        ActualJugador.name = PhotonNetwork.playerName;
+        ActualJugador.name = PV.owner.NickName;
     }
 
     [PunRPC]
@@ -50,7 +50,7 @@ public class Intanciador : MonoBehaviour
             }
         ActualJugador = Instantiate(PersonajesLegen[Numerador], Ruta);
         if (PV.isMine) ChangeLayers(ActualJugador, "Personaje");
-        ActualJugador.name = PhotonNetwork.playerName;
+        ActualJugador.name = PV.owner.NickName;
     }
     public static void ChangeLayers(GameObject go, string name)
         {

@@ -28,12 +28,13 @@ public class MngUsuario : MonoBehaviour
 
 
    private void MensajeError(string Mensaje){
+       StopAllCoroutines();
        StartCoroutine(Merror(Mensaje));
    }
 
    /// <summary>
-   /// Each call hides the window 2 seconds after its own start, so an earlier call can close a
-   /// newer message early.
+   /// Each call hides the window 2 seconds after its own start; MensajeError stops the earlier
+   /// call first, so it cannot close a newer message early.
    /// </summary>
    private IEnumerator Merror(string Mensaje){
        VentanaError.SetActive(true);
