@@ -52,6 +52,8 @@ public class VertexSortingTests
         set.materials.AddRange(new[] { Named("Skinn Skin"), null, Named("SkinnMetal") });
         Assert.Equal(new[] { "None", "Skin", "Metal" }, set.Names());
         Assert.Same(set.materials[2], set.GetMaterial("Metal"));
+        set.prefix = "";
+        Assert.Equal(new[] { "None", "Skinn Skin", "SkinnMetal" }, set.Names());
     }
 
     [Fact]
@@ -79,11 +81,12 @@ public class VertexSortingTests
     {
         Host.Reset();
         var clusters = new WeightClusters.BoneWeightClusters();
-        var bws = new[] { new BoneWeight { boneIndex0 = 0, weight0 = 1f }, new BoneWeight { boneIndex0 = 1, weight0 = 0.5f } };
+        var bws = new[] { new BoneWeight { boneIndex0 = 0, weight0 = 1f }, new BoneWeight { boneIndex0 = 1, weight0 = 0.5f },
+            new BoneWeight { boneIndex0 = 0, weight0 = 0.75f, boneIndex1 = 1, weight1 = 0.25f } };
         WeightClusters.Set(ref clusters, bws, new Transform[2]);
         var gradient = new Gradient();
         gradient.SetKeys(new[] { new GradientColorKey(Color.black, 0), new GradientColorKey(Color.white, 1) },
             new[] { new GradientAlphaKey(1, 0) });
-        Assert.Equal(new[] { Color.white, new Color(0.5f, 0.5f, 0.5f) }, WeightClusters.ColorWeights(clusters, bws, gradient));
+        Assert.Equal(new[] { Color.white, new Color(0.5f, 0.5f, 0.5f), Color.white }, WeightClusters.ColorWeights(clusters, bws, gradient));
     }
 }

@@ -48,7 +48,7 @@ namespace DRARILOR.Skinn
                 if (materials[i] != null)
                 {
                     string name = materials[i].name ?? "No Name";
-                    name = name.Replace(prefix, string.Empty);
+                    if (!string.IsNullOrEmpty(prefix)) name = name.Replace(prefix, string.Empty);
                     name = name.Trim();
                     found.Add(name);
                 }

@@ -198,7 +198,7 @@ namespace DRARILOR.Skinn
                         int index = cluster.boneClusters[i].weights[j].index;
                         if(index >= temporyWeights.Length || index < 0) continue;
                         float weight = cluster.boneClusters[i].weights[j].weight;
-                        if (temporyWeights[index] < weight && temporyWeights[index] < minWeight)
+                        if (temporyWeights[index] < minWeight)
                         {
                             temporyWeights[index] = weight + temporyWeights[index];
                             weightColors[index] = gradient.Evaluate(temporyWeights[index]);
