@@ -66,7 +66,7 @@ namespace DRARILOR.Skinn
                 if (colors.Length != SourceMesh.vertexCount)
                 {
                     //checks if source mesh has color data if not create color array size of the source mesh
-                    colors = (SourceMesh.colors != null) ? SourceMesh.colors : new Color[SourceMesh.vertexCount];
+                    colors = (SourceMesh.colors != null && SourceMesh.colors.Length == SourceMesh.vertexCount) ? SourceMesh.colors : new Color[SourceMesh.vertexCount];
                 }
 
                 return colors;
@@ -475,8 +475,9 @@ namespace DRARILOR.Skinn
             }
 
             // Validation runs even when the layers were kept, because layers after the first might
-            // still have the wrong length.
-            VaildateLayers();
+            // still have the wrong length. Each call replaces one bad layer, so it repeats until
+            // none is left.
+            while (VaildateLayers()) { }
             UpdateLayers();
 
             // Renames the host object after the mesh each time a mesh is initialized.
@@ -679,7 +680,7 @@ namespace DRARILOR.Skinn
             if (ValidateMesh() == false)
                 return;
 
-            VaildateLayers();
+            while (VaildateLayers()) { }
             UpdateLayers();
         }
 
@@ -847,7 +848,7 @@ namespace DRARILOR.Skinn
                 float distance = (closetVertex - customVertex).magnitude;
 
                 // Merge Edge Override option will skip distance check if a neighboring vertex is within brushsize and is a bone child to the vertex nearest the brush hit point.
-                bool boneChildOverride = false;
+                bool boneChildOverride = surface.mergeEdges;
                 bool mergeEdgeOverride = false; // Bool for all indexes not within brush size but on the same edge to continue operation on index.
 
                 // Determines a Neighboring Vertex is in range and is a child bone to the closest selected vector
@@ -1879,13 +1880,18 @@ namespace DRARILOR.Skinn
 
             public void RenderMask(Mesh mesh, Material material, int materialIndex)
             {
-                maskTexture = new RenderTexture(maskSize, maskSize, 0, RenderTextureFormat.ARGB32, RenderTextureReadWrite.sRGB);
+                // Made once, like the render texture; ClearList frees it.
+                if (maskTexture == null)
+                    maskTexture = new RenderTexture(maskSize, maskSize, 0, RenderTextureFormat.ARGB32, RenderTextureReadWrite.sRGB);
 
                 // Store previoues render textre
                 RenderTexture previousRenderTexture = RenderTexture.active;
 
                 // Set new render texture
-                RenderTexture.active = renderTexture;
+                RenderTexture.active = maskTexture;
+
+                // Each mask starts from a blank texture.
+                GL.Clear(true, true, Color.clear);
 
                 material.SetPass(0);
 
@@ -1893,12 +1899,6 @@ namespace DRARILOR.Skinn
 
                 // Restore another render textere
                 RenderTexture.active = previousRenderTexture;
-
-                // Delete texture
-                if (Application.isEditor)
-                    DestroyImmediate(maskTexture);
-                else
-                    Destroy(maskTexture);
             }
 
             /// <summary>

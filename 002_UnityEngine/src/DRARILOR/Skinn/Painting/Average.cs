@@ -23,9 +23,9 @@ namespace DRARILOR.Skinn.Painting
         public override void Update()
         {
             if (Canvas == null) return;
-            // In Drag mode the gathered vertices are reset every update. In Click mode they build
-            // up across updates.
-            if (coreFeatures.inputBehaviour == PaintBehaviour.Drag)
+            // In Drag mode the gathered vertices are reset every update. In Click mode they are
+            // reset on each first click and build up across the updates of that stroke.
+            if (coreFeatures.inputBehaviour == PaintBehaviour.Drag || Canvas.input.FirstClick)
             {
                 deltaIndex.Clear();
                 deltaSmoothedValue = Vector3.zero;
