@@ -153,7 +153,7 @@ namespace DRARILOR.Skinn.Threading
                 mapping[i] = VertexSorting.GetClosestIndex(vertsB, vertsA[i], weights, excluded, range, Vector2.zero);
                 if (mapping[i].m_index != -1)
                 {
-                    progress++;
+                    Interlocked.Increment(ref progress);
                 }
                 else
                 {
@@ -168,7 +168,7 @@ namespace DRARILOR.Skinn.Threading
                 // The retry only sees targets that other vertices have matched so far. Those come
                 // from the shared mapping, which other threads may still be writing.
                 mapping[getErrors[i]] = VertexSorting.GetClosestIndex(vertsB, vertsA[getErrors[i]], Mapping.MapToIndex(mapping));
-                progress++;
+                Interlocked.Increment(ref progress);
             }
 
             if (minRange > 0)
@@ -187,9 +187,9 @@ namespace DRARILOR.Skinn.Threading
                         mapping[vertsInRange[j]].m_index = mapping[i].m_index;
                         mapping[vertsInRange[j]].m_distance = mapping[i].m_distance;
                     }
-                }
 
-                progress++;
+                    Interlocked.Increment(ref progress);
+                }
             }
             
             // Interlocked is used because every thread increments this shared counter.
