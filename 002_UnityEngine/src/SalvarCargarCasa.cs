@@ -113,6 +113,7 @@ public class SalvarCargarCasa : MonoBehaviour
             Debug.LogError(web.Request.error);
             if (web.Request.isNetworkError)
             {
+                yield return new WaitForSeconds(2.0f);
                 StartCoroutine(CargarCasaPorUsuario(Usuario));
             }
             if (web.Request.isHttpError)

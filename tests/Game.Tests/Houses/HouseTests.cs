@@ -89,7 +89,7 @@ namespace Game.Tests.Houses
         }
 
         [Fact]
-        public void AfterANetworkErrorTheRetryLoadsTheSameHouse()
+        public void AfterANetworkErrorTheRetryWaitsAndLoadsTheSameHouse()
         {
             PlayerPrefs.SetString("NombreGremio", "Lobos");
             PlayerPrefs.SetString("AmigoCasa", "beto");
@@ -97,8 +97,9 @@ namespace Game.Tests.Houses
             Store("Lobos128jf1v182", "Casa", Casa(1, 0));
             var casa = House(clan: true, url: "");
             Assert.Empty(Pieces);
+            Assert.Single(Host.Log, l => l == "Error: Load Failed");
             casa.url = Url;
-            Host.Frames(5);
+            Host.Frames(5, 1f);
             Assert.Equal(1, Pieces.Single().GetComponent<PieceTrigger>().type);
         }
 
