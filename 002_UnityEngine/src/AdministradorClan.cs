@@ -94,6 +94,7 @@ public class AdministradorClan : MonoBehaviour
 
         if (WebInfoClan.Request.isHttpError || WebInfoClan.Request.isNetworkError)
         {
+            yield return new WaitForSeconds(2.0f);
             StartCoroutine(CargarInfo());
 
         }
@@ -143,6 +144,7 @@ public class AdministradorClan : MonoBehaviour
 
             if (WebInfoClan.Request.isNetworkError)
             {
+                yield return new WaitForSeconds(2.0f);
                 StartCoroutine(CargarInfo());
             }
             if (WebInfoClan.Request.isHttpError)
@@ -188,6 +190,7 @@ public class AdministradorClan : MonoBehaviour
                     Debug.LogError("Load Failed");
                     if (WebDatosClan.Request.isNetworkError)
                     {
+                        yield return new WaitForSeconds(2.0f);
                         StartCoroutine(CargarInfo());
                     }
                     Debug.LogError(WebDatosClan.Request.error);

@@ -32,6 +32,7 @@ public class InvitacionGrupo : MonoBehaviour
             if (web.Request.isNetworkError)
             {
                 StartCoroutine(CargarInfo());
+                yield break;
             }
 
         }
@@ -96,6 +97,9 @@ public class InvitacionGrupo : MonoBehaviour
                 yield return StartCoroutine(web3.Save("InfoClan", Datos));
                 if (web3.Request.isHttpError || web3.Request.isNetworkError)
                 {
+                    Debug.LogError("Save Failed");
+                    Datos.MiClan = string.Empty;
+                    StartCoroutine(CargarInfo());
                     yield break;
                 }
                 Debug.Log("Completado");

@@ -111,6 +111,23 @@ namespace Game.Tests.Clans
         }
 
         [Fact]
+        public void WhileTheServerCantBeReachedOrRefusesTheLoadIsRetriedAfterAWait()
+        {
+            Clan("Lobos", "ana");
+            Open("ana");
+            a.url = "";
+            As("ana");
+            Assert.Single(Host.Log, l => l == "Error: Load Failed");
+            a.url = Url;
+            Host.Frames(5, 1f);
+            Assert.True(WithClan);
+            Assert.False(Host.Get<GameObject>(a, "VentanaCargando").activeSelf);
+            Store("beto", "Otro", 0, "otra");
+            As("beto");
+            Assert.Single(Host.Log, l => l == "Sin Datos");
+        }
+
+        [Fact]
         public void CreateMakesTheLeadersClan_EmptyOrTakenNamesAreRefused()
         {
             Open("ana");
@@ -234,6 +251,20 @@ namespace Game.Tests.Clans
             Assert.Equal("Lobos", Stored<InfoClanJugador>("beto", "InfoClan").MiClan);
             Assert.True(Window("VentanaConClan").activeSelf);
             Assert.False(Window("VentanaCargando").activeSelf);
+        }
+
+        [Fact]
+        public void TheOldClanPanelEndsLoadingWithoutTheClanWhenThePlayersRecordIsRefused()
+        {
+            Clan("Lobos", "ana");
+            Store("beto", "InfoClan", new InfoClanJugador(), "otra");
+            PlayerPrefs.SetString("Username", "beto");
+            var g = Lay<InvitacionGrupo>(p => { p.url = Url; Wire(p); });
+            Host.Frames(5, 1f);
+            g.UnirseAlClan("Lobos");
+            Host.Frames(20, 0.5f);
+            Assert.False(Host.Get<GameObject>(g, "VentanaCargando").activeSelf);
+            Assert.True(Host.Get<GameObject>(g, "VentanaSinClan").activeSelf);
         }
     }
 }

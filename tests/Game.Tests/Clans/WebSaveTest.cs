@@ -11,7 +11,7 @@ namespace Game.Tests.Clans
     {
         protected const string Url = "http://localhost/save";
 
-        protected static void Store<T>(string user, string id, T value) => Run(new SaveGameWeb(Url, "", user, "123456").Save(id, value));
+        protected static void Store<T>(string user, string id, T value, string password = "123456") => Run(new SaveGameWeb(Url, "", user, password).Save(id, value));
 
         protected static T Stored<T>(string user, string id)
         {
