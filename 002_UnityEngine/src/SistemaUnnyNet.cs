@@ -42,6 +42,7 @@ public class SistemaUnnyNet : MonoBehaviour
          
 
             Debug.Log("Guilds are allowed, so we return null. If you want to prevent guild from the creation - just return any string error");
+            UnnyNet.UnnyNet.ReportAchievements(1, 1, null);
             return null;
         };
 
