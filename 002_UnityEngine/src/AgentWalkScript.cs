@@ -300,6 +300,13 @@ public class AgentWalkScript : Photon.MonoBehaviour
                     attack = false;
                     finiAttacking(attack, aiState);
 
+                    // Sin objetivo (p. ej. destruido), deja de volver a menos de 5 del punto de aparición y patrulla de nuevo.
+                    if (Vector3.Distance(pointSpawn, transform.position) <= 5f)
+                    {
+                        aiState = 0;
+                        retour(false, aiState);
+                    }
+
                 }
                 else
                 {

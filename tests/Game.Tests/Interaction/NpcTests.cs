@@ -77,5 +77,23 @@ namespace Game.Tests.Interaction
             Host.Frames(2);
             Assert.Equal(1, anim.GetInteger("stat"));
         }
+
+        [Fact]
+        public void AnNpcWhoseTargetIsDestroyedOnTheWayBackPatrolsAgain()
+        {
+            EnterNewRoom();
+            Spawners(1, 1)[0].Init();
+            Assert.True(Host.RunUntil(() => Object.FindObjectOfType<AgentWalkScript>() != null));
+            var npc = Object.FindObjectOfType<AgentWalkScript>();
+            var target = new GameObject("Juan") { tag = "Player" };
+            target.transform.position = npc.transform.position + new Vector3(4, 0, 0);
+            Assert.True(Host.RunUntil(() => npc.ObjectTarget == target));
+            target.transform.position += new Vector3(30, 0, 0);
+            Assert.True(Host.RunUntil(() => npc.backSpawn));
+            Object.Destroy(target);
+            Assert.True(Host.RunUntil(() => !npc.backSpawn));
+            Host.Frames(2);
+            Assert.Equal(1, npc.GetComponent<Animator>().GetInteger("stat"));
+        }
     }
 }
