@@ -78,6 +78,15 @@ public static class PhotonNetwork
         connectionStateDetailed = ClientState.Disconnected;
         Later(() => Send("OnDisconnectedFromPhoton"));
     }
+    /// <summary>Leaves the room (its own networked objects go); back on the master server, OnLeftRoom is answered on a later frame.</summary>
+    public static bool LeaveRoom()
+    {
+        if (room == null) return false;
+        LeaveRoomLocally();
+        connectionStateDetailed = ClientState.Joining;
+        Later(() => { connectionStateDetailed = autoJoinLobby ? ClientState.JoinedLobby : ClientState.ConnectedToMaster; Send("OnLeftRoom"); });
+        return true;
+    }
     static void LeaveRoomLocally()
     {
         if (room == null) return;

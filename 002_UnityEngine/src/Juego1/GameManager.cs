@@ -184,12 +184,12 @@ namespace Juego1
 
         public void LeaveRoom()
         {
-            Application.LoadLevel("lobby");
+            PhotonNetwork.LeaveRoom();
         }
 
         public override void OnLeftRoom()
         {
-            SceneManager.LoadScene("Launcher");   
+            SceneManager.LoadScene("lobby");   
         }
 
         [PunRPC]

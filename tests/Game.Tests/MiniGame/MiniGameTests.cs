@@ -129,8 +129,8 @@ namespace Game.Tests.MiniGame
 
             Assert.True(Host.RunUntil(() => GameManager.Instance != gm && GameManager.Instance.jugar));
             GameManager.Instance.LeaveRoom();
-            Host.Frame();
-            Assert.Equal("lobby", SceneManager.GetActiveScene().name);
+            Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "lobby"));
+            Assert.False(PhotonNetwork.inRoom);
         }
 
         [Fact]
