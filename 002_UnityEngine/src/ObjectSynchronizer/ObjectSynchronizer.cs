@@ -128,6 +128,15 @@ namespace ObjectSynchronizer
         public List<SyncListChange> changeLog = new List<SyncListChange>();
         int targetedSyncChangesReceived = 0;
 
+        /// <summary>
+        /// A formatter rebuilds the list without running field initializers, so the log starts empty again here.
+        /// </summary>
+        [OnDeserialized]
+        void OnDeserialized(StreamingContext _context)
+        {
+            changeLog = new List<SyncListChange>();
+        }
+
         public System.Collections.Generic.List<SyncListChange> Changes { get { return changeLog; } }
 
         public new T this[int _i]
