@@ -47,6 +47,17 @@ public class Example_CustomCellData : MonoBehaviour
 		this.RequestRewardBasedVideo();
 	}
 
+	// El anuncio es único y sobrevive a la escena: se quitan los manejadores al destruirse.
+	void OnDestroy () {
+		rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+		rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+		rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+		rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
+		rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+		rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+		rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
+	}
+
 	private void RequestRewardBasedVideo()
 	{
 		string adUnitId = "YOUR_AD_UNIT_ID";

@@ -124,6 +124,21 @@ public class CatalogueTests : MenuTest
         Assert.True(Object.FindObjectOfType<DialogAlert>() == null);
     }
 
+    // Reloaded, "menu2" lays a new catalogue: its pick is rewarded once, not also by the catalogue the reload destroyed.
+    [Fact]
+    public void AfterAReloadOnlyTheNewCatalogueTakesTheReward()
+    {
+        Host.AdUnits["YOUR_AD_UNIT_ID"] = new Reward { Type = "skin", Amount = 1 };
+        Host.LoadScene("menu2");
+        Host.Frame();
+        new GameObject("CHAT", typeof(CachePersonaje), typeof(publicidad));
+        Example_CustomCellData data = null;
+        Host.Lay(() => { data = new GameObject("Catalogue").AddComponent<Example_CustomCellData>(); Set(data, "ViajarVentana", new GameObject("ViajarVentana")); });
+        Assert.True(Host.RunUntil(RewardBasedVideoAd.Instance.IsLoaded));
+        data.CopiarUrl("dl-ana");
+        Assert.Single(Host.Log, l => l.StartsWith("HandleRewardBasedVideoRewarded"));
+    }
+
     // Outside "menu2" a pick skips the ad, makes "CHAT" load the new character, and Viajar reloads the scene.
     [Fact]
     public void PickOutsideMenu2ReloadsTheCharacter()
