@@ -27,6 +27,8 @@ public class Example_CustomCell : ICell
     [SerializeField] private Example_CustomCellData Padre;
 
     Coroutine ImgCarg;
+    // Sprite descargado que muestra la celda; se destruye con su textura al cargar otro o al destruir la celda.
+    Sprite ImagenCargada;
 
     /// <summary>
     /// Restarting the load here lets a recycled cell fetch its current image URL, and stopping the
@@ -42,6 +44,15 @@ public class Example_CustomCell : ICell
         {
             StopCoroutine(ImgCarg);
             ImgCarg = StartCoroutine(CargarImagen());
+        }
+    }
+
+    void OnDestroy ()
+    {
+        if (ImagenCargada != null)
+        {
+            Destroy(ImagenCargada.texture);
+            Destroy(ImagenCargada);
         }
     }
 
@@ -111,8 +122,17 @@ public class Example_CustomCell : ICell
 
         if (www.error == null)
         {
+            if (ImagenCargada != null)
+            {
+                Destroy(ImagenCargada.texture);
+                Destroy(ImagenCargada);
+            }
             // The pivot is the centre of the full downloaded texture.
-            ImagenMostrar.sprite = Sprite.Create(www.texture, new Rect(0f, 0f, www.texture.width, www.texture.height), Vector2.one / 2f); 
+            // Cada lectura de www.texture crea una textura nueva, así que se lee una vez.
+            Texture2D textura = www.texture;
+            ImagenCargada = Sprite.Create(textura, new Rect(0f, 0f, textura.width, textura.height), Vector2.one / 2f);
+            ImagenMostrar.sprite = ImagenCargada;
         }
+        www.Dispose();
     }
 }

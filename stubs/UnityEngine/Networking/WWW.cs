@@ -22,6 +22,9 @@ namespace UnityEngine
 		// null when the request succeeded or is still running
 		public string error => m_operation.isDone ? m_request.error : null;
 
+		// Releases the request; text, error and texture are read before.
+		public void Dispose() => m_request.Dispose();
+
 		// A new texture on each read; bytes that are not a PNG leave it blank at 2x2.
 		public Texture2D texture
 		{

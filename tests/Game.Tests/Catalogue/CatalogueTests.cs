@@ -106,6 +106,24 @@ public class CatalogueTests : MenuTest
         Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "lobby", 60));
     }
 
+    // Shown again, a cell reloads its image and destroys the sprite and texture it showed before.
+    [Fact]
+    public void AReloadedImageReplacesTheOldOne()
+    {
+        File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "ana.png"), new Texture2D(4, 2).EncodeToPNG());
+        Serve("list.txt", $"Ana|Bo|{Url("ana.png")}|dl-ana");
+        m_Data.IniciarCargaSkin();
+        Assert.True(Downloaded());
+        Image Imagen() => Field<Image>(Cell("Ana"), "ImagenMostrar");
+        Assert.True(Wait.Until(() => Imagen().sprite != null));
+        var antes = Imagen().sprite;
+        var textura = antes.texture;
+        m_Data.CargarPersonajesNormal();
+        Assert.True(Wait.Until(() => Imagen().sprite != null));
+        Host.Frame();
+        Assert.True(antes == null && textura == null);
+    }
+
     // A failed download hides the progress and shows the alert; its Retry shows a toast and downloads again.
     [Fact]
     public void FailedDownloadRetriesFromTheAlert()
