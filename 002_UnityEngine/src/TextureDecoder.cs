@@ -39,14 +39,14 @@ public class TextureDecoder
         Debug.Log(embeddedTextureData.Width + "/" + embeddedTextureData.Height);
     }
   /// <summary>
-  /// Raised by the BackgroundWorker once decoding ends; the handlers are called with whatever data
-  /// the decode produced.
+  /// Raised by the BackgroundWorker once decoding ends; the handlers are called with the decoded
+  /// data, or with null when decoding threw.
   /// </summary>
   private void OnDecodingCompleted(object e, RunWorkerCompletedEventArgs eventArgs)
     {
         if (OnProcessed != null)
         {
-            OnProcessed(this, new TextureHandlerEventArgs(embeddedTextureData));
+            OnProcessed(this, new TextureHandlerEventArgs(eventArgs.Error == null ? embeddedTextureData : null));
         }
     }
   
@@ -55,7 +55,7 @@ public class TextureDecoder
     #region Variables
     private byte[] rawData;
     private bool Pendejo;
-    Texture2D Enviar = new Texture2D(2,2);
+    Texture2D Enviar;
     private string filePath;
     private BackgroundWorker bw;
     private EmbeddedTextureData embeddedTextureData;
