@@ -36,7 +36,10 @@ public class BotonLeaderBoard : MonoBehaviour
         if (www.error == null)
         {
 
-            Imagen.sprite = Sprite.Create(www.texture, new Rect(0f, 0f, (float)www.texture.width, (float)www.texture.height), Vector2.one / 2f);
+            // Cada lectura de www.texture crea una textura nueva, así que se lee una vez.
+            Texture2D textura = www.texture;
+            Imagen.sprite = Sprite.Create(textura, new Rect(0f, 0f, (float)textura.width, (float)textura.height), Vector2.one / 2f);
         }
+        www.Dispose();
     }
 }
