@@ -161,9 +161,12 @@ namespace Renterix
 				return;
 			}
 
-			byte[] bytes = t.EncodeToPNG();
-			file.Write (bytes, 0, bytes.Length);
-			file.Close ();
+			byte[] bytes;
+			using (file)
+			{
+				bytes = t.EncodeToPNG();
+				file.Write (bytes, 0, bytes.Length);
+			}
 
 			string keyCacheList = DecorateKey ("image_cache_list");
 			string cacheList = PlayerPrefs.GetString (keyCacheList, "");

@@ -339,7 +339,8 @@ namespace Renterix
 					}
 					else
 					{
-						OnServerFail();	
+						// not OnServerFail: its cache read would load this same config back and undo the disabled rates
+						m_configFail = true;
 					}
 				}
 				catch
