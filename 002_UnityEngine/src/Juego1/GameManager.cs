@@ -185,11 +185,12 @@ namespace Juego1
         public void LeaveRoom()
         {
             PhotonNetwork.LeaveRoom();
+            Application.LoadLevel("lobby");
         }
 
         public override void OnLeftRoom()
         {
-            SceneManager.LoadScene("lobby");   
+            SceneManager.LoadScene("Launcher");   
         }
 
         [PunRPC]
