@@ -184,6 +184,7 @@ namespace Juego1
 
         public void LeaveRoom()
         {
+            PhotonNetwork.LeaveRoom();
             Application.LoadLevel("lobby");
         }
 

@@ -106,6 +106,24 @@ public class CatalogueTests : MenuTest
         Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "lobby", 60));
     }
 
+    // Shown again, a cell reloads its image and destroys the sprite and texture it showed before.
+    [Fact]
+    public void AReloadedImageReplacesTheOldOne()
+    {
+        File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "ana.png"), new Texture2D(4, 2).EncodeToPNG());
+        Serve("list.txt", $"Ana|Bo|{Url("ana.png")}|dl-ana");
+        m_Data.IniciarCargaSkin();
+        Assert.True(Downloaded());
+        Image Imagen() => Field<Image>(Cell("Ana"), "ImagenMostrar");
+        Assert.True(Wait.Until(() => Imagen().sprite != null));
+        var antes = Imagen().sprite;
+        var textura = antes.texture;
+        m_Data.CargarPersonajesNormal();
+        Assert.True(Wait.Until(() => Imagen().sprite != null));
+        Host.Frame();
+        Assert.True(antes == null && textura == null);
+    }
+
     // A failed download hides the progress and shows the alert; its Retry shows a toast and downloads again.
     [Fact]
     public void FailedDownloadRetriesFromTheAlert()
@@ -122,6 +140,21 @@ public class CatalogueTests : MenuTest
         Assert.True(Downloaded());
         Assert.Equal(new[] { "Ana" }, Shown());
         Assert.True(Object.FindObjectOfType<DialogAlert>() == null);
+    }
+
+    // Reloaded, "menu2" lays a new catalogue: its pick is rewarded once, not also by the catalogue the reload destroyed.
+    [Fact]
+    public void AfterAReloadOnlyTheNewCatalogueTakesTheReward()
+    {
+        Host.AdUnits["YOUR_AD_UNIT_ID"] = new Reward { Type = "skin", Amount = 1 };
+        Host.LoadScene("menu2");
+        Host.Frame();
+        new GameObject("CHAT", typeof(CachePersonaje), typeof(publicidad));
+        Example_CustomCellData data = null;
+        Host.Lay(() => { data = new GameObject("Catalogue").AddComponent<Example_CustomCellData>(); Set(data, "ViajarVentana", new GameObject("ViajarVentana")); });
+        Assert.True(Host.RunUntil(RewardBasedVideoAd.Instance.IsLoaded));
+        data.CopiarUrl("dl-ana");
+        Assert.Single(Host.Log, l => l.StartsWith("HandleRewardBasedVideoRewarded"));
     }
 
     // Outside "menu2" a pick skips the ad, makes "CHAT" load the new character, and Viajar reloads the scene.
