@@ -911,11 +911,12 @@ namespace UnityEngine.UI.Menu
 
         /// <summary>
         /// The distance is the Manhattan distance in page-adjusted grid coordinates, so copies on
-        /// other pages count as farther away.
+        /// other pages count as farther away. Nothing is done while the focus has no seat (an
+        /// empty list, or a shorter one rebuilt while the menu is not operating).
         /// </summary>
         protected override void RecalculateFocusDistance(int focusIndex)
         {
-            if (m_AllSeats == null)
+            if (m_AllSeats == null || focusIndex < 0 || focusIndex >= m_AllSeats.Length)
             {
                 return;
             }
