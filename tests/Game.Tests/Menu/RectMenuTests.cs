@@ -89,4 +89,17 @@ public class RectMenuTests : MenuTest
         Assert.Equal(2, menu.transform.childCount);
         Assert.True(old[4] == null);
     }
+
+    // A cell template with no parent (a prefab) spawns the list under the menu.
+    [Fact]
+    public void ParentlessOriginalSpawnsUnderMenu()
+    {
+        var menu = Menu<RectMenu>("List");
+        menu.menuMode = IMenuNeat.EMenuMode.Spawn;
+        menu.cellOriginal = MakeCell(null, "prefab");
+        menu.gameObject.SetActive(true);
+        menu.CreateCells(Contents(2));
+        Assert.Equal(2, menu.transform.childCount);
+        Assert.Equal("Cell 1", TextOf(menu.allCells[1]));
+    }
 }

@@ -439,7 +439,7 @@ namespace UnityEngine.UI.Menu
 
         /// <summary>
         /// The cell template is hidden so it never shows as a live entry; its parent then becomes
-        /// the parent of the cells.
+        /// the parent of the cells. A template with no parent (a prefab) is passed over.
         /// </summary>
         public override Transform FindParentOfCells(GetCellInstanceParentDelegate getCellInstanceParentMethod)
         {
@@ -448,7 +448,7 @@ namespace UnityEngine.UI.Menu
                 return m_Menu.GetParentOfCells();
             }
 
-            if (m_Menu.cellOriginal != null)
+            if (m_Menu.cellOriginal != null && m_Menu.cellOriginal.transform.parent != null)
             {
                 m_Menu.cellOriginal.SetAcvive(false);
                 return m_Menu.cellOriginal.transform.parent;

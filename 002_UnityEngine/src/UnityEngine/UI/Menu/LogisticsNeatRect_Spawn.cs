@@ -124,9 +124,9 @@ namespace UnityEngine.UI.Menu {
             if (m_Menu.GetParentOfCells() != null) {
                 return m_Menu.GetParentOfCells();
             }
-            else if (m_Menu.cellOriginal != null) {
-                // The original cell is hidden so the template does not show among the spawned
-                // cells.
+            else if (m_Menu.cellOriginal != null && m_Menu.cellOriginal.transform.parent != null) {
+                // La celda original se oculta para que la plantilla no se vea entre las celdas
+                // creadas; una plantilla sin padre (un prefab) deja las celdas bajo el menú.
                 m_Menu.cellOriginal.SetAcvive(false);
                 return m_Menu.cellOriginal.transform.parent;
             }
