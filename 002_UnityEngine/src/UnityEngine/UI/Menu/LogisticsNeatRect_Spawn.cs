@@ -52,9 +52,9 @@ namespace UnityEngine.UI.Menu {
         }
 
         /// <summary>
-        /// The result can be null when there is no anchor, and it can end with null entries when an
-        /// instance cannot be made or has no RectTransform. CreateSeat still reads cells by content
-        /// index.
+        /// Without an anchor no cell is made and every entry stays null, and the result can end
+        /// with null entries when an instance cannot be made or has no RectTransform; seats take
+        /// such entries as having no cell.
         /// </summary>
         private ICell[] CreateCells(int count, System.Collections.Generic.Queue<ICell> reserve) {
             ICell[] _cells = new ICell[count];
@@ -64,7 +64,7 @@ namespace UnityEngine.UI.Menu {
             IAnchor _anchor = IAnchor.GetAnchor(m_Menu.cellAnchor);
             // 当panel插针时，失败就提早结束。
             if (_anchor == null) {
-                return null;
+                return _cells;
             }
             Vector2 _pos = _anchor.GetStandardPosition(m_Layout, count, m_Menu.parallelCount, m_Menu.cellSize);
             RectTransform _tableRect = _parent.GetComponent<RectTransform>();
