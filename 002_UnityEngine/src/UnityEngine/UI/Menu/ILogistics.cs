@@ -142,14 +142,12 @@ namespace UnityEngine.UI.Menu
 
 			// 先找到第一个可用的选项的下标
 			int firstOptionIndex = FindFirstOption();
-			// FindFirstOption returns Length when no seat is usable and -1 only on empty, so the
-			// clamp keeps the index inside the array.
+			// FindFirstOption da -1 solo sin asientos; el límite deja el índice dentro del arreglo.
 			firstOptionIndex = Mathematic.Clamp(firstOptionIndex, 0, allSeats.Length - 1);
 			// 如果该选项不可用则寻找下一个可用的选项
 			if (!SeatOperability(allSeats[firstOptionIndex]))
 			{
-				// This second search can return Length if no seat is usable, which is then stored
-				// as the focus.
+				// Sin ninguna opción usable esta búsqueda da la primera (0), que queda como foco.
 				firstOptionIndex = FindFirstOption();
 			}
 
@@ -212,7 +210,8 @@ namespace UnityEngine.UI.Menu
 				firstOptionIndex++;
 			}
 
-			return firstOptionIndex;
+			// Sin ninguna opción usable se queda la primera.
+			return firstOptionIndex < allSeats.Length ? firstOptionIndex : 0;
 		}
 
 		public int SetFocus()
