@@ -439,7 +439,7 @@ namespace UnityEngine.UI.Menu
 
         /// <summary>
         /// The cell template is hidden so it never shows as a live entry; its parent then becomes
-        /// the parent of the cells.
+        /// the parent of the cells. A template with no parent (a prefab) is passed over.
         /// </summary>
         public override Transform FindParentOfCells(GetCellInstanceParentDelegate getCellInstanceParentMethod)
         {
@@ -448,7 +448,7 @@ namespace UnityEngine.UI.Menu
                 return m_Menu.GetParentOfCells();
             }
 
-            if (m_Menu.cellOriginal != null)
+            if (m_Menu.cellOriginal != null && m_Menu.cellOriginal.transform.parent != null)
             {
                 m_Menu.cellOriginal.SetAcvive(false);
                 return m_Menu.cellOriginal.transform.parent;
@@ -911,11 +911,12 @@ namespace UnityEngine.UI.Menu
 
         /// <summary>
         /// The distance is the Manhattan distance in page-adjusted grid coordinates, so copies on
-        /// other pages count as farther away.
+        /// other pages count as farther away. Nothing is done while the focus has no seat (an
+        /// empty list, or a shorter one rebuilt while the menu is not operating).
         /// </summary>
         protected override void RecalculateFocusDistance(int focusIndex)
         {
-            if (m_AllSeats == null)
+            if (m_AllSeats == null || focusIndex < 0 || focusIndex >= m_AllSeats.Length)
             {
                 return;
             }

@@ -52,9 +52,9 @@ namespace UnityEngine.UI.Menu {
         }
 
         /// <summary>
-        /// The result can be null when there is no anchor, and it can end with null entries when an
-        /// instance cannot be made or has no RectTransform. CreateSeat still reads cells by content
-        /// index.
+        /// Without an anchor no cell is made and every entry stays null, and the result can end
+        /// with null entries when an instance cannot be made or has no RectTransform; seats take
+        /// such entries as having no cell.
         /// </summary>
         private ICell[] CreateCells(int count, System.Collections.Generic.Queue<ICell> reserve) {
             ICell[] _cells = new ICell[count];
@@ -64,7 +64,7 @@ namespace UnityEngine.UI.Menu {
             IAnchor _anchor = IAnchor.GetAnchor(m_Menu.cellAnchor);
             // 当panel插针时，失败就提早结束。
             if (_anchor == null) {
-                return null;
+                return _cells;
             }
             Vector2 _pos = _anchor.GetStandardPosition(m_Layout, count, m_Menu.parallelCount, m_Menu.cellSize);
             RectTransform _tableRect = _parent.GetComponent<RectTransform>();
@@ -124,9 +124,9 @@ namespace UnityEngine.UI.Menu {
             if (m_Menu.GetParentOfCells() != null) {
                 return m_Menu.GetParentOfCells();
             }
-            else if (m_Menu.cellOriginal != null) {
-                // The original cell is hidden so the template does not show among the spawned
-                // cells.
+            else if (m_Menu.cellOriginal != null && m_Menu.cellOriginal.transform.parent != null) {
+                // La celda original se oculta para que la plantilla no se vea entre las celdas
+                // creadas; una plantilla sin padre (un prefab) deja las celdas bajo el menú.
                 m_Menu.cellOriginal.SetAcvive(false);
                 return m_Menu.cellOriginal.transform.parent;
             }
