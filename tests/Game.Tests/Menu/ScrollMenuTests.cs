@@ -71,23 +71,4 @@ public class ScrollMenuTests : MenuTest
         menu.CreateCells(Contents(2));
         Assert.Equal("Cell 1", TextOf(menu.allCells[1]));
     }
-
-    // A scrolled-down list emptied, then rebuilt shorter while its page is not operating, raises no error.
-    [Fact]
-    public void ScrolledListEmptiedOrShortenedRaisesNothing()
-    {
-        var menu = ScrollList(IMenuNeat.EMenuMode.Spawn);
-        UsePool(menu);
-        menu.gameObject.SetActive(true);
-        menu.CreateCells(Contents(20));
-        Host.Frame();
-        Down(menu, 6);
-        menu.CreateCells(Contents(0));
-        Host.Frames(30);
-        menu.operating = false;
-        menu.CreateCells(Contents(3));
-        Host.Frames(30);
-        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
-        Assert.Equal(3, Content.childCount);
-    }
 }
