@@ -76,4 +76,18 @@ public class NavigatorTests : MenuTest
         Assert.False(m_A.gameObject.activeSelf || m_A.isFocused);
         Assert.True(m_B.operating && m_B.gameObject.activeSelf);
     }
+
+    // Closing the operating pages reports once A's fade-out has played; a second close, with no page
+    // operating any more, reports at once.
+    [Fact]
+    public void CloseReportsAlsoWithNoPageOperating()
+    {
+        Pages(new ListenerData(), 0.5f, 0f);
+        m_Navigator.CloseActivityPages(() => Events.Add("closed"));
+        Assert.False(m_A.operating);
+        Host.Frames(40);
+        Assert.False(m_A.gameObject.activeSelf);
+        m_Navigator.CloseActivityPages(() => Events.Add("closed again"));
+        Assert.Equal(new[] { "closed", "closed again" }, Events);
+    }
 }

@@ -235,7 +235,10 @@ namespace UnityEngine.UI.Menu
 				m_CloseCount++;
 			}
 
-			// If no page is operating, no fade starts and the close callback is never invoked.
+			// If no page is operating, no fade starts, so the close callback is invoked at once.
+			if (m_CloseCount == 0 && onClose != null)
+				onClose.Invoke ();
+
 			for (int i = 0; i < m_PageDatas.Count; i++)
 			{
 				if (!m_PageDatas[i].sourcePage.operating)
@@ -247,6 +250,8 @@ namespace UnityEngine.UI.Menu
 				infor.fadeMode = EFadeMode.FadeOutFadeIn;
 				infor.hideSource = true;
 				infor.inoperative = true;
+				// As in the exchanges, the page stops taking input when its fade-out starts.
+				infor.sourcePage.operating = !infor.hideSource && !infor.inoperative;
                 m_PageDatas[i].sourcePage.FadeOut(OnCloseFinished, infor);
 			}
 		}
