@@ -77,17 +77,31 @@ public class NavigatorTests : MenuTest
         Assert.True(m_B.operating && m_B.gameObject.activeSelf);
     }
 
-    // Closing the operating pages reports once A's fade-out has played; a second close, with no page
-    // operating any more, reports at once.
+    // Closing the operating pages reports once A's fade-out has played, also on the object its fade was
+    // moved to; a second close, with no page operating any more, reports at once.
     [Fact]
     public void CloseReportsAlsoWithNoPageOperating()
     {
         Pages(new ListenerData(), 0.5f, 0f);
+        m_A.GetComponent<FadeAnimation>().target = Ui("Look", m_A.transform);
         m_Navigator.CloseActivityPages(() => Events.Add("closed"));
         Assert.False(m_A.operating);
         Host.Frames(40);
         Assert.False(m_A.gameObject.activeSelf);
         m_Navigator.CloseActivityPages(() => Events.Add("closed again"));
         Assert.Equal(new[] { "closed", "closed again" }, Events);
+    }
+
+    // A fade-out whose finish starts a fade-in of the same page: the fade-in reports only once its clip has played.
+    [Fact]
+    public void FadeInChainedOnFadeOutWaitsForItsClip()
+    {
+        Pages(new ListenerData(), 0.5f, 0f);
+        m_A.GetComponent<FadeAnimation>().clipFadeIn = new AnimationClip { length = 0.5f };
+        m_A.FadeOut(i => { Events.Add("out"); m_A.FadeIn(n => Events.Add("in"), i); }, new NavigationInfor());
+        Host.Frames(40);
+        Assert.Equal(new[] { "out" }, Events);
+        Host.Frames(40);
+        Assert.Equal(new[] { "out", "in" }, Events);
     }
 }

@@ -32,6 +32,8 @@ namespace UnityEngine.UI.Menu
             set
             {
                 m_ClipFadeIn = value;
+                // The next fade sets up again, so a clip set after Awake also gets its end event.
+                m_Awaked = false;
             }
         }
         public AnimationClip clipFadeOut
@@ -43,6 +45,8 @@ namespace UnityEngine.UI.Menu
             set
             {
                 m_ClipFadeOut = value;
+                // The next fade sets up again, so a clip set after Awake also gets its end event.
+                m_Awaked = false;
             }
         }
         public GameObject target
@@ -62,6 +66,9 @@ namespace UnityEngine.UI.Menu
                     Destroy(m_AnimPlayer);
                 if (m_FadeListener != null)
                     Destroy(m_FadeListener);
+                // Destroy only takes effect at the end of the frame, so the old listener is dropped
+                // here and Awake adds one to the new target.
+                m_FadeListener = null;
 
                 m_Target = value;
                 m_Awaked = false;

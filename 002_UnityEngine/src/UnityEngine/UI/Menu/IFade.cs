@@ -47,10 +47,13 @@ namespace UnityEngine.UI.Menu
         protected void OnFinished()
         {
             // Drains every queued callback in order, including ones left over from earlier fades
-            // in the same direction.
-            while (m_AllCallBacks.Count > 0)
+            // in the same direction. The queue is taken first, so a fade started by a callback
+            // queues its own callback for its own end.
+            Queue<Callback> callbacks = m_AllCallBacks;
+            m_AllCallBacks = new Queue<Callback>();
+            while (callbacks.Count > 0)
             {
-                Callback callback = m_AllCallBacks.Dequeue();
+                Callback callback = callbacks.Dequeue();
                 if (callback.onFinished != null)
                     callback.onFinished(callback.nextData);
             }
