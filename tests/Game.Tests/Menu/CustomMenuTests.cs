@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine.EventSystems;
 using UnityEngine.UI.Menu;
 using Xunit;
 
@@ -29,5 +30,18 @@ public class CustomMenuTests : MenuTest
         op.Click(EasyKeyCode.Return);
         Assert.Equal(new[] { "Custom Right 1 Normal", "Custom Right 2 Edge", "Custom Right 2 Exceeded", "Custom Left 0 Edge",
             "Custom Down 3 Edge", "Custom Up 0 Edge", "Custom click 0 Return 0" }, Events);
+    }
+
+    // A right click on a cell reports Mouse1 and a middle click Mouse2, as Unity numbers the mouse buttons.
+    [Fact]
+    public void PointerButtonsReportUnityMouseCodes()
+    {
+        var menu = Menu<CustomMenu>("Custom");
+        var cell = MakeCell(menu.transform, "c0");
+        Set(menu, "m_AllCells", new ICell[] { cell });
+        menu.gameObject.SetActive(true);
+        foreach (var button in new[] { PointerEventData.InputButton.Right, PointerEventData.InputButton.Middle })
+            ((IPointerClickHandler)cell).OnPointerClick(new PointerEventData { button = button });
+        Assert.Equal(new[] { "Custom click 0 Mouse1 0", "Custom click 0 Mouse2 0" }, Events);
     }
 }

@@ -129,9 +129,9 @@ namespace UnityEngine.UI.Menu
             switch (button)
             {
                 case PointerEventData.InputButton.Left: return EasyKeyCode.Mouse0;
-                // Middle maps to Mouse1 and Right to Mouse2, as the switch reads.
-                case PointerEventData.InputButton.Middle: return EasyKeyCode.Mouse1;
-                case PointerEventData.InputButton.Right: return EasyKeyCode.Mouse2;
+                // Right maps to Mouse1 and Middle to Mouse2, as Unity numbers the mouse buttons.
+                case PointerEventData.InputButton.Middle: return EasyKeyCode.Mouse2;
+                case PointerEventData.InputButton.Right: return EasyKeyCode.Mouse1;
             }
             // Other buttons report None, but the events are still raised.
             return EasyKeyCode.None;
