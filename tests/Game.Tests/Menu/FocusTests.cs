@@ -98,4 +98,28 @@ public class FocusTests : MenuTest
         Assert.Equal(0.75f, cells[0].GetComponent<Text>().color.a, 3);
         Assert.Equal(1f, cells[1].transform.localScale.x, 3);
     }
+
+    // A change to a status whose pose already shows (Normal to Disable at rest) still finishes; a quick set
+    // on a gradient item stores its status, so a later change from it begins.
+    [Fact]
+    public void StatusChangesAtRestFinish()
+    {
+        var menu = Menu<RectMenu>("Fx");
+        var cells = Enumerable.Range(0, 2).Select(i => (ICell)MakeCell(menu.transform, "c" + i)).ToArray();
+        var scale = Host.AddComponent<FocusScale>(cells[1].gameObject);
+        scale.target = cells[1].transform;
+        scale.AddOnFinishedListener(s => Events.Add("scale finished " + s));
+        var gradient = Host.AddComponent<FocusGradientAlpha>(cells[1].gameObject);
+        gradient.target = cells[1].GetComponent<Text>();
+        gradient.AddOnBeginListener(s => Events.Add("gradient begin " + s));
+        Set(menu, "m_AllCells", cells);
+        menu.gameObject.SetActive(true);
+        Host.Frames(30);
+        Events.Clear();
+        menu.SetCellEnable(1, false);
+        Host.Frames(2);
+        gradient.QuickSetStatus(true, false);
+        gradient.SetStatus(false, false);
+        Assert.Equal(new[] { "gradient begin Disable", "scale finished Disable", "gradient begin Normal", "gradient begin Disable" }, Events);
+    }
 }

@@ -37,7 +37,15 @@ namespace UnityEngine.UI.Menu
             // The lerp only starts again from 0 in HandleFocusDistance; a status change alone only
             // swaps the speed.
             if (Mathematic.Approximate(m_Lerp, 1f))
+            {
+                // A status changed while the gradient rests, as after a quick set, finishes here.
+                if (m_IsExecute)
+                {
+                    m_IsExecute = false;
+                    m_OnFinished.Invoke(m_Status);
+                }
                 return;
+            }
             m_Lerp += (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) * m_Factor;
 
             if (m_Lerp >= 1f)
@@ -95,8 +103,8 @@ namespace UnityEngine.UI.Menu
         /// </summary>
         protected override void QuickSetStatus(EStatus status)
         {
-            // Only marks the tween as finished; no pose is applied here and the status field is
-            // not changed.
+            // Stores the status and marks the tween as finished; the subclasses apply the end pose.
+            SetStatus(status, true);
             m_Lerp = 1f;
         }
 

@@ -32,7 +32,15 @@ namespace UnityEngine.UI.Menu
             // The lerp moves toward a target of 0 or 1 rather than always from 0, so a change in
             // the middle reverses from the current pose.
             if (Mathematic.Approximate(m_Lerp, m_TargetValue))
+            {
+                // A status whose target is already reached, as after a quick set, finishes here.
+                if (m_IsExecute)
+                {
+                    m_IsExecute = false;
+                    m_OnFinished.Invoke(m_Status);
+                }
                 return;
+            }
             //移动
             if (m_Lerp > m_TargetValue)
             {
