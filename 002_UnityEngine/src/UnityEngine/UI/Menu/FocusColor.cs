@@ -120,6 +120,8 @@ namespace UnityEngine.UI.Menu
 
         public override void Recover()
         {
+            if (m_AllTargets == null) return;
+
             for (int i = 0; i < m_AllTargets.Length; i++)
             {
                 m_AllTargets[i].color = new Color(m_Normal.r, m_Normal.g, m_Normal.b, m_AllTargets[i].color.a);

@@ -84,6 +84,8 @@ namespace UnityEngine.UI.Menu
 
         public override void Recover()
         {
+            if (m_AllTargets == null) return;
+
             for (int i = 0; i < m_AllTargets.Length; i++)
             {
                 m_AllTargets[i].color = new Color(m_AllTargets[i].color.r, m_AllTargets[i].color.g, m_AllTargets[i].color.b, m_Focus);
@@ -125,13 +127,17 @@ namespace UnityEngine.UI.Menu
             // Keeps alpha in 0..1 when the linear falloff goes negative.
             m_TargetAlpha = Mathematic.Clamp01(m_TargetAlpha);
 
-            // Needs m_Target to be non-null; the new tween starts from the alpha shown right now.
+            if (m_Target == null) return;
+
+            // The new tween starts from the alpha shown right now.
             m_InitAlpha = m_Target.color.a;
         }
 
         protected override void Tween(float lerp)
         {
             float alphaLerp = Mathematic.Lerp(m_InitAlpha, m_TargetAlpha, lerp);
+
+            if (m_AllTargets == null) return;
 
             for (int i = 0; i < m_AllTargets.Length; i++)
             {
