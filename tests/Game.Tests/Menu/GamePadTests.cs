@@ -86,4 +86,18 @@ public class GamePadTests : MenuTest
         Host.Frame();
         Assert.Equal(new[] { "Pad Right 1 Normal", "Pad click 1 ActionDown 0" }, Events);
     }
+
+    // Windows stick clicks and centre buttons: each button reads as its own binding only.
+    [Theory]
+    [InlineData("Logitech Rumblepad 2 USB", KeyCode.Joystick1Button10, EasyKeyCode.LeftStick, EasyKeyCode.RightStick)]
+    [InlineData("Controller (Rumble Gamepad F510)", KeyCode.Joystick1Button8, EasyKeyCode.LeftStick, EasyKeyCode.Back)]
+    [InlineData("Controller (Rumble Gamepad F510)", KeyCode.Joystick1Button7, EasyKeyCode.Start, EasyKeyCode.ShoulderBottomRight)]
+    public void PadButtonReadsOneBinding(string pad, KeyCode button, EasyKeyCode pressed, EasyKeyCode other)
+    {
+        Pads("Windows 10  (10.0.0) 64bit", pad);
+        Host.Input.Press(button);
+        Host.Frame();
+        Assert.True(EasyInput.GetKey(pressed));
+        Assert.False(EasyInput.GetKey(other));
+    }
 }

@@ -29,8 +29,8 @@ public class GamepadConverter_LOGIF510_Windows : IGamepadConverter
 			{ EasyKeyCode.ActionUp, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton3 } },
 			{ EasyKeyCode.ShoulderTopRight, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton5 } },
 			{ EasyKeyCode.ShoulderTopLeft, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton4 } },
-			{ EasyKeyCode.ShoulderBottomRight, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton7 } },
-			{ EasyKeyCode.ShoulderBottomLeft, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton6 } },
+			{ EasyKeyCode.ShoulderBottomRight, new ButtonData() { type = ButtonType.Axis, axisNumber = 9, range = 1.0f } },
+			{ EasyKeyCode.ShoulderBottomLeft, new ButtonData() { type = ButtonType.Axis, axisNumber = 8, range = 1.0f} },
 			{ EasyKeyCode.DPadRight, new ButtonData() { type = ButtonType.Axis, axisNumber = 5, range = 1.0f } },
 			{ EasyKeyCode.DPadDown, new ButtonData() { type = ButtonType.Axis, axisNumber = 6, range = 1.0f } },
 			{ EasyKeyCode.DPadLeft, new ButtonData() { type = ButtonType.Axis, axisNumber = 5, range = 1.0f, isReverse = true } },
@@ -46,9 +46,9 @@ public class GamepadConverter_LOGIF510_Windows : IGamepadConverter
 			{ EasyKeyCode.LeftStickLeft, new ButtonData() { type = ButtonType.Axis, axisNumber = 0, range = 1.0f, isReverse = true } },
 			{ EasyKeyCode.LeftStickUp, new ButtonData() { type = ButtonType.Axis, axisNumber = 1, range = 1.0f } },
 			{ EasyKeyCode.Start, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton7 } },
-			{ EasyKeyCode.Back, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton8} },
+			{ EasyKeyCode.Back, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton6} },
 			{ EasyKeyCode.CenterRight, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton7 } },
-			{ EasyKeyCode.CenterLeft, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton8 } },
+			{ EasyKeyCode.CenterLeft, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton6 } },
 		}
 		;
 	}
@@ -316,7 +316,7 @@ public class GamepadConverter_LOGIRumblePad2_Mac : IGamepadConverter
 
 /// <summary>
 /// RumblePad 2 on Windows. It is identical to the macOS table except that every button from Back
-/// upward is one lower: Back 8, Start 9, clicks 11 and 12.
+/// upward is one lower: Back 8, Start 9, clicks 10 and 11.
 /// </summary>
 public class GamepadConverter_LOGIRumblePad2_Windows : IGamepadConverter
 {
@@ -346,12 +346,12 @@ public class GamepadConverter_LOGIRumblePad2_Windows : IGamepadConverter
 			{ EasyKeyCode.DPadDown, new ButtonData() { type = ButtonType.Axis, axisNumber = 5, range = 1.0f } },
 			{ EasyKeyCode.DPadLeft, new ButtonData() { type = ButtonType.Axis, axisNumber = 4, range = 1.0f, isReverse = true } },
 			{ EasyKeyCode.DPadUp, new ButtonData() { type = ButtonType.Axis, axisNumber = 5, range = 1.0f, isReverse = true } },
-			{ EasyKeyCode.RightStick, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton12} },
+			{ EasyKeyCode.RightStick, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton11} },
 			{ EasyKeyCode.RightStickRight, new ButtonData() { type = ButtonType.Axis, axisNumber = 2, range = 1.0f } },
 			{ EasyKeyCode.RightStickDown, new ButtonData() { type = ButtonType.Axis, axisNumber = 3, range = 1.0f } },
 			{ EasyKeyCode.RightStickLeft, new ButtonData() { type = ButtonType.Axis, axisNumber = 2, range = 1.0f, isReverse = true } },
 			{ EasyKeyCode.RightStickUp, new ButtonData() { type = ButtonType.Axis, axisNumber = 3, range = 1.0f, isReverse = true } },
-			{ EasyKeyCode.LeftStick, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton11} },
+			{ EasyKeyCode.LeftStick, new ButtonData() { type = ButtonType.Key, key = KeyCode.JoystickButton10} },
 			{ EasyKeyCode.LeftStickRight, new ButtonData() { type = ButtonType.Axis, axisNumber = 0, range = 1.0f } },
 			{ EasyKeyCode.LeftStickDown, new ButtonData() { type = ButtonType.Axis, axisNumber = 1, range = 1.0f , isReverse = true} },
 			{ EasyKeyCode.LeftStickLeft, new ButtonData() { type = ButtonType.Axis, axisNumber = 0, range = 1.0f, isReverse = true } },
