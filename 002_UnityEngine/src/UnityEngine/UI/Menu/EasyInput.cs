@@ -442,16 +442,15 @@ namespace UnityEngine.UI.Menu
                             _axisState.value = Input.GetAxis(axisName);
                             _axisState.axisName = axisName;
 
-                            // Starts as pressed if the stick is already past rest in its
-                            // direction, with prevState equal, so both frames agree. This check
-                            // has no dead zone.
+                            // Starts as pressed if the stick is already past the dead zone in
+                            // its direction, with prevState equal, so both frames agree.
                             if (btnData.isReverse == true)
                             {
-                                _axisState.currState = _axisState.value < btnData.normalValue;
+                                _axisState.currState = _axisState.value < btnData.normalValue - DEVIATION;
                             }
                             else
                             {
-                                _axisState.currState = _axisState.value > btnData.normalValue;
+                                _axisState.currState = _axisState.value > btnData.normalValue + DEVIATION;
                             }
                             _axisState.prevState = _axisState.currState;
                             _axisState.isReverse = btnData.isReverse;
