@@ -70,6 +70,8 @@ namespace UnityEngine
 	{
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
+		// Where the sprite lies on its texture; nothing is packed into an atlas here, so it is its rect.
+		public Rect textureRect => rect;
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
 	}

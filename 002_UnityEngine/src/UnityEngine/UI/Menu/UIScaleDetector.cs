@@ -23,8 +23,8 @@ namespace UnityEngine.UI.Menu
                 case CanvasScaler.ScaleMode.ScaleWithScreenSize:
                     // Blends the width ratio and the height ratio by matchWidthOrHeight: 0 uses
                     // width only, 1 uses height only. With reference 1920x1080 on a 960x540 screen
-                    // both ratios are 2, so scaling is 2.
-                    scaling = Mathematic.Lerp(cs.referenceResolution.x / UnityEngine.Screen.width, cs.referenceResolution.y / UnityEngine.Screen.height, cs.matchWidthOrHeight);
+                    // both ratios are 0.5, so scaling is 0.5, the scale the scaler applies.
+                    scaling = Mathematic.Lerp(UnityEngine.Screen.width / cs.referenceResolution.x, UnityEngine.Screen.height / cs.referenceResolution.y, cs.matchWidthOrHeight);
 
                     break;
                 default:
