@@ -92,13 +92,17 @@ namespace UnityEngine.UI.Menu
             // can appear.
             m_TargetScale = Mathematic.Clamp(m_TargetScale, Vector3.zero, m_Focus);
 
-            // Needs m_Target; the tween starts from the scale shown right now.
+            if (m_Target == null) return;
+
+            // The tween starts from the scale shown right now.
             m_InitScale = m_Target.localScale;
         }
 
         protected override void Tween(float lerp)
         {
             Vector3 scaleLerp = Mathematic.Lerp(m_InitScale, m_TargetScale, lerp);
+
+            if (m_Target == null) return;
 
             m_Target.localScale = scaleLerp;
         }

@@ -109,10 +109,10 @@ namespace UnityEngine.UI.Menu
                 return m_Menu.GetParentOfCells();
             }
 
-            if (m_Menu.cellOriginal != null)
+            if (m_Menu.cellOriginal != null && m_Menu.cellOriginal.transform.parent != null)
             {
                 // The original cell is hidden so the template does not show among the spawned
-                // cells.
+                // cells; a template with no parent (a prefab) leaves the cells under the menu.
                 m_Menu.cellOriginal.SetAcvive(false);
                 return m_Menu.cellOriginal.transform.parent;
             }
