@@ -49,6 +49,11 @@ public class Example_CustomCell : ICell
 
     void OnDestroy ()
     {
+        SoltarImagen();
+    }
+
+    void SoltarImagen ()
+    {
         if (ImagenCargada != null)
         {
             Destroy(ImagenCargada.texture);
@@ -122,11 +127,7 @@ public class Example_CustomCell : ICell
 
         if (www.error == null)
         {
-            if (ImagenCargada != null)
-            {
-                Destroy(ImagenCargada.texture);
-                Destroy(ImagenCargada);
-            }
+            SoltarImagen();
             // The pivot is the centre of the full downloaded texture.
             // Cada lectura de www.texture crea una textura nueva, así que se lee una vez.
             Texture2D textura = www.texture;
