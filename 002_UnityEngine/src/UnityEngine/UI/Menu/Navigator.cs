@@ -250,8 +250,8 @@ namespace UnityEngine.UI.Menu
 				infor.fadeMode = EFadeMode.FadeOutFadeIn;
 				infor.hideSource = true;
 				infor.inoperative = true;
-				// As in the exchanges, the page stops taking input when its fade-out starts.
-				infor.sourcePage.operating = !infor.hideSource && !infor.inoperative;
+				// Hidden and inoperative, the page stops taking input when its fade-out starts, as in the exchanges.
+				infor.sourcePage.operating = false;
                 m_PageDatas[i].sourcePage.FadeOut(OnCloseFinished, infor);
 			}
 		}
