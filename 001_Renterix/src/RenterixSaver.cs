@@ -31,7 +31,7 @@ namespace Renterix
 			m_numSaved = 0;
 		}
 
-		public string GetSavedImprssionJson()
+		public string GetSavedImpressionJson()
 		{
 			string json;
 			string key;
@@ -53,7 +53,7 @@ namespace Renterix
 				value = PlayerPrefs.GetString (DecorateKey (key), "");
 				// Only the last payload field is marked as final, so the object closes without a
 				// trailing comma; with zero saved the "num_saved" field is the last field written.
-				json += RenterixManager.GetJsonField (key, value, (i == m_numSaved - 1) ? true : false);
+				json += RenterixManager.GetJsonField (key, value, i == m_numSaved - 1);
 			}
 
 			json += "}";
@@ -121,14 +121,14 @@ namespace Renterix
         public void ClearTextureCache ()
 		{
 			string keyCacheList = DecorateKey ("image_cache_list");
-			string cf  = PlayerPrefs.GetString (keyCacheList, "");
+			string cacheList = PlayerPrefs.GetString (keyCacheList, "");
 
-			if (cf == "")
+			if (cacheList == "")
 			{
 				return;
 			}
 
-			string [] files = cf.Split (',');
+			string [] files = cacheList.Split (',');
 
 			foreach (string file in files) 
 			{
@@ -145,7 +145,7 @@ namespace Renterix
 
 		}
 
-		public void CacheTexture (string imageGuid, Texture2D t )
+		public void CacheTexture (string imageGuid, Texture2D texture )
 		{
 			// don't save if disabled
 			if (RenterixSender.s_sender.GetConfig().enableImageCache == 0) 
@@ -164,7 +164,7 @@ namespace Renterix
 			byte[] bytes;
 			using (file)
 			{
-				bytes = t.EncodeToPNG();
+				bytes = texture.EncodeToPNG();
 				file.Write (bytes, 0, bytes.Length);
 			}
 
@@ -207,7 +207,7 @@ namespace Renterix
 			// Each entry is written with a trailing comma, e.g. "a,b," splits into three elements
 			// with an empty last one; the readers rely on that shape.
 			cacheList += imageGuid + ",";
-			imageDates += (DateTime.UtcNow).ToString (c_DateTimeFormat) + ",";
+			imageDates += DateTime.UtcNow.ToString (c_DateTimeFormat) + ",";
 			imageSizes += bytes.Length.ToString() + ",";
 
 			// save cache list, dates and sizes

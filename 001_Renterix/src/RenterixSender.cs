@@ -437,7 +437,7 @@ namespace Renterix
 		
 		IEnumerator SendSavedImpressions () 
 		{
-			string json = m_saver.GetSavedImprssionJson();
+			string json = m_saver.GetSavedImpressionJson();
 			
 			UnityWebRequest www = SendCommonImpression( m_serverConfig.savedImpressionURL, json );
 			yield return m_sendMethod.Invoke(www, null);
