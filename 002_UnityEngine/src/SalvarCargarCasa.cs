@@ -146,7 +146,7 @@ public class SalvarCargarCasa : MonoBehaviour
 
                 Quaternion rotation = Quaternion.Euler(MiCasa.MisObjetos[i].Rotacion);
                 Vector3 position = MiCasa.MisObjetos[i].Posicion;
-                GameObject LoadedToScene = Instantiate(managerScript.pieces[type].prefab, position, rotation) as GameObject;
+                GameObject LoadedToScene = Instantiate(managerScript.pieces[type].prefab, position, rotation);
                 LoadedToScene.GetComponent<PieceTrigger>().type = type;
                 LoadedToScene.GetComponent<PieceTrigger>().layer = Layer;
                 if (!(Layer == 0))
