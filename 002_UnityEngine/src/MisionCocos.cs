@@ -50,7 +50,7 @@ public class MisionCocos : MonoBehaviour
         ContadorCocos = 0;
         // Counted once here, so coconuts added to ListadoCocos later do not change the "x/y"
         // total.
-        CocosTotales=ListadoCocos.transform.childCount; ;
+        CocosTotales=ListadoCocos.transform.childCount;
         int DiaActual = System.DateTime.Now.Day;
         int DiaGuardado = PlayerPrefs.GetInt(IdMision + "MisionDia");
 
