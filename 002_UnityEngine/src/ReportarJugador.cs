@@ -37,9 +37,8 @@ public class ReportarJugador : MonoBehaviour
     private void OnBuscarSuccess(GetAccountInfoResult Result)
     {
         Debug.Log(Result.AccountInfo.PlayFabId);
-        string Id1 =  Result.AccountInfo.PlayFabId;
         // The reason text is read when the lookup returns, not when sending starts.
-        Reportar(Id1, RasonInput.text);
+        Reportar(Result.AccountInfo.PlayFabId, RasonInput.text);
        
 
     }
