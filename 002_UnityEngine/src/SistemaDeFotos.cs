@@ -39,7 +39,7 @@ public class SistemaDeFotos : MonoBehaviour
     private void Capture()
     {
         Screenshot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
-        Screenshot.ReadPixels(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), 0, 0);
+        Screenshot.ReadPixels(new Rect(0f, 0f, Screen.width, Screen.height), 0, 0);
         // A random number from 0 to 18213 is added to the name, so two captures can still get the
         // same name and overwrite each other.
         Screenshot.name = ScreenShotName + UnityEngine.Random.Range(0, 18214).ToString() + ".png";
