@@ -4,13 +4,13 @@ using UnityEngine;
 
 public class mover : MonoBehaviour
 {
-    private Transform SL;
+    private Transform MiRuta;
 
     /// <summary>
     /// Rises 0.3 units per second for 1.3 s, about 0.39 units, then destroys itself.
     /// </summary>
     IEnumerator Start(){
-        SL = this.transform;
+        MiRuta = this.transform;
         yield return new WaitForSeconds(1.3f);
         Destroy(this.gameObject);
     }
@@ -18,6 +18,6 @@ public class mover : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        SL.position += new Vector3(0 , 0.3f, 0)* Time.deltaTime;
+        MiRuta.position += new Vector3(0 , 0.3f, 0)* Time.deltaTime;
     }
 }
