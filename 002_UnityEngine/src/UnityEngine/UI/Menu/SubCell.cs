@@ -16,17 +16,17 @@ namespace UnityEngine.UI.Menu
 
         private void Reset()
         {
-            int index = 0;
+            int maxParameter = 0;
             // Uses the parent, so it fails on a root object; counts only active siblings, which
             // includes this new component.
-            var array = this.transform.parent.GetComponentsInChildren<SubCell>();
-            for (int i = 0; i < array.Length; i++)
+            var siblings = this.transform.parent.GetComponentsInChildren<SubCell>();
+            for (int i = 0; i < siblings.Length; i++)
             {
-                if (array[i].clickParameter > index) index = array[i].clickParameter;
+                if (siblings[i].clickParameter > maxParameter) maxParameter = siblings[i].clickParameter;
             }
             // Gives the new sub cell one past the largest sibling parameter, so with 1 and 3
             // present it gets 4.
-            m_ClickParameter = index + 1;
+            m_ClickParameter = maxParameter + 1;
         }
     }
 }
