@@ -75,11 +75,11 @@ namespace UnityEngine.UI.Menu
 
                 m_AllSeats[i] = new Seat_Ring();
                 // 设置座位的位置
-                Vector3 vector = Mathematic.AroundPointWithZRotation(new Vector3(m_FirstPosition.x, m_FirstPosition.y, 0), new Vector3(m_Center.x, m_Center.y, 0), -m_EachAngle * i + m_Menu.rotation.z);               // 根据圆心换算出该座位坐标(注：此计算，首个旋转座位为最左边那个,顺时针旋转)
+                Vector3 position = Mathematic.AroundPointWithZRotation(new Vector3(m_FirstPosition.x, m_FirstPosition.y, 0), new Vector3(m_Center.x, m_Center.y, 0), -m_EachAngle * i + m_Menu.rotation.z);               // 根据圆心换算出该座位坐标(注：此计算，首个旋转座位为最左边那个,顺时针旋转)
 
-                vector = m_Layout.RotateHandler(vector, new Vector3(m_Center.x, m_Center.y, 0), m_Menu.rotation);                   
+                position = m_Layout.RotateHandler(position, new Vector3(m_Center.x, m_Center.y, 0), m_Menu.rotation);                   
 
-                m_AllSeats[i].SetPosition(new Vector2(vector.x, vector.y));
+                m_AllSeats[i].SetPosition(new Vector2(position.x, position.y));
 
                 // With irradiation on, each seat is turned by its own angle so it faces out from
                 // the centre.
@@ -156,12 +156,12 @@ namespace UnityEngine.UI.Menu
                 cellRect.pivot = new Vector2(0.5f, 0.5f);
 
                 // 设置座位的位置
-                Vector3 vector = Mathematic.AroundPointWithZRotation(new Vector3(m_FirstPosition.x, m_FirstPosition.y, 0), new Vector3(m_Center.x, m_Center.y, 0), -m_EachAngle * i + menu.rotation.z);               // 根据圆心换算出该座位坐标(注：此计算，首个旋转座位为最左边那个,顺时针旋转)
+                Vector3 position = Mathematic.AroundPointWithZRotation(new Vector3(m_FirstPosition.x, m_FirstPosition.y, 0), new Vector3(m_Center.x, m_Center.y, 0), -m_EachAngle * i + menu.rotation.z);               // 根据圆心换算出该座位坐标(注：此计算，首个旋转座位为最左边那个,顺时针旋转)
 
-                vector = layout.RotateHandler(vector, new Vector3(m_Center.x, m_Center.y, 0), menu.rotation);                   // 根据自轴换算出该座位坐标(注：此计算，首个旋转座位为最左边那个,顺时针旋转)
+                position = layout.RotateHandler(position, new Vector3(m_Center.x, m_Center.y, 0), menu.rotation);                   // 根据自轴换算出该座位坐标(注：此计算，首个旋转座位为最左边那个,顺时针旋转)
 
 
-                cellRect.anchoredPosition = new Vector2(vector.x, vector.y);
+                cellRect.anchoredPosition = new Vector2(position.x, position.y);
 
                 if (menu.irradiation == true)
                 {
