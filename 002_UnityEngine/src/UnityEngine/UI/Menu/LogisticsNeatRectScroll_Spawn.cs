@@ -243,7 +243,7 @@ namespace UnityEngine.UI.Menu
             ICell[] oldCells = m_Menu.allCells;
             m_AllSeats = null;
 
-            int headeCount = contents.Count;
+            int contentCount = contents.Count;
             // Cells are anchored at the top-left, so the origin is moved by half a cell to put
             // each cell's centre in its slot.
             m_OriginalPosition = new Vector2(m_Menu.cellSize.x * 0.5f, -m_Menu.cellSize.y * 0.5f); //因為cell的錨點在左上角 所以需要先做位移
@@ -254,7 +254,7 @@ namespace UnityEngine.UI.Menu
             // Only as many cells as fit the visible range are made, and never more than there are
             // entries.
             int needCellCountInList = GetElementCount(m_Menu.showRange, m_Menu.cellSize);
-            needCellCountInList = Mathematic.Min(needCellCountInList, headeCount);
+            needCellCountInList = Mathematic.Min(needCellCountInList, contentCount);
             ICell[] cellInList = CreateCells(needCellCountInList, new Queue<ICell>(oldCells));
 
 
@@ -501,7 +501,7 @@ namespace UnityEngine.UI.Menu
             }
 
             Queue<ICell> movingTempContainer = new Queue<ICell>();
-            List<int> m_VirtualIndexList = new List<int>();
+            List<int> virtualIndexList = new List<int>();
 
             int centerPageH = m_Layout.Index2Horizontal(m_Choosed);
             centerPageH += (m_Layout.GetTotalHorizontalCount() * m_PageH);
@@ -572,9 +572,9 @@ namespace UnityEngine.UI.Menu
                         continue;
                     }
 
-                    if (m_VirtualIndexList.Contains(newindex) == false)
+                    if (virtualIndexList.Contains(newindex) == false)
                     {
-                        m_VirtualIndexList.Add(newindex);
+                        virtualIndexList.Add(newindex);
                     }
 
                     Seat_Rect_Scroll_Spawn seat = m_AllSeats[newindex];
@@ -588,12 +588,12 @@ namespace UnityEngine.UI.Menu
                         int horizontal = m_Layout.Index2Horizontal(newindex);
                         int vertical = m_Layout.Index2Vertical(newindex);
 
-                        Vector2 vector = m_OriginalPosition + new Vector2(horizontal * m_Menu.cellSize.x + m_Menu.padding.left, vertical * -m_Menu.cellSize.y + -m_Menu.padding.top); // 計算座標
+                        Vector2 position = m_OriginalPosition + new Vector2(horizontal * m_Menu.cellSize.x + m_Menu.padding.left, vertical * -m_Menu.cellSize.y + -m_Menu.padding.top); // 計算座標
                         // Moves the seat by whole grid sizes into its page copy, upward and
                         // leftward for negative pages.
-                        vector += new Vector2(realPageH * m_AllCellTotalSize.x, -realPageV * m_AllCellTotalSize.y);
+                        position += new Vector2(realPageH * m_AllCellTotalSize.x, -realPageV * m_AllCellTotalSize.y);
 
-                        seat.RePosition(vector);
+                        seat.RePosition(position);
                         seat.pageH = realPageH;
                         seat.pageV = realPageV;
                     }
@@ -609,7 +609,7 @@ namespace UnityEngine.UI.Menu
 
             for (int s = 0; s < m_AllSeats.Length; s++)
             {
-                if (m_VirtualIndexList.Contains(m_AllSeats[s].seatIndex) == false)
+                if (virtualIndexList.Contains(m_AllSeats[s].seatIndex) == false)
                 {
                     // Was recycled ICell.
                     if (m_AllSeats[s].HadCell())
@@ -703,11 +703,11 @@ namespace UnityEngine.UI.Menu
                         int tempVertical = m_Layout.Index2Vertical(newindex);
                         int tempHorizontal = m_Layout.Index2Horizontal(newindex);
 
-                        Vector2 vector = m_OriginalPosition + new Vector2(tempHorizontal * m_Menu.cellSize.x + m_Menu.padding.left, tempVertical * -m_Menu.cellSize.y + -m_Menu.padding.top); // 計算座標
+                        Vector2 position = m_OriginalPosition + new Vector2(tempHorizontal * m_Menu.cellSize.x + m_Menu.padding.left, tempVertical * -m_Menu.cellSize.y + -m_Menu.padding.top); // 計算座標
 
-                        vector += new Vector2(realPageH * m_AllCellTotalSize.x, -realPageV * m_AllCellTotalSize.y);
+                        position += new Vector2(realPageH * m_AllCellTotalSize.x, -realPageV * m_AllCellTotalSize.y);
 
-                        seat.SetPosition(vector);
+                        seat.SetPosition(position);
                         seat.PutCell(elements.Dequeue());
                         seat.pageH = realPageH;
                         seat.pageV = realPageV;
@@ -835,11 +835,11 @@ namespace UnityEngine.UI.Menu
                         int tempVertical = m_Layout.Index2Vertical(newindex);
                         int tempHorizontal = m_Layout.Index2Horizontal(newindex);
 
-                        Vector2 vector = m_OriginalPosition + new Vector2(tempHorizontal * m_Menu.cellSize.x + m_Menu.padding.left, tempVertical * -m_Menu.cellSize.y + -m_Menu.padding.top); // 計算座標
+                        Vector2 position = m_OriginalPosition + new Vector2(tempHorizontal * m_Menu.cellSize.x + m_Menu.padding.left, tempVertical * -m_Menu.cellSize.y + -m_Menu.padding.top); // 計算座標
 
-                        vector += new Vector2(realPageH * m_AllCellTotalSize.x, -realPageV * m_AllCellTotalSize.y);
+                        position += new Vector2(realPageH * m_AllCellTotalSize.x, -realPageV * m_AllCellTotalSize.y);
 
-                        seat.SetPosition(vector);
+                        seat.SetPosition(position);
                         seat.PutCell(elements.Dequeue());
                         seat.pageH = realPageH;
                         seat.pageV = realPageV;
