@@ -56,9 +56,7 @@ namespace UnityEngine.UI.Menu
 
                 // Outside 0..1 on a looping axis, e.g. -1.5 means one and a half ranges past the
                 // start.
-                float value = -1 * m_CellTable.anchoredPosition.x / m_MoveRangeHorizontal;
-
-                return value;
+                return -1 * m_CellTable.anchoredPosition.x / m_MoveRangeHorizontal;
             }
 
             set
@@ -96,9 +94,7 @@ namespace UnityEngine.UI.Menu
                     return 0;
                 }
 
-                float value = 1 * m_CellTable.anchoredPosition.y / m_MoveRangeVertical;
-
-                return value;
+                return 1 * m_CellTable.anchoredPosition.y / m_MoveRangeVertical;
             }
 
             set

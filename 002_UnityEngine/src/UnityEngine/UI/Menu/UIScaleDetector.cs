@@ -45,8 +45,7 @@ namespace UnityEngine.UI.Menu
             UIScaleDetector cur = cs.GetComponent<UIScaleDetector>();
             if (cur != null) return cur;
 
-            cur = cs.gameObject.AddComponent<UIScaleDetector>();
-            return cur;
+            return cs.gameObject.AddComponent<UIScaleDetector>();
         }
     }
 }
