@@ -20,21 +20,21 @@ namespace UnityEngine.UI.Menu
                 return EChangeResult.Normal;
             
             int originIndex = currIndex;
-            int oldIndex = currIndex;
+            int nextIndex = currIndex;
 
             // Walks the custom neighbour links to the first operable cell; the 1000 limit guards
             // against a loop of inoperable cells.
             for (int i = 0; i < 1000; i++)
             {
-                oldIndex = m_Logistics.CheckNextOptionIndex(oldIndex, dir);
-                if (m_Menu.IsCellOperable(oldIndex))
+                nextIndex = m_Logistics.CheckNextOptionIndex(nextIndex, dir);
+                if (m_Menu.IsCellOperable(nextIndex))
                 {
-                    currIndex = oldIndex;
+                    currIndex = nextIndex;
                     break;
                 }
                 // A link that points back to the start means no operable neighbour was found this
                 // way.
-                if (oldIndex == currIndex)
+                if (nextIndex == currIndex)
                 {
                     break;
                 }
@@ -47,7 +47,7 @@ namespace UnityEngine.UI.Menu
 
             // A next index equal to itself marks the end of that direction, so landing there is
             // reported as Edge.
-            if (m_Logistics.CheckNextOptionIndex(oldIndex, dir) == oldIndex)
+            if (m_Logistics.CheckNextOptionIndex(nextIndex, dir) == nextIndex)
             {
                 return EChangeResult.Edge;
             }
