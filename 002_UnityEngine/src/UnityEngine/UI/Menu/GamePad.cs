@@ -148,9 +148,9 @@ namespace UnityEngine.UI.Menu{
 		/// <param name="v"></param>
 		protected override void HandlerAxis(ref float h, ref float v)
 		{
-			// Player -1 reads every player's input when several may control the menu; otherwise
+			// Anyone reads every player's input when several may control the menu; otherwise
 			// playerNumber is 1-based, so player 1 maps to 0.
-			EPlayer player = multiPerson ? (EPlayer)(-1) : (EPlayer)(playerNumber-1);
+			EPlayer player = multiPerson ? EPlayer.Anyone : (EPlayer)(playerNumber-1);
 
 			switch (m_SwitchMode) {
 				case ESwitchMode.Axis:
@@ -191,7 +191,7 @@ namespace UnityEngine.UI.Menu{
 		/// </summary>
 		protected override void HandlerKey()
 		{
-			EPlayer player = multiPerson ? (EPlayer)(-1) : (EPlayer)(playerNumber-1);
+			EPlayer player = multiPerson ? EPlayer.Anyone : (EPlayer)(playerNumber-1);
 
 			// 按键
 			for (int i = 0; i < m_ListenKeys.Length; i++){
