@@ -101,7 +101,7 @@ namespace ObjectSynchronizer
         /// <summary>
         /// Keys must match those written in GetObjectData.
         /// </summary>
-        public SyncListChange(SerializationInfo info, StreamingContext text)
+        public SyncListChange(SerializationInfo info, StreamingContext context)
         {
             type = (ChangeType)info.GetValue("type", typeof(ChangeType));
             index = (int)info.GetValue("index", typeof(int));
