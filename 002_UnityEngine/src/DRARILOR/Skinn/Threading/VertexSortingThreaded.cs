@@ -110,8 +110,7 @@ namespace DRARILOR.Skinn.Threading
         public bool IsFinished()
         {
             // Finished only once every started thread has incremented finishedThreads.
-            bool value = finishedThreads < processorCount ? false : true;
-            return value;
+            return finishedThreads < processorCount ? false : true;
         }
 
         public void ForceQuit()
