@@ -59,13 +59,12 @@ namespace DRARILOR.Skinn {
     public static SkinnedMeshRenderer InstantiateToCharacter(int[] mapping,
     SkinnedMeshRenderer character, Mesh mesh, Material[] materials = null, string name = "") {
 
-      var map = mapping;
       var newMesh = Object.Instantiate(mesh);
       newMesh.name = mesh.name;
       newMesh.bindposes = character.sharedMesh.bindposes;
-      newMesh.boneWeights = GetBoneWeights(map, character.sharedMesh.boneWeights);
+      newMesh.boneWeights = GetBoneWeights(mapping, character.sharedMesh.boneWeights);
       newMesh.vertices = mesh.vertices;
-      MapBlendshapes(ref newMesh, character.sharedMesh, map);
+      MapBlendshapes(ref newMesh, character.sharedMesh, mapping);
       var gName = mesh.name == null ? "mesh" : mesh.name;
       var go = new GameObject(name != string.Empty ? name : gName);
       go.transform.SetParent(character.transform.parent, false);
