@@ -1483,10 +1483,10 @@ namespace DRARILOR.Skinn
                     filterProxy = renderProxy.AddComponent<MeshFilter>();
                 }
                 // Get Render
-                MeshRenderer renderProxy2 = renderProxy.GetComponent<MeshRenderer>();
-                if (renderProxy2 == null)
+                MeshRenderer meshRendererProxy = renderProxy.GetComponent<MeshRenderer>();
+                if (meshRendererProxy == null)
                 {
-                    renderProxy2 = renderProxy.AddComponent<MeshRenderer>();
+                    meshRendererProxy = renderProxy.AddComponent<MeshRenderer>();
                 }
 
                 // Get Render Apply Mesh
@@ -1589,7 +1589,7 @@ namespace DRARILOR.Skinn
                 // If materials are unassigned add material based on using topology.
                 if (materials == null)
                 {
-                    Material mat = renderProxy2.sharedMaterial;
+                    Material mat = meshRendererProxy.sharedMaterial;
                     if (mat == null)
                     {
                         // Update Helper Shader
@@ -1617,7 +1617,7 @@ namespace DRARILOR.Skinn
                         {
                             mat = new Material(helper);
                             mat.hideFlags = HideFlags.HideAndDontSave;
-                            renderProxy2.sharedMaterial = mat;
+                            meshRendererProxy.sharedMaterial = mat;
                         }
                         else
                         {
@@ -1631,7 +1631,7 @@ namespace DRARILOR.Skinn
                             {
                                 mat = new Material(helper);
                                 mat.hideFlags = HideFlags.HideAndDontSave;
-                                renderProxy2.sharedMaterial = mat;
+                                meshRendererProxy.sharedMaterial = mat;
                             }
                         }
 
@@ -1640,7 +1640,7 @@ namespace DRARILOR.Skinn
                 else
                 {
                     // Assign Material That was provided by the method.
-                    renderProxy2.sharedMaterials = materials;
+                    meshRendererProxy.sharedMaterials = materials;
                 }
 
                 return applyNewMesh;
