@@ -92,7 +92,7 @@ public class Gun : Weapon
 		// raycast - camera 
 		Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f,0.5f,0));
 		if(Gun_Effect){
-			GameObject gunEffect = (GameObject)Instantiate(Gun_Effect,transform.position,Quaternion.identity);
+			GameObject gunEffect = Instantiate(Gun_Effect,transform.position,Quaternion.identity);
 			gunEffect.transform.SetParent(transform);
 		}
 		RaycastHit hit;
