@@ -29,7 +29,7 @@ public class IntanciadorPhoton : MonoBehaviour
     private void Ejecutar()
     {
         if (IntanciarBool) {
-            GameObject ObjetoInstanciar = Instantiate(ObjetoIntancia, RutaIntancia);
+            Instantiate(ObjetoIntancia, RutaIntancia);
         }
         if (EliminarBool) Destroy(EliminarObjeto);
     }
