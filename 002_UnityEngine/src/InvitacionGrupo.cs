@@ -83,9 +83,9 @@ public class InvitacionGrupo : MonoBehaviour
             DatosDelClan.Miembros.Add(Miembro);
 
             Debug.Log("Guardando el Clan...");
-            SaveGameWeb web2 = new SaveGameWeb(url, secretKey, NombreDelClan, "123456");
-            yield return StartCoroutine(web2.Save("Clan", DatosDelClan));
-            if (web2.Request.isHttpError || web2.Request.isNetworkError)
+            SaveGameWeb webClan = new SaveGameWeb(url, secretKey, NombreDelClan, "123456");
+            yield return StartCoroutine(webClan.Save("Clan", DatosDelClan));
+            if (webClan.Request.isHttpError || webClan.Request.isNetworkError)
             {
                 Debug.LogError("Save Failed");
             }
@@ -93,9 +93,9 @@ public class InvitacionGrupo : MonoBehaviour
             {
                 Datos.MiClan = DatosDelClan.NombreDelClan;
 
-                SaveGameWeb web3 = new SaveGameWeb(url, secretKey, PlayerPrefs.GetString("Username"), "123456");
-                yield return StartCoroutine(web3.Save("InfoClan", Datos));
-                if (web3.Request.isHttpError || web3.Request.isNetworkError)
+                SaveGameWeb webInfoClan = new SaveGameWeb(url, secretKey, PlayerPrefs.GetString("Username"), "123456");
+                yield return StartCoroutine(webInfoClan.Save("InfoClan", Datos));
+                if (webInfoClan.Request.isHttpError || webInfoClan.Request.isNetworkError)
                 {
                     Debug.LogError("Save Failed");
                     Datos.MiClan = string.Empty;
