@@ -43,7 +43,7 @@ public class InvitacionGrupo : MonoBehaviour
             Datos = web.Load<InfoClanJugador>();
         }
 
-            if (Datos.MiClan == string.Empty || Datos.MiClan == string.Empty || Datos.MiClan == null)
+            if (Datos.MiClan == string.Empty || Datos.MiClan == null)
             {
                 VentanaConClan.SetActive(false);
                 VentanaSinClan.SetActive(true);
