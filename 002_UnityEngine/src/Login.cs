@@ -68,28 +68,28 @@ public class Login : MonoBehaviour
 
     void Recompensa(KTPlayReward reward)
     {
-        int num = reward.items.Count;
-        for (int i = 0; i < num; i++)
+        int cantidad = reward.items.Count;
+        for (int i = 0; i < cantidad; i++)
         {
-            KTPlayRewardsItem ktPlayRewardsItem = (KTPlayRewardsItem)reward.items[i];
-            KTPlayExample.Log("[------Unity------] SetDidDispatchRewardsDelegate.OnDispatchRewoards, reward.name = " + ktPlayRewardsItem.name);
-            KTPlayExample.Log("[------Unity------] SetDidDispatchRewardsDelegate.OnDispatchRewoards, reward.typeId = " + ktPlayRewardsItem.typeId);
-            KTPlayExample.Log("[------Unity------] SetDidDispatchRewardsDelegate.OnDispatchRewoards, reward.value = " + ktPlayRewardsItem.value);
-            int num2 = Int32.Parse(ktPlayRewardsItem.value.ToString());
-            if (ktPlayRewardsItem.name == "Coins")
+            KTPlayRewardsItem item = (KTPlayRewardsItem)reward.items[i];
+            KTPlayExample.Log("[------Unity------] SetDidDispatchRewardsDelegate.OnDispatchRewoards, reward.name = " + item.name);
+            KTPlayExample.Log("[------Unity------] SetDidDispatchRewardsDelegate.OnDispatchRewoards, reward.typeId = " + item.typeId);
+            KTPlayExample.Log("[------Unity------] SetDidDispatchRewardsDelegate.OnDispatchRewoards, reward.value = " + item.value);
+            int valor = Int32.Parse(item.value.ToString());
+            if (item.name == "Coins")
             {
                 //codigo de premiar
-                GameObject.Find("CHAT").GetComponent<SistemaGuardado>().ActualizarDatosCoins(0, num2, true, false);
+                GameObject.Find("CHAT").GetComponent<SistemaGuardado>().ActualizarDatosCoins(0, valor, true, false);
             }
-            if (ktPlayRewardsItem.name == "Gem")
+            if (item.name == "Gem")
             {
                 //codigo de premiar
-                GameObject.Find("CHAT").GetComponent<SistemaGuardado>().ActualizarDatosCoins(1, num2, true, false);
+                GameObject.Find("CHAT").GetComponent<SistemaGuardado>().ActualizarDatosCoins(1, valor, true, false);
             }
-            if (ktPlayRewardsItem.name == "Obj")
+            if (item.name == "Obj")
             {
                 //codigo de premiar
-                GameObject.Find("CHAT").GetComponent<SistemaGuardado>().ActualizarDatosAccesorios(num2, true);
+                GameObject.Find("CHAT").GetComponent<SistemaGuardado>().ActualizarDatosAccesorios(valor, true);
             }
         }
     }
