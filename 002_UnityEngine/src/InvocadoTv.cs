@@ -5,11 +5,11 @@ public class InvocadoTv : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        var F = GameObject.FindGameObjectsWithTag("Piece");
+        var piezas = GameObject.FindGameObjectsWithTag("Piece");
 
-        for (int I = 0; I < F.Length; I++)
+        for (int I = 0; I < piezas.Length; I++)
         {
-            if(F[I].GetComponent<InvocadoTv>() != null && F[I] != gameObject) Destroy(F[I]);
+            if(piezas[I].GetComponent<InvocadoTv>() != null && piezas[I] != gameObject) Destroy(piezas[I]);
         }
     }
 }
