@@ -80,7 +80,7 @@ public class Accesorios : MonoBehaviour
                         {
                             Destroy(RutaCreacionCabeza.GetChild(j).gameObject);
                         }
-                        GameObject objetoCreado = Instantiate(MisItems[numero].Item, RutaCreacionCabeza) as GameObject;
+                        GameObject objetoCreado = Instantiate(MisItems[numero].Item, RutaCreacionCabeza);
                         objetoCreado.transform.localPosition = MisItems[numero].Posicion;
                         objetoCreado.transform.localRotation = Quaternion.Euler(MisItems[numero].Rotacion);
                         objetoCreado.transform.localScale = MisItems[numero].Tamaño;
@@ -99,7 +99,7 @@ public class Accesorios : MonoBehaviour
                         {
                             Destroy(RutaCreacionEspalda.GetChild(j).gameObject);
                         }
-                        GameObject objetoCreado = Instantiate(MisItems[numero].Item, RutaCreacionEspalda) as GameObject;
+                        GameObject objetoCreado = Instantiate(MisItems[numero].Item, RutaCreacionEspalda);
                         objetoCreado.transform.localPosition = MisItems[numero].Posicion;
                         objetoCreado.transform.localRotation = Quaternion.Euler(MisItems[numero].Rotacion);
                         objetoCreado.transform.localScale = MisItems[numero].Tamaño;
@@ -118,7 +118,7 @@ public class Accesorios : MonoBehaviour
                         {
                             Destroy(RutaCreacionRightHand.GetChild(j).gameObject);
                         }
-                        GameObject objetoCreado = Instantiate(MisItems[numero].Item, RutaCreacionRightHand) as GameObject;
+                        GameObject objetoCreado = Instantiate(MisItems[numero].Item, RutaCreacionRightHand);
                         objetoCreado.transform.localPosition = MisItems[numero].Posicion;
                         objetoCreado.transform.localRotation = Quaternion.Euler(MisItems[numero].Rotacion);
                         objetoCreado.transform.localScale = MisItems[numero].Tamaño;
@@ -137,7 +137,7 @@ public class Accesorios : MonoBehaviour
                         {
                             Destroy(RutaCreacionLeftHand.GetChild(j).gameObject);
                         }
-                        GameObject objetoCreado = Instantiate(MisItems[numero].Item, RutaCreacionLeftHand) as GameObject;
+                        GameObject objetoCreado = Instantiate(MisItems[numero].Item, RutaCreacionLeftHand);
                         objetoCreado.transform.localPosition = MisItems[numero].Posicion;
                         objetoCreado.transform.localRotation = Quaternion.Euler(MisItems[numero].Rotacion);
                         objetoCreado.transform.localScale = MisItems[numero].Tamaño;
@@ -166,7 +166,7 @@ public class Accesorios : MonoBehaviour
                 {
                     Destroy(RutaCreacionCabeza.GetChild(j).gameObject);
                 }
-                GameObject objetoCreado = Instantiate(MisItems[numerador].Item, RutaCreacionCabeza) as GameObject;
+                GameObject objetoCreado = Instantiate(MisItems[numerador].Item, RutaCreacionCabeza);
                 objetoCreado.transform.localPosition = MisItems[numerador].Posicion;
                 objetoCreado.transform.localRotation = Quaternion.Euler(MisItems[numerador].Rotacion);
                 objetoCreado.transform.localScale = MisItems[numerador].Tamaño;
@@ -182,7 +182,7 @@ public class Accesorios : MonoBehaviour
                 {
                     Destroy(RutaCreacionEspalda.GetChild(j).gameObject);
                 }
-                GameObject objetoCreado = Instantiate(MisItems[numerador].Item, RutaCreacionEspalda) as GameObject;
+                GameObject objetoCreado = Instantiate(MisItems[numerador].Item, RutaCreacionEspalda);
                 objetoCreado.transform.localPosition = MisItems[numerador].Posicion;
                 objetoCreado.transform.localRotation = Quaternion.Euler(MisItems[numerador].Rotacion);
                 objetoCreado.transform.localScale = MisItems[numerador].Tamaño;
@@ -199,7 +199,7 @@ public class Accesorios : MonoBehaviour
                 {
                     Destroy(RutaCreacionRightHand.GetChild(j).gameObject);
                 }
-                GameObject objetoCreado = Instantiate(MisItems[numerador].Item, RutaCreacionRightHand) as GameObject;
+                GameObject objetoCreado = Instantiate(MisItems[numerador].Item, RutaCreacionRightHand);
                 objetoCreado.transform.localPosition = MisItems[numerador].Posicion;
                 objetoCreado.transform.localRotation = Quaternion.Euler(MisItems[numerador].Rotacion);
                 objetoCreado.transform.localScale = MisItems[numerador].Tamaño;
@@ -217,7 +217,7 @@ public class Accesorios : MonoBehaviour
                 {
                     Destroy(RutaCreacionLeftHand.GetChild(j).gameObject);
                 }
-                GameObject objetoCreado = Instantiate(MisItems[numerador].Item, RutaCreacionLeftHand) as GameObject;
+                GameObject objetoCreado = Instantiate(MisItems[numerador].Item, RutaCreacionLeftHand);
                 objetoCreado.transform.localPosition = MisItems[numerador].Posicion;
                 objetoCreado.transform.localRotation = Quaternion.Euler(MisItems[numerador].Rotacion);
                 objetoCreado.transform.localScale = MisItems[numerador].Tamaño;

@@ -38,7 +38,7 @@ public class BotonLeaderBoard : MonoBehaviour
 
             // Cada lectura de www.texture crea una textura nueva, así que se lee una vez.
             Texture2D textura = www.texture;
-            Imagen.sprite = Sprite.Create(textura, new Rect(0f, 0f, (float)textura.width, (float)textura.height), Vector2.one / 2f);
+            Imagen.sprite = Sprite.Create(textura, new Rect(0f, 0f, textura.width, textura.height), Vector2.one / 2f);
         }
         www.Dispose();
     }

@@ -8,12 +8,12 @@ public class CambiarColorCubito : MonoBehaviour
     void Start()
     {
         r = GetComponent<Renderer>();
-        currentColor = (Color32)r.material.color;
+        currentColor = r.material.color;
     }
 
     public void CambiarColor()
     {
-        currentColor = (Color32)Random.ColorHSV();
+        currentColor = Random.ColorHSV();
         r.material.color = currentColor;
     }
 }
