@@ -158,7 +158,7 @@ public class AdministradorClan : MonoBehaviour
         {
             Debug.Log("Load Successful");
             DatosInfo = WebInfoClan.Load<InfoClanJugador>();
-            if (DatosInfo.MiClan == string.Empty || DatosInfo.MiClan == string.Empty || DatosInfo.MiClan == null)
+            if (DatosInfo.MiClan == string.Empty || DatosInfo.MiClan == null)
             {
                 for (int i = 0; i < RutaInvitacionClan.childCount; i++)
                 {
