@@ -28,8 +28,7 @@ public class ChildingTestScript : NetworkBehaviour {
 
     public override bool OnSerialize(NetworkWriter writer, bool forceAll)
     {
-        bool somethingDirty = false;
-        return somethingDirty;
+        return false;
     }
 
     public override void OnDeserialize(NetworkReader reader, bool initialState)
