@@ -737,14 +737,14 @@ public class AdministradorClan : MonoBehaviour
             Debug.Log("Load Successful");
             InfoClanJugador InfoJugadors = webDatosClan.Load<InfoClanJugador>();
 
-            bool ErrorInterno = false;
+            bool PerteneceAlClan = false;
 
             if (DatosDelClan.NombreDelClan == InfoJugadors.MiClan)
             {
-                ErrorInterno = true;
+                PerteneceAlClan = true;
             }
 
-            if (ErrorInterno == true)
+            if (PerteneceAlClan == true)
             {
                 InfoJugadors.MiClan = string.Empty;
 
