@@ -158,7 +158,7 @@ public class AdministradorClan : MonoBehaviour
         {
             Debug.Log("Load Successful");
             DatosInfo = WebInfoClan.Load<InfoClanJugador>();
-            if (DatosInfo.MiClan == string.Empty || DatosInfo.MiClan == string.Empty || DatosInfo.MiClan == null)
+            if (DatosInfo.MiClan == string.Empty || DatosInfo.MiClan == null)
             {
                 for (int i = 0; i < RutaInvitacionClan.childCount; i++)
                 {
@@ -737,14 +737,14 @@ public class AdministradorClan : MonoBehaviour
             Debug.Log("Load Successful");
             InfoClanJugador InfoJugadors = webDatosClan.Load<InfoClanJugador>();
 
-            bool ErrorInterno = false;
+            bool PerteneceAlClan = false;
 
             if (DatosDelClan.NombreDelClan == InfoJugadors.MiClan)
             {
-                ErrorInterno = true;
+                PerteneceAlClan = true;
             }
 
-            if (ErrorInterno == true)
+            if (PerteneceAlClan == true)
             {
                 InfoJugadors.MiClan = string.Empty;
 
