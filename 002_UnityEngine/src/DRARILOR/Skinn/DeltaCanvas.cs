@@ -208,7 +208,7 @@ namespace DRARILOR.Skinn
                     {
                         if (brush.features[i] != null)
 
-                            brush.features[i] = Instantiate(brush.features[i]) as FeatureBase; ;
+                            brush.features[i] = Instantiate(brush.features[i]) as FeatureBase;
                     }
                 }
 

@@ -110,7 +110,7 @@ namespace DRARILOR.Skinn.Threading
         public bool IsFinished()
         {
             // Finished only once every started thread has incremented finishedThreads.
-            return finishedThreads < processorCount ? false : true;
+            return finishedThreads >= processorCount;
         }
 
         public void ForceQuit()

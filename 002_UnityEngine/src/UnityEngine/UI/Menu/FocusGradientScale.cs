@@ -84,7 +84,7 @@ namespace UnityEngine.UI.Menu
                     m_TargetScale = m_Focus - distance * new Vector3(m_Delta, m_Delta, m_Delta);
                     break;
                 case IFocusTweenGradient.EGradientType.Descending:
-                    m_TargetScale = m_Focus * Mathematic.Pow(m_Delta, distance); ;
+                    m_TargetScale = m_Focus * Mathematic.Pow(m_Delta, distance);
                     break;
             }
 
