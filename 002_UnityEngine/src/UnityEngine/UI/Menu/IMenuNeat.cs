@@ -18,7 +18,7 @@ namespace UnityEngine.UI.Menu
         private EMenuMode m_MenuMode;
         [SerializeField]
         [HideInInspector]
-        private ELayoutMode m_Direction = global::UnityEngine.UI.Menu.IMenuNeat.ELayoutMode.Horizontal;
+        private ELayoutMode m_Direction = ELayoutMode.Horizontal;
         [SerializeField]
         [HideInInspector]
         private ECycleMode m_HorizontalCycle = ECycleMode.Always;
