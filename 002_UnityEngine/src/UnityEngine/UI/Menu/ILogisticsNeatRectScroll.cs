@@ -211,23 +211,23 @@ namespace UnityEngine.UI.Menu
 
 		protected bool CorrectScrollBarValue(ref float targetValue, float contentTotalSize, float showRange, float cellSize, float padding, float edgeDistenceP, float edgeDistenceN, int row)
 		{
-			// other is the scrollable length; the target value maps 0..1 onto it.
-			float other = contentTotalSize - showRange;
+			// scrollLength is the scrollable length; the target value maps 0..1 onto it.
+			float scrollLength = contentTotalSize - showRange;
 			float val = targetValue;
 
 			// Frame time serves as a small tolerance; e.g. content 500, view 200, cell 50, padding
 			// 0, edge 0, value 0: row 5 ends at 250 > 200, so value becomes (250-200)/300 ≈ 0.167.
-			if (row * cellSize + padding > val * other + showRange - edgeDistenceP + Time.unscaledDeltaTime)
+			if (row * cellSize + padding > val * scrollLength + showRange - edgeDistenceP + Time.unscaledDeltaTime)
 			{
-				// When other is 0 this divides by zero; the setters then ignore the value since
+				// When scrollLength is 0 this divides by zero; the setters then ignore the value since
 				// the range is near zero.
-				val = (row * cellSize + padding - (showRange - edgeDistenceP)) / other;
+				val = (row * cellSize + padding - (showRange - edgeDistenceP)) / scrollLength;
 				targetValue = val;
 				return true;
 			}
-			else if ((row - 1) * cellSize + padding < val * other + edgeDistenceN - Time.unscaledDeltaTime)
+			else if ((row - 1) * cellSize + padding < val * scrollLength + edgeDistenceN - Time.unscaledDeltaTime)
 			{
-				val = ((row - 1) * cellSize + padding - edgeDistenceN) / other;
+				val = ((row - 1) * cellSize + padding - edgeDistenceN) / scrollLength;
 				targetValue = val;
 				return true;
 			}
@@ -308,10 +308,10 @@ namespace UnityEngine.UI.Menu
 			}
 
 			// Never more than the layout actually has on each axis.
-			int a = Mathematic.Min(m_MinHorizontalCount, m_Layout.GetTotalHorizontalCount());
-			int b = Mathematic.Min(m_MinVerticalCount, m_Layout.GetTotalVerticalCount());
+			int horizontalCount = Mathematic.Min(m_MinHorizontalCount, m_Layout.GetTotalHorizontalCount());
+			int verticalCount = Mathematic.Min(m_MinVerticalCount, m_Layout.GetTotalVerticalCount());
 
-			return a * b;
+			return horizontalCount * verticalCount;
 		}
 
 		protected void SetScrollBarState()
@@ -361,17 +361,17 @@ namespace UnityEngine.UI.Menu
 
 		protected int GetCenterIndex_H()
 		{
-			float value = m_Menu.cellSize.x;
+			float cellWidth = m_Menu.cellSize.x;
 			// Column under the view centre, floored; with no table the scroll offset is taken as
 			// 0.
-			int centerIndex = m_CellTable != null ? Mathematic.FloorToInt((-m_CellTable.anchoredPosition.x + m_ShowRange.x * 0.5f - m_Menu.padding.left) / value) : Mathematic.FloorToInt((m_ShowRange.x * 0.5f - m_Menu.padding.left) / value);
+			int centerIndex = m_CellTable != null ? Mathematic.FloorToInt((-m_CellTable.anchoredPosition.x + m_ShowRange.x * 0.5f - m_Menu.padding.left) / cellWidth) : Mathematic.FloorToInt((m_ShowRange.x * 0.5f - m_Menu.padding.left) / cellWidth);
 			return centerIndex;
 		}
 
 		protected int GetCenterIndex_V()
 		{
-			float value = m_Menu.cellSize.y;
-			int centerIndex = m_CellTable != null ? Mathematic.FloorToInt((m_CellTable.anchoredPosition.y + m_ShowRange.y * 0.5f - m_Menu.padding.top) / value) : Mathematic.FloorToInt((m_ShowRange.y * 0.5f - m_Menu.padding.top) / value);
+			float cellHeight = m_Menu.cellSize.y;
+			int centerIndex = m_CellTable != null ? Mathematic.FloorToInt((m_CellTable.anchoredPosition.y + m_ShowRange.y * 0.5f - m_Menu.padding.top) / cellHeight) : Mathematic.FloorToInt((m_ShowRange.y * 0.5f - m_Menu.padding.top) / cellHeight);
 			return centerIndex;
 		}
 
