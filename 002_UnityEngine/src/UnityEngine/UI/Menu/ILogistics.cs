@@ -187,7 +187,7 @@ namespace UnityEngine.UI.Menu
 				if (allSeats[i].seatIndex != firstOptionIndex)
 				{
 					// 设置为非焦点格
-					allSeats[i].SetFocus(false); ;
+					allSeats[i].SetFocus(false);
 				}
 			}
 		}
@@ -273,7 +273,7 @@ namespace UnityEngine.UI.Menu
 				if (allSeats[i].seatIndex != index)
 				{
 					// 设置为非焦点格
-					allSeats[i].SetFocus(false); ;
+					allSeats[i].SetFocus(false);
 				}
 			}
 
